@@ -1,0 +1,288 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AppStatePage : FSMState
+{
+    private FSMStateMachine fsm;
+    private UIModule uiModule;
+
+    private AppData _data;
+
+    private Sprite[] _screenShoots;
+    private GameObject progress;
+    private GameObject detail;
+    private GameObject appIcon;
+    private GameObject stateIcon;
+    private GameObject nameText;
+    private GameObject appSizeText;
+    private GameObject downNumText;
+    float curPro;
+    float totalPro;
+    bool isDownload;
+
+    bool canChangeState;
+
+    Text progressText;
+    private int curScreenShootNum;
+    private int size;
+
+    public AppStatePage(AppData appData)
+        : base("AppState", 11)
+    {
+        _data = appData;
+    }
+
+    /// <summary>
+    /// The panel opens before Init and LoadData, which read its UI objects.
+    /// </summary>
+    public override void OnEnter(FSMTranslation translation)
+    {
+        fsm = SingletonMonoBehaviour<ClientDaemon>.Instance.stateMachine;
+
+        uiModule = (SingletonMonoBehaviour<ClientDaemon>.Instance.FindModule("UIModule")) as UIModule;
+
+        uiModule.OpenFrameWnd(UIModule.AppDetail_Panel);
+
+        Init();
+
+        LoadData();
+
+        RequestScreenShootSize();
+    }
+
+    public override void OnLeave(FSMTranslation translation)
+    {
+
+        // Leaving always switches the state machine to the home page.
+        uiModule.CloseFrameWnd(UIModule.AppDetail_Panel);
+
+        fsm.changeState((uint)GameStateType.HomePage);
+    }
+
+    /// <summary>
+    /// While downloading, this shows progress as "current/total" and goes to Installed once current
+    /// reaches total.
+    /// </summary>
+    public override void Update(float deltaTime)
+    {
+        if (isDownload)
+        {
+            curPro = getCurPro();
+            progressText.text = ((int)curPro).ToString() + "/" + ((int)totalPro).ToString();
+
+            if (curPro >= totalPro)
+            {
+                ChangeState(AppStateTypes.Installed);
+            }
+        }
+    }
+
+    void ProgressClick(GameObject obj)
+    {
+        // Installing and Installed ignore taps. A paused download resumes; any other state is
+        // re-applied after a download starts if it was not downloaded.
+        if (_data._type == AppStateTypes.Installing || _data._type == AppStateTypes.Installed)
+            return;
+        if (_data._type == AppStateTypes.UnDownLoad)
+        {
+            StartDownload();
+        }
+        if (_data._type != AppStateTypes.Pause)
+        {
+            ChangeState(_data._type);
+        }
+        else
+        {
+            ChangeState(AppStateTypes.DownLoading);
+        }
+    }
+
+    void BackClick(GameObject obj)
+    {
+        fsm.changeState((uint)GameStateType.HomePage);
+    }
+
+    void FrontScreenShootClick(GameObject obj)
+    {
+        // Shows the current index before stepping down, so the index at the time of the tap is the
+        // one displayed.
+        if (curScreenShootNum > 1)
+        {
+            ShowScreenShot(curScreenShootNum);
+            curScreenShootNum--;
+        }
+    }
+
+    void NextScreenShootClick(GameObject obj)
+    {
+        // Shows the current index before stepping up, so the index at the time of the tap is the
+        // one displayed.
+        if (curScreenShootNum < size)
+        {
+            ShowScreenShot(curScreenShootNum);
+            curScreenShootNum++;
+        }
+    }
+
+    void FrontAppClick()
+    {
+    }
+
+    void NextAppClick()
+    {
+    }
+
+    float getCurPro()
+    {
+        return 0;
+    }
+
+    void StartDownload()
+    {
+    }
+
+    void StopDownload()
+    {
+    }
+
+    void StartInstall()
+    {
+        ChangeState(AppStateTypes.Installing);
+    }
+
+    void EndInstall()
+    {
+        ChangeState(AppStateTypes.Installed);
+    }
+
+    /// <summary>
+    /// Find Ui Component 
+    /// </summary>
+    void Init()
+    {
+    }
+    /// <summary>
+    /// 切换按钮
+    /// </summary>
+    /// <param name="type"></param>
+    void ChangeState(AppStateTypes type)
+    {
+
+        _data._type = type;
+        Sprite sp = null;
+        switch (type)
+        {
+            case AppStateTypes.None:
+                break;
+            case AppStateTypes.UnDownLoad:
+                sp = Resources.Load(UIModule.AppStateIcon + "_UnDownLoad") as Sprite;
+                break;
+            case AppStateTypes.DownLoading:
+                isDownload = true;
+                progress.SetActive(true);
+                break;
+            case AppStateTypes.Pause:
+                //停止下载
+                StopDownload();
+                sp = Resources.Load(UIModule.AppStateIcon + "_Pause") as Sprite;
+                break;
+            case AppStateTypes.UnInstall:
+                sp = Resources.Load(UIModule.AppStateIcon + "_UnInstall") as Sprite;
+                break;
+            case AppStateTypes.Installing:
+                sp = Resources.Load(UIModule.AppStateIcon + "_Installing") as Sprite;
+                break;
+            case AppStateTypes.Installed:
+
+                sp = Resources.Load(UIModule.AppStateIcon + "_Installed") as Sprite;
+                break;
+            default:
+                break;
+        }
+        // Any state that loads an icon also clears the download flag and hides the progress bar;
+        // DownLoading loads none and keeps them.
+        if (sp != null)
+        {
+            stateIcon.GetComponent<Image>().sprite = sp;
+            isDownload = false;
+            progress.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// Load Data
+    /// </summary>
+    void LoadData()
+    {
+
+        ChangeState(_data._type);
+        detail.GetComponent<Text>().text = _data._datail;
+        appIcon.GetComponent<Image>().sprite = _data._sprite;
+        nameText.GetComponent<Text>().text = _data._name;
+        appSizeText.GetComponent<Text>().text = _data._appSize;
+        downNumText.GetComponent<Text>().text = _data._downNum;
+    }
+
+    /// <summary>
+    /// Request Json 
+    /// </summary>
+    void RequestScreenShootSize()
+    {
+
+    }
+
+    /// <summary>
+    /// then Show UI
+    /// </summary>
+    void IsRequestSizeReady()
+    {
+
+        // A size of 3 starts at screenshot 2, from CeilToInt(3/2f).
+        size = GetSize();
+        _screenShoots = new Sprite[size];
+        curScreenShootNum = Mathf.CeilToInt(size / 2f);
+    }
+
+    int GetSize()
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// Request Sprite
+    /// </summary>
+    void RequestScreenShootList()
+    {
+
+    }
+
+    /// <summary>
+    /// then show UI....
+    /// </summary>
+    void IsScreenShootReady()
+    {
+
+        string path = GetScreenShootURL();
+
+        ShowScreenShot(0);
+    }
+
+    string GetScreenShootURL()
+    {
+
+        return null;
+    }
+
+    /// <summary>
+    /// 显示大图
+    /// </summary>
+    /// <param name="num"></param>
+    void ShowScreenShot(int num)
+    {
+        // An index past the last screenshot is ignored and leaves curScreenShootNum unchanged.
+        if (num > size - 1)
+            return;
+
+        curScreenShootNum = num;
+    }
+}
