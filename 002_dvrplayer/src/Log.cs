@@ -1,18 +1,6 @@
 using System.Diagnostics;
 using UnityEngine;
 
-/// <summary>
-/// Order matters: WriteLog compares levels numerically, so a higher value means more severe.
-/// </summary>
-public enum LogLevel
-{
-    DebugLevel  = 0,
-    InformationLevel,
-    WarningLevel,
-    ErrorLevel,
-    FatalLevel,
-};
-
 public class Log
 {
     /// <summary>

@@ -1,14 +1,5 @@
 using System;
 
-public enum UpdateStep 
-{
-    Check,
-    Download,
-    Install,
-    Successful,
-    Failed,
-}
-
 public class UpdateContent : SimpleAsyncOpConent
 {
     public UpdateStep updateStep;
