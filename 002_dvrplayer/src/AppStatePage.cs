@@ -56,7 +56,7 @@ public class AppStatePage : FSMState
         // Leaving always switches the state machine to the home page.
         uiModule.CloseFrameWnd(UIModule.AppDetail_Panel);
 
-        fsm.changeState((uint)GameStateType.HomePage);
+        fsm.changeState((uint)GameStateEnum.HomePage);
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ public class AppStatePage : FSMState
 
     void BackClick(GameObject obj)
     {
-        fsm.changeState((uint)GameStateType.HomePage);
+        fsm.changeState((uint)GameStateEnum.HomePage);
     }
 
     void FrontScreenShootClick(GameObject obj)

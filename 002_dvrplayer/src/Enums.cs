@@ -267,7 +267,8 @@ public enum VideoStateTypes
   Downloading,
   Pause,
   Downloaded,
-  Local
+  Local,
+  CONTENT_STATE_INVALIDATE
 }
 
 public enum VideoTypes
@@ -275,7 +276,11 @@ public enum VideoTypes
   Pano_Left_Right,
   Pano_Up_Down,
   Pano_Normal,
+  OttVideo = Pano_Normal,
   Video3D_Left_Right,
   Video3D_Up_Down,
-  Video3D_Normal
+  Video3D_Normal,
+  None,
+  OnlineVideo,
+  LocalVideo
 }

@@ -21,7 +21,8 @@ public class HeadAimControler : MonoBehaviour {
 
     private float headAim = 15;
 
-    private RaycastHit sharedHitInfo;
+    // Written every frame by VRInputManager with what the gaze ray hits.
+    public RaycastHit sharedHitInfo;
 
 	private SpriteRenderer sr;
     public RaycastHit GetHitInfo
@@ -148,6 +149,8 @@ public class HeadAimControler : MonoBehaviour {
 
 	public void StartSightLoad()
     {
+        if (!mSwitcher)
+            return;
         startTime = Time.fixedTime;
         // Each call adds another subscriber; StopSightLoad removes them all at once.
         this.OnSighting += LoadSighting;
@@ -196,6 +199,16 @@ public class HeadAimControler : MonoBehaviour {
     public void SetTheAimSwitch(bool switcher)
     {
         mSwitcher = switcher;
+        // While switched off (loading) the aim is hidden and no gaze fill runs.
+        if (sr != null)
+            sr.enabled = switcher;
+        if (switcher)
+            ShowCircle();
+        else
+        {
+            StopSightLoad();
+            HideCircle();
+        }
     }
 
     private GameObject aimCircle;

@@ -514,6 +514,12 @@ public class MainPageState : FSMState
         }
 
         DataInterchange.Instance._jumpDonwFlag = witchIndex;
+        DataInterchange.Instance._jumpMainState = _curStateEnum;
+        DataInterchange.Instance._jumpPage = _curContorller.curPage;
+        DataInterchange.Instance._jumpStartPage = _curContorller.startPage;
+        DataInterchange.Instance._jumpIsMainKind = _curContorller is KindController;
+        DataInterchange.Instance._jumpMainTypeID = _curContorller.typeid;
+        DataInterchange.Instance._jumpMainKindID = _curContorller is KindController ? ((KindController)_curContorller).kindID : -1;
 
 
         MTimerManager.Instance.DelTimer(TimerID.TIMER_ID_GAME_INFO);

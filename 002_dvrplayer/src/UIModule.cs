@@ -108,6 +108,7 @@ public class UIModule : IGameModule
 		Debug.Log ("UIModule Initialize-------------------");
         GameObject pPerfabSight = Resources.Load<GameObject>(SightControl);
 		m_sightcontrol = GameObject.Instantiate(pPerfabSight);
+		m_headAim = m_sightcontrol.transform.Find("HeadAim").gameObject;
 		GameObject.DontDestroyOnLoad(m_sightcontrol);
 		Debug.Log("1-----");
 		GameObject pPerfabLoading = Resources.Load<GameObject>(AlwaysLoad);

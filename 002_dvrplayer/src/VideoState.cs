@@ -697,12 +697,13 @@ public class VideoState : FSMState
 
 	public void IsVideoInfoReady (string json)
 	{
-		_data = VideosDataHelper.CreateVideosData (json);
-		if (_data == null) {
+		VideosData data = VideosDataHelper.CreateVideosData (json);
+		if (data == null) {
 			fsm.changeState ((uint)GameStateEnum.AppDetailState);
 			Debug.Log ("Video Fail");
 			return;
 		}
+		_data = data;
 		// The URL and ID come from DataInterchange, not from the JSON.
 		_data.url = DataInterchange.Instance.PlayPath;
 		_data.resoureID = DataInterchange.Instance.resourceid;

@@ -103,7 +103,7 @@ namespace TORBENIX.Engine
             transform.localRotation = Quaternion.identity;
             transform.localScale = Vector3.one;
 
-            if (TorbenixManager.SDK.DistortionCorrection == TorbenixManager.DistortionCorrectionMethod.None || TorbenixSdkConfig.TORBENIX_PLATFORM == TorbenixSdkConfig.PLATFORM.TORBENIX_UNITY_DEFAULT)
+            if (TorbenixManager.SDK.DistortionCorrection == TorbenixManager.DistortionCorrectionMethod.None || TorbenixSdkConfig.TORBENIX_PLATFORM == TorbenixSdkConfig.PLATFORM.TORBENIX_UNITY_DEFAULT || !TorbenixManager.SDK.NativeDistortionCorrectionSupported)
             {
                 Rect rect = camera.rect;
                 Vector2 c = rect.center;

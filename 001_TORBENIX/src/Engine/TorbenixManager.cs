@@ -29,6 +29,9 @@ namespace TORBENIX.Engine
 				{
 						None = 0,
 						 Native = 1,
+						DistortionCorrectionMethod_NONE = None,
+						DistortionCorrectionMethod_GridMesh = Native,
+						Hardware = Native,
 				}
 						
 				public enum Distortion {

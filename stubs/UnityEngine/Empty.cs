@@ -1,1 +1,0 @@
-namespace UnityEngine { } namespace UnityEngine.UI { } namespace UnityEngine.EventSystems { }

@@ -1,0 +1,81 @@
+// Plain stand-in for Unity's WWW: a real file:// read or http:// GET, done when constructed.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static HttpClient s_Client = new HttpClient() { Timeout = TimeSpan.FromSeconds(10) };
+
+        string m_Url;
+        byte[] m_Bytes = new byte[0];
+        string m_Error;
+
+        public WWW(string url)
+        {
+            m_Url = url;
+            try
+            {
+                if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+                    m_Bytes = File.ReadAllBytes(url.Substring(7));
+                else if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+                {
+                    HttpResponseMessage response = s_Client.GetAsync(url).Result;
+                    m_Bytes = response.Content.ReadAsByteArrayAsync().Result;
+                    if (!response.IsSuccessStatusCode) m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                }
+                else m_Error = "<url> malformed";
+            }
+            catch (Exception e)
+            {
+                m_Error = e.GetBaseException().Message;
+            }
+        }
+
+        public override bool keepWaiting { get { return !isDone; } }
+
+        public bool isDone { get { return true; } }
+
+        public float progress { get { return 1f; } }
+
+        public string error { get { return m_Error; } }
+
+        public byte[] bytes { get { return m_Bytes; } }
+
+        public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
+
+        // A blank texture: nothing is decoded or drawn here.
+        public Texture2D texture { get { return new Texture2D(8, 8); } }
+
+        // No AssetBundle is ever built for this stand-in, so the data never is one.
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                Debug.LogError("The AssetBundle '" + m_Url + "' can't be loaded: the data is not an AssetBundle.");
+                return null;
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+
+        // As Unity: letters, digits and -_.!*'() stay, a space becomes '+', every other UTF-8 byte %XX.
+        public static string EscapeURL(string s)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in Encoding.UTF8.GetBytes(s))
+            {
+                char c = (char)b;
+                if (b < 128 && (char.IsLetterOrDigit(c) || "-_.!*'()".IndexOf(c) >= 0)) sb.Append(c);
+                else if (c == ' ') sb.Append('+');
+                else sb.Append('%').Append(b.ToString("X2"));
+            }
+            return sb.ToString();
+        }
+    }
+}
