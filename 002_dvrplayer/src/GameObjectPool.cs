@@ -59,9 +59,9 @@ public class GameObjectPool
     /// </summary>
     /// <typeparam name="T"></typeparam>
     /// <returns></returns>
-    public T Alloc<T>() where T : GameObjectPool
+    public T Alloc<T>() where T : Component
     {
-        return Alloc() as T;
+        return Alloc().GetComponent<T>();
     }
 
     /// <summary>

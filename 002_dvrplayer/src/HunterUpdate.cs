@@ -109,7 +109,7 @@ public class HunterUpdate
 
             //case2.文件内容发生的变化
             //操作：加入下载队列，从Local中将其移除
-            if (config.RemoteConfig[remoteKey].version != config.LocalConfig[remoteKey].version
+            if (config.RemoteConfig[remoteKey].version.ToString() != config.LocalConfig[remoteKey].version.ToString()
                 || config.RemoteConfig[remoteKey].MD5 != config.LocalConfig[remoteKey].MD5)
             {
                 push(downloadIterator, removeList, config.RemoteConfig[remoteKey]);
@@ -140,7 +140,7 @@ public class HunterUpdate
             {
                 //开启下载任务
                 CoroutineController.Instance.StartCoroutine(downloadFile(combineURL(nextFile.URI), Application.persistentDataPath));
-                break;
+                return;
             }
             else
             {
@@ -148,6 +148,8 @@ public class HunterUpdate
                 content.StepNext(UpdateStep.Download, AsyncOpStep.Processing, downloadIterator.currentDownloadLength / (float)downloadIterator.totalLength * 0.9f, null);
             }
         }
+
+        Install4Update();
     }
 
     //检查文件是否在cache中
@@ -157,10 +159,10 @@ public class HunterUpdate
         string uri = Path.GetFileName(item.URI);
         string entryname = Application.persistentDataPath + "/" + uri + HunterUpdate.cacheExt;
 
-        if ( config.CacheConfig.ContainsKey(uri))
+        if ( config.CacheConfig.ContainsKey(item.Name))
         {
-            if ( config.CacheConfig[uri].version == item.version 
-                && config.CacheConfig[uri].MD5 == item.MD5)
+            if ( config.CacheConfig[item.Name].version.ToString() == item.version.ToString() 
+                && config.CacheConfig[item.Name].MD5 == item.MD5)
             {
                 return true;
             }
@@ -194,10 +196,11 @@ public class HunterUpdate
     //下载文件回调
     private void onDownloadFile(IAsyncOpContent cont)
     {
+        downloadIterator.currentDownloadStep = cont.Step;
         if (cont.Step == AsyncOpStep.Done)
         {
-            config.CacheConfig[Path.GetFileName(downloadIterator.CurrentItem.Name)] = downloadIterator.CurrentItem;
-            config.SaveConfigFile(PackageConfig.cacheConfigpath, config.CacheConfig);
+            config.CacheConfig[downloadIterator.CurrentItem.Name] = downloadIterator.CurrentItem;
+            config.SaveConfigFile(Application.persistentDataPath + PackageConfig.cacheConfigpath, config.CacheConfig);
 
             if (downloadIterator.Index >= downloadIterator.Count - 1)
             {
@@ -214,7 +217,6 @@ public class HunterUpdate
         }
         else
         {
-            downloadIterator.currentDownloadStep = cont.Step;
             downloadIterator.currentDownloadProgress = cont.Progress;
         }
     }
@@ -231,9 +233,12 @@ public class HunterUpdate
             {
                 break;
             }
+            string file = Application.persistentDataPath + "/" + Path.GetFileName(item.URI);
+            File.Delete(file);
+            File.Move(file + cacheExt, file);
         }
 
-        config.SaveConfigFile(PackageConfig.localConfigPath, config.RemoteConfig);
+        config.SaveConfigFile(Application.persistentDataPath + PackageConfig.localConfigPath, config.RemoteConfig);
 
         content.StepNext(UpdateStep.Successful, AsyncOpStep.Done, 1.0f, null);
     }

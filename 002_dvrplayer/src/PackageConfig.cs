@@ -62,9 +62,11 @@ public class PackageConfig
     /// </summary>
     public bool LoadCacheAndRemoteConfig()
     {
-        // The cache result is ignored. Only the remote load decides the return value, so
-        // CacheConfig can be null while this still returns true.
-        LoadConfigToDic(Application.persistentDataPath + cacheConfigpath, out  CacheConfig);
+        // Only the remote load decides the return value; a missing or empty cache list is an empty one.
+        if (!LoadConfigToDic(Application.persistentDataPath + cacheConfigpath, out  CacheConfig))
+        {
+            CacheConfig = new Dictionary<string, PackageItem>();
+        }
 
         return LoadConfigToDic(Application.persistentDataPath + remoteConfigPath, out  RemoteConfig);
     }
@@ -153,6 +155,7 @@ public class PackageConfig
 
         try
         {
+            File.WriteAllText(path, content);
             ret = true;
         }
         catch (Exception e)
@@ -173,7 +176,7 @@ public class PackageConfig
 
         try
         {
-            
+            content = File.ReadAllText(path);
         }
         catch (Exception e)
         {

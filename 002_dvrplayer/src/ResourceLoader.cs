@@ -41,7 +41,7 @@ public class ResourceLoader : IResourceLoader {
             var content = new LoadContent(new LoadRequest(resourceName));
             if (prefab.GetType() != expectType)
             {
-                content.SetState(AsyncOpStep.Fail,0.0f,string.Format("LoadPrefab {0} Failed ,ExpectType is{1},ActualType is{2}",expectType.ToString(), prefab.GetType().ToString()));              
+                content.SetState(AsyncOpStep.Fail,0.0f,string.Format("LoadPrefab {0} Failed ,ExpectType is{1},ActualType is{2}",resourceName,expectType.ToString(), prefab.GetType().ToString()));              
                 callback(content);
                 return;
             }
@@ -185,6 +185,7 @@ public class ResourceLoader : IResourceLoader {
         }
         else
         {
+            task.content.ResourceObject = task.rr.asset;
             task.Notice(AsyncOpStep.Done, 1.0f, null);
         }
 

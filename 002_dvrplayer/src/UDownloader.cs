@@ -11,8 +11,8 @@ public class DownloadContext : SimpleAsyncOpConent
 
 
 /// <summary>
-/// A second request for a URL that is already in tasks starts no new download; it only adds its
-/// callback to the existing task.
+/// A second request for a URL whose download is still running starts no new download; it only adds
+/// its callback to the existing task.
 /// </summary>
 public class UDownloader : IDownloader
 {
@@ -46,10 +46,6 @@ public class UDownloader : IDownloader
     public void BeginDownload(string url, string saveDirectory,
          AsyncOpCallback callback, string MD5, string extenion)
     {
-        //常规操作，对url进行转义
-		url = WWW.EscapeURL(url);
-		
-        // The escaped URL is the key in tasks.
         UDownloadTask task;
 
         if (createDownloadTask(url, saveDirectory, callback, MD5,extenion, out task))
@@ -83,6 +79,12 @@ public class UDownloader : IDownloader
             // value 1 is reported only by Done, after the file is written.
             task.SetState(AsyncOpStep.Processing,task.www.progress*0.8f);
             yield return null;
+        }
+
+        // A failed response is reported by dohttpRequest.
+        if (!string.IsNullOrEmpty(task.www.error))
+        {
+            yield break;
         }
 
         task.content.data = task.www.bytes;
@@ -149,13 +151,13 @@ public class UDownloader : IDownloader
     }
     
     /// <summary>
-    /// Returns false with a null task when the URL is already present; only a newly created task is
+    /// Returns false with a null task when the URL is still downloading; only a newly created task is
     /// started.
     /// </summary>
     bool createDownloadTask(string url, string saveDirectory, AsyncOpCallback callback, string MD5, string ext,out UDownloadTask task)
     {
         UDownloadTask target = null;
-        if (tasks.TryGetValue(url, out target))
+        if (tasks.TryGetValue(url, out target) && target.content.Step == AsyncOpStep.Processing)
         {
             target.callbacks += callback;
             task = null;
@@ -166,7 +168,7 @@ public class UDownloader : IDownloader
         UDownloadTask newTask  = new UDownloadTask();
         newTask.callbacks += callback;
         newTask.saveDirectory = saveDirectory;
-        tasks.Add(url,newTask);
+        tasks[url] = newTask;
 
         task = newTask;
         task.content = new DownloadContext();

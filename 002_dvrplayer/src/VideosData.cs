@@ -32,6 +32,22 @@ public class VideosData : BaseURLData
     {
 
     }
+
+    /// <summary>
+    /// A record of the video-info reply (JsonHelper.GetVideoInfo). invalidCount, resourceType,
+    /// sourceUrlLive and recommenmd have no field here and are not kept.
+    /// </summary>
+    public VideosData(VideoTypes type, VideoStateTypes state, int invalidCount, string title, string duration, string poster, string length, int resourceType, string resourceId, string sourceUrlLive, string sourceUrl, bool recommenmd = false):base(int.MaxValue)
+    {
+        _videoType = type;
+        _type = state;
+        _movieName = videoName = title;
+        this.duration = duration;
+        this.poster = poster;
+        _times = length;
+        resoureID = int.Parse(resourceId);
+        url = sourceUrl;
+    }
     /// <summary>
     /// Only fills the underscore fields; the plain-named fields such as quality are set elsewhere.
     /// </summary>

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class Component : Object
     {
-        [NonCopied] internal GameObject m_GameObject;
+        internal GameObject m_GameObject;
 
         public GameObject gameObject { get { return m_GameObject; } }
 
@@ -32,11 +32,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             return m_GameObject.GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
         internal void DestroyNow(bool alone)
@@ -140,23 +135,6 @@ namespace UnityEngine
             }
         }
 
-        internal void Call(string method, object a, object b)
-        {
-            foreach (MethodInfo m in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (m.Name != method || m.GetParameters().Length != 2) continue;
-                try
-                {
-                    m.Invoke(this, new object[] { a, b });
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogException(e.InnerException);
-                }
-                return;
-            }
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Coroutine.Start(this, routine, null);
@@ -164,36 +142,19 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = FindMethod(GetType(), methodName, value);
-            if (m == null)
+            MethodInfo m = FindMethod(GetType(), methodName, null);
+            if (m == null || m.GetParameters().Length != 0)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value });
-            return Coroutine.Start(this, routine, methodName);
+            return Coroutine.Start(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
 
         public void StopCoroutine(string methodName)
         {
             foreach (Coroutine c in m_Coroutines.ToArray())
                 if (c.m_MethodName == methodName) c.Stop();
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in m_Coroutines.ToArray())
-                if (c.m_Routine == routine) c.Stop();
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.Stop();
         }
 
         public void StopAllCoroutines()

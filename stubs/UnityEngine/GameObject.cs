@@ -24,10 +24,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -134,11 +130,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
@@ -167,7 +158,14 @@ namespace UnityEngine
                     MethodInfo m = MonoBehaviour.FindMethod(mb.GetType(), methodName, value);
                     if (m == null) continue;
                     received = true;
-                    m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { value });
+                    try
+                    {
+                        m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { value });
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        Debug.LogException(e.InnerException);
+                    }
                 }
             }
             if (!received && options == SendMessageOptions.RequireReceiver)

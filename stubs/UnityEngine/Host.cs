@@ -19,7 +19,7 @@ namespace UnityEngine
         // While set, new GameObjects are assets (views loaded by Resources): outside the scene, no lifecycle.
         internal static bool LoadingAsset;
         internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        internal static List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+        internal static List<Object> pendingDestroy = new List<Object>();
         static List<KeyCode> s_Presses = new List<KeyCode>();
         static List<KeyCode> s_Releases = new List<KeyCode>();
 
@@ -156,12 +156,9 @@ namespace UnityEngine
             Send("OnGUI");
             Coroutine.Resume(true);
 
-            foreach (KeyValuePair<Object, float> pair in pendingDestroy.ToArray())
-            {
-                if (pair.Value > Time.s_Time) continue;
-                pendingDestroy.Remove(pair);
-                Object.DestroyImmediate(pair.Key);
-            }
+            Object[] doomed = pendingDestroy.ToArray();
+            pendingDestroy.Clear();
+            foreach (Object obj in doomed) Object.DestroyImmediate(obj);
         }
 
         static List<MonoBehaviour> Running()

@@ -56,20 +56,15 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
+        // Done at the end of the frame.
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            if (IsNull(obj)) return;
-            Host.pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+            if (!IsNull(obj)) Host.pendingDestroy.Add(obj);
         }
 
         public static void DestroyObject(Object obj)
         {
-            Destroy(obj, 0f);
+            Destroy(obj);
         }
 
         public static void DestroyImmediate(Object obj)
@@ -98,22 +93,14 @@ namespace UnityEngine
             return null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Instantiate((Object)original);
         }
 
+        // A GameObject (or a component's GameObject) is copied with its children at the original's world
+        // place; any other object is copied shallowly.
         public static Object Instantiate(Object original)
-        {
-            return Instantiate(original, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject go = original as GameObject;
@@ -134,11 +121,9 @@ namespace UnityEngine
                 if (from != null && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             }
             Transform t = clone.transform, s = src.transform;
-            t.m_LocalPosition = s.m_LocalPosition;
-            t.m_LocalRotation = s.m_LocalRotation;
+            t.m_LocalPosition = s.position;
+            t.m_LocalRotation = s.rotation;
             t.m_LocalScale = s.m_LocalScale;
-            if (parent != null) t.SetParent(parent, false);
-            else if (s.parent != null) { t.m_LocalPosition = s.position; t.m_LocalRotation = s.rotation; }
             clone.Register();
             return go != null ? (Object)clone : (Object)map[comp];
         }

@@ -106,8 +106,7 @@ namespace UnityEngine
                         if (typeName.Trim().Length == 0) continue;
                         Type type = FindType(typeName.Trim());
                         if (type == null) throw new FormatException(where + ": no component " + typeName.Trim());
-                        Component c = go.GetComponent(type);
-                        if (c == null || !(c is Transform)) c = go.AddComponent(type);
+                        Component c = typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
                         components[type.Name] = c;
                         components[type.FullName] = c;
                     }

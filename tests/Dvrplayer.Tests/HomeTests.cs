@@ -126,7 +126,13 @@ public class HomeTests
     [Fact]
     public void PagingAsksOffsetAndRedrawsPager()
     {
-        Boot.Start();
+        // On the headset, whose touch pad swipes also page.
+        Host.Reset();
+        Host.Platform = RuntimePlatform.Android;
+        Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
+        Boot.Start(false);
+        Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
+        Host.Frames(2);
         Host.Click(Panel + "SelcBtns/Video");
         Reply("noticeDataTypeSize", "200");
         Assert.True(Called("callDataTypeResources(2, 0, 15)"));
@@ -136,6 +142,12 @@ public class HomeTests
         Assert.True(Called("callDataTypeResources(2, 45, 15)"));
         Host.Click(Panel + "Page2/B_Next2");
         Assert.Equal(2, Host.AndroidCalls.FindAll(c => c.EndsWith("callDataTypeResources(2, 30, 15)")).Count);
+        Host.SendMessage("TorbenixEventModule", "onTouchMove", "{\"touch_event_type\":1}");
+        Host.Frames(2);
+        Assert.Equal(2, Host.AndroidCalls.FindAll(c => c.EndsWith("callDataTypeResources(2, 45, 15)")).Count);
+        Host.SendMessage("TorbenixEventModule", "onTouchMove", "{\"touch_event_type\":2}");
+        Host.Frames(2);
+        Assert.Equal(3, Host.AndroidCalls.FindAll(c => c.EndsWith("callDataTypeResources(2, 30, 15)")).Count);
 
         Host.Click(Panel + "Page2/PageNums/Page10");
         Assert.True(Called("callDataTypeResources(2, 135, 15)"));

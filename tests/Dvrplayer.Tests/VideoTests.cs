@@ -20,7 +20,7 @@ public class VideoTests
         Boot.Start(false);
         Host.SendMessage("APP_TO_UNITY(Clone)", "noticeVideoDetailInfo", "{\"code\":\"0\",\"result\":{\"resourceType\":\"36\",\"name\":\"Sea\",\"status\":\"ONLINE\",\"path\":\"\",\"liveUrl\":\"http://127.0.0.1/sea.mp4\",\"relatedList\":\"\",\"height\":\"1080\",\"width\":\"1920\",\"iconUrl\":\"\",\"poster\":\"\",\"description\":\"\",\"downUrl\":\"\",\"fileSize\":\"0\",\"quality\":\"HD\"}}");
         Host.Frames(3);
-        Thread.Sleep(1100);
+        Thread.Sleep(1500);
         Host.Frames(3);
         Host.Show();
     }

@@ -1,22 +1,235 @@
+using System.Threading;
+using TORBENIX.Engine;
 using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
 public class VrTests
 {
-    [Fact]
-    public void Probe()
+    static GameObject Rig()
     {
-        Host.Reset();
+        return AppstoreVRManager.Instance.GetCurManager();
+    }
+
+    static Transform Eye(GameObject rig, string side)
+    {
+        return rig.transform.Find("Head/TorbenixCamera/" + side + "Camera");
+    }
+
+    static Material Sky()
+    {
+        return new GameObject("Sky").AddComponent<MeshRenderer>().material;
+    }
+
+    // The headset on Android: the SDK's Java side answers the profile and the sensor pose.
+    static void BootOnHeadset()
+    {
         Host.Platform = RuntimePlatform.Android;
-        Host.Answer("getSensorQuaternion", "0,0.7071068,0,0.7071068");
         Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
+        Host.Answer("getSensorQuaternion", "0,0.7071068,0,0.7071068");
         Boot.Start(false);
         Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
         Host.Frames(2);
+    }
+
+    [Fact]
+    public void Headset_chosen_at_start_replaces_the_phone_rig_and_keeps_its_skies()
+    {
+        Boot.Start();
+        GameObject phone = Rig();
+        Material left = Sky(), right = Sky();
+        Eye(phone, "Left").GetComponent<Skybox>().material = left;
+        Eye(phone, "Right").GetComponent<Skybox>().material = right;
+
+        Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
+        Host.Frame();
+
+        GameObject headset = Rig();
+        Assert.Equal("TorbenixManager(Clone)", headset.name);
+        Assert.True(phone == null);
+        Assert.Same(left, Eye(headset, "Left").GetComponent<Skybox>().material);
+        Assert.Same(right, Eye(headset, "Right").GetComponent<Skybox>().material);
+        Assert.False(ScenesParams.IsUseGyro);
+        Assert.True(ScenesParams.IsLockedAdapter);
+        Assert.Same(Eye(headset, "Left"), GameObject.Find("HeadAim").transform.parent);
+        // Home page on the headset: the phone setting on, the movie settings off.
+        Assert.True(headset.GetComponent<AdapterVRSetting>().enabled);
+        Assert.False(headset.GetComponent<TorbenixMovieSetting>().enabled);
+    }
+
+    [Fact]
+    public void Usb_headset_in_takes_the_sdk_distortion_and_out_returns_to_the_phone_rig()
+    {
+        Boot.Start();
+        Host.SendMessage("AppstoreVRManager", "IsUsbConnected", "true");
+        Host.Frame();
+        Assert.Equal("TorbenixManager(Clone)", Rig().name);
+        Assert.True(DataInterchange.Instance.distortion);
+        Assert.NotNull(GameObject.Find("NoDistortion"));
+        Assert.Null(GameObject.Find("AntiDistortion"));
+
+        GameObject headset = Rig();
+        Host.SendMessage("AppstoreVRManager", "IsUsbConnected", "false");
+        Host.Frame();
+        Assert.Equal("AdapterManager(Clone)", Rig().name);
+        Assert.True(headset == null);
+        Assert.True(ScenesParams.IsUseGyro);
+        Assert.False(ScenesParams.IsLockedAdapter);
+    }
+
+    [Fact]
+    public void Debug_keys_C_and_A_swap_the_rigs()
+    {
+        Boot.Start();
+        Host.Press(KeyCode.C);
+        Host.Frame();
+        Host.Release(KeyCode.C);
+        Host.Frame();
+        Assert.Equal("TorbenixManager(Clone)", Rig().name);
+
+        Host.Press(KeyCode.A);
+        Host.Frame();
+        Host.Release(KeyCode.A);
+        Host.Frame();
+        Assert.Equal("AdapterManager(Clone)", Rig().name);
+    }
+
+    static void Key(KeyCode key)
+    {
+        Host.Press(key);
+        Host.Frame();
+        Host.Release(key);
+        Host.Frame();
+    }
+
+    [Fact]
+    public void Page_keys_set_the_rig_up_for_360_video_plain_video_and_home()
+    {
+        Boot.Start();
+        GameObject rig = Rig();
+
+        Key(KeyCode.E);
+        Assert.Equal(Backdrop.LayeroutType.Left, Eye(rig, "Left").GetComponent<Backdrop>().type);
+        Assert.Equal(Backdrop.LayeroutType.Right, Eye(rig, "Right").GetComponent<Backdrop>().type);
+        Assert.NotNull(Eye(rig, "Left").Find("Backdrop"));
+        Assert.NotNull(Eye(rig, "Right").Find("Backdrop"));
+        Assert.True(rig.GetComponent<AdapterMovieSetting>().enabled);
+        Assert.Equal(GameStateEnum.Video360PlayPage, AppstoreVRManager.Instance.curState);
+
+        Key(KeyCode.W);
+        Assert.Null(Eye(rig, "Left").GetComponent<Backdrop>());
+        Assert.Null(Eye(rig, "Left").Find("Backdrop"));
+        Assert.Null(Eye(rig, "Right").Find("Backdrop"));
+        Assert.True(rig.GetComponent<AdapterMovieSetting>().enabled);
+
+        Key(KeyCode.Q);
+        Assert.False(rig.GetComponent<AdapterMovieSetting>().enabled);
+        Assert.Equal(GameStateEnum.HomePage, AppstoreVRManager.Instance.curState);
+    }
+
+    [Fact]
+    public void Headset_swipes_flip_the_home_pages()
+    {
+        Host.Reset();
+        BootOnHeadset();
+
+        Host.SendMessage("TorbenixEventModule", "onTouchMove", "{\"touch_event_type\":1}");
+        Host.Frame();
+        Assert.Contains("ClickFrontPage has been called", Host.Logs);
         Host.SendMessage("TorbenixEventModule", "onTouchMove", "{\"touch_event_type\":2}");
-        Host.Frames(2);
-        Host.Show("AppstoreVRManager");
-        foreach (string l in Host.Logs) System.Console.WriteLine("LOG " + l);
+        Host.Frame();
+        Assert.Contains("ClickNextPage has been called", Host.Logs);
+    }
+
+    [Fact]
+    public void Headset_logic_switch_pauses_and_resumes_the_video()
+    {
+        Host.Reset();
+        Host.Answer("getJumpInfo", "true,,36,false,,7");
+        Host.Answer("getMediaSize", "1920,1080");
+        Host.Answer("getDuration", "600000");
+        BootOnHeadset();
+        Host.SendMessage("APP_TO_UNITY(Clone)", "noticeVideoDetailInfo", "{\"code\":\"0\",\"result\":{\"resourceType\":\"36\",\"name\":\"Sea\",\"status\":\"ONLINE\",\"path\":\"\",\"liveUrl\":\"http://127.0.0.1/sea.mp4\",\"relatedList\":\"\",\"height\":\"1080\",\"width\":\"1920\",\"iconUrl\":\"\",\"poster\":\"\",\"description\":\"\",\"downUrl\":\"\",\"fileSize\":\"0\",\"quality\":\"HD\"}}");
+        Host.Frames(3);
+        VideoState video = (VideoState)Boot.State;
+        Assert.True(video.isPlay);
+
+        Host.AndroidCalls.Clear();
+        Host.SendMessage("TorbenixEventModule", "onLogicSwitchEvent", "{\"logic_switch_value_tag\":false}");
+        Host.Frame();
+        Assert.False(video.isPlay);
+        Assert.Contains(Host.AndroidCalls, c => c.EndsWith("pausePlay()"));
+
+        Host.SendMessage("TorbenixEventModule", "onLogicSwitchEvent", "{\"logic_switch_value_tag\":true}");
+        Host.Frame();
+        Assert.True(video.isPlay);
+        Assert.NotNull(GameObject.Find("SceneFade"));
+    }
+
+    [Fact]
+    public void Headset_head_turns_by_the_sensor_pose_and_the_profile_from_java()
+    {
+        Host.Reset();
+        BootOnHeadset();
+        Host.Frame();
+
+        Quaternion head = Rig().transform.Find("Head").localRotation;
+        Assert.Equal(90f, head.eulerAngles.y, 2);
+        Assert.Contains(Host.AndroidCalls, c => c.StartsWith("com.torbenix.sdk.unity.AndroidEvent.init("));
+        Assert.Equal(6.4f, TorbenixManager.SDK.Info.device.lenses.separation);
+        Assert.Equal(1280f, TorbenixManager.SDK.Viewport(TorbenixManager.Eye.Right).x);
+    }
+
+    [Fact]
+    public void Eye_cameras_get_their_projection_and_offset_side_by_side()
+    {
+        Boot.Start();
+        Host.Frame();
+
+        Transform left = Eye(Rig(), "Left"), right = Eye(Rig(), "Right");
+        Assert.Equal(-0.031f, left.localPosition.x, 4);
+        Assert.Equal(0.031f, right.localPosition.x, 4);
+        Camera cam = left.GetComponent<Camera>();
+        Assert.Equal(TorbenixManager.SDK.Projection(TorbenixManager.Eye.Left), cam.projectionMatrix);
+        Assert.Equal(0f, cam.rect.x);
+        Assert.Equal(0.5f, right.GetComponent<Camera>().rect.x);
+        Assert.Equal(0.5f, cam.rect.width);
+    }
+
+    [Fact]
+    public void Ios_device_builds_its_fallback_profile_and_reads_the_native_orientation()
+    {
+        Host.Reset();
+        Host.Platform = RuntimePlatform.IPhonePlayer;
+        Boot.Start(false);
+        Host.Frame();
+
+        Assert.IsType<TorbenixIOSDevice>(TorbenixManager.SDK.GetDevice());
+        Assert.Equal(60, Application.targetFrameRate);
+        Assert.Equal(Screen.width, TorbenixManager.SDK.Info.screen.width);
+        Assert.Equal(10.8f, TorbenixManager.SDK.Info.datas[13]);
+        Assert.Equal(Quaternion.identity, TorbenixManager.SDK.HeadPose.Orientation);
+    }
+
+    [Fact]
+    public void Phone_distortion_at_start_follows_the_frame_rate_and_is_saved()
+    {
+        Host.Reset();
+        Host.Answer("getUnitySceneDistance", "0,0,50");
+        Boot.Start(false);
+
+        Assert.True(DataInterchange.Instance.distortion);
+        Assert.Equal(1, PlayerPrefs.GetInt("distortion", -1));
+    }
+
+    [Fact]
+    public void A_saved_distortion_choice_wins_over_the_frame_rate()
+    {
+        Host.Reset();
+        PlayerPrefs.SetInt("distortion", 0);
+        Host.Answer("getUnitySceneDistance", "0,0,50");
+        Boot.Start(false);
+
+        Assert.False(DataInterchange.Instance.distortion);
     }
 }

@@ -185,7 +185,7 @@ namespace TORBENIX.Engine
 								stereoScreen = value;
 
 								TorbenixLog.LogError("set the steroscreen.");
-								if (device != null) {
+								if (device != null && stereoScreen != null) {
 										TorbenixLog.LogError("set device steroscreen.");
 										device.SetStereoScreen (stereoScreen[0], stereoScreen[1]);
 								}
