@@ -54,15 +54,15 @@ public class BaseIContorller
 	public virtual void Init(int counts,int onePageCount){
 		totalSize = counts;
 		this.onePageCount = onePageCount;
-		if(jumpPage > totalSize){
+		// Ceiling division, e.g. 25 items at 10 per page gives 3 pages; onePageCount must not be
+		// zero.
+		totalPages = totalSize%this.onePageCount == 0? totalSize/this.onePageCount:totalSize/this.onePageCount+1;
+		if(jumpPage > totalPages){
 			jumpPage = 1;
 		}
 		if(jumpStart > totalPages){
 			startPage = 1;
 		}
-		// Ceiling division, e.g. 25 items at 10 per page gives 3 pages; onePageCount must not be
-		// zero.
-		totalPages = totalSize%this.onePageCount == 0? totalSize/this.onePageCount:totalSize/this.onePageCount+1;
 		// Must follow the totalPages line, since setCurPage rejects any page above totalPages.
 		setCurPage (jumpPage);
 		startPage = jumpStart;

@@ -63,7 +63,8 @@ public class PackageConfig
     public bool LoadCacheAndRemoteConfig()
     {
         // Only the remote load decides the return value; a missing or empty cache list is an empty one.
-        if (!LoadConfigToDic(Application.persistentDataPath + cacheConfigpath, out  CacheConfig))
+        if (!File.Exists(Application.persistentDataPath + cacheConfigpath)
+            || !LoadConfigToDic(Application.persistentDataPath + cacheConfigpath, out  CacheConfig))
         {
             CacheConfig = new Dictionary<string, PackageItem>();
         }

@@ -25,7 +25,7 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
         public int childCount { get { return children.Count; } }
@@ -35,12 +35,8 @@ namespace UnityEngine
             return children[index];
         }
 
+        // The world position, rotation and scale stay; the local ones change.
         public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
-
-        public void SetParent(Transform parent, bool worldPositionStays)
         {
             Vector3 pos = position;
             Quaternion rot = rotation;
@@ -48,13 +44,10 @@ namespace UnityEngine
             if (m_Parent != null) m_Parent.children.Remove(this);
             m_Parent = parent;
             if (parent != null) parent.children.Add(this);
-            if (worldPositionStays)
-            {
-                position = pos;
-                rotation = rot;
-                Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
-                m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-            }
+            position = pos;
+            rotation = rot;
+            Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
+            m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             gameObject.Refresh();
         }
 
@@ -91,7 +84,7 @@ namespace UnityEngine
         public Quaternion localRotation
         {
             get { return m_LocalRotation; }
-            set { m_LocalRotation = value; }
+            set { m_LocalRotation = Unit(value); }
         }
 
         public Vector3 localScale
@@ -119,7 +112,14 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
-            set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+            set { m_LocalRotation = Unit(m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value); }
+        }
+
+        // As in Unity, a rotation is stored normalised; an all-zero one becomes identity.
+        static Quaternion Unit(Quaternion q)
+        {
+            float n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+            return n < 1E-05f ? Quaternion.identity : new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
         }
 
         public Vector3 forward

@@ -208,6 +208,7 @@ public class DataTests
         LogLevel old = Log.Level;
         try
         {
+            Log.Level = LogLevel.InformationLevel;
             Log.Trace("t");
             Log.Infor("i");
             Log.Level = LogLevel.WarningLevel;

@@ -130,6 +130,7 @@ public class HomeTests
         Host.Reset();
         Host.Platform = RuntimePlatform.Android;
         Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
+        Host.Answer("getSensorQuaternion", "0,0,0,1");
         Boot.Start(false);
         Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
         Host.Frames(2);
@@ -180,13 +181,13 @@ public class HomeTests
         Assert.Null(GameObject.Find(Panel + "OpenGamePanel"));
     }
 
-    [Fact]
-    public void VideoGoesToPlayerAndReturnRestoresTabAndPage()
+    // Plays the first video of page 3 of the 3D tab, then goes back home with Escape.
+    static void PlayFromPageThreeAndBack()
     {
         Boot.Start();
         Host.Click(Panel + "SelcBtns/Video");
         Reply("noticeDataTypeSize", "40");
-        Host.Click(Panel + "Page2/PageNums/Page2");
+        Host.Click(Panel + "Page2/PageNums/Page3");
         Reply("noticeDataTypeResources", "['duration:60;resourceId:9;onlyId:1;status:DOWNLOAD_INIT;filePath:/v/x.mp4;resourceType:33;name:Clip;iconUrl:u;typeId:2']");
         ClickItem(1, "B_Play");
         Assert.IsType<VideoState>(Boot.State);
@@ -198,8 +199,32 @@ public class HomeTests
         Assert.IsType<MainPageState>(Boot.State);
         Assert.True(GameObject.Find(Panel + "SelcBtns/Video").GetComponent<Toggle>().isOn);
         Assert.True(Called("callDataTypeSize(2)"));
+    }
+
+    [Fact]
+    public void VideoGoesToPlayerAndReturnRestoresTabAndPage()
+    {
+        PlayFromPageThreeAndBack();
         Reply("noticeDataTypeSize", "40");
-        Assert.True(Called("callDataTypeResources(2, 15, 15)"));
+        Assert.True(Called("callDataTypeResources(2, 30, 10)"));
+    }
+
+    [Fact]
+    public void RestoredPagePastShrunkListFallsBackToFirst()
+    {
+        PlayFromPageThreeAndBack();
+        Reply("noticeDataTypeSize", "20");
+        Assert.True(Called("callDataTypeResources(2, 0, 15)"));
+    }
+
+    [Fact]
+    public void LateHomeReplyOnOtherTabIsIgnored()
+    {
+        Boot.Start();
+        Host.Click(Panel + "SelcBtns/Video");
+        HomeReply();
+        Assert.Null(GameObject.Find(Panel + "MainPanel"));
+        Assert.DoesNotContain(Host.AndroidCalls, c => c.Contains(".callLocalVodeoThumbs("));
     }
 
     [Fact]
@@ -232,6 +257,16 @@ public class HomeTests
         Assert.DoesNotContain(Host.AndroidCalls, c => c.Contains(".finishUnity("));
         Host.Wait(3.1f);
         Assert.Contains(Host.AndroidCalls, c => c.Contains(".finishUnity("));
+    }
+
+    [Fact]
+    public void EscapesMoreThanOneAndAHalfSecondsApartDoNotCountDown()
+    {
+        Boot.Start();
+        Escape();
+        Host.Wait(1.6f);
+        Escape();
+        Assert.Null(GameObject.Find(Panel + "OpenGamePanel"));
     }
 
     [Fact]

@@ -75,14 +75,14 @@ public class HotUpdateTests
             File.WriteAllText(file, text);
         }
 
-        // The remote list: one "name version" per item, the file at bundles/<name>.
+        // The remote list: one "name version" per item, the file at bundles/<name>.ab.
         public void List(params string[] items)
         {
             string xml = "<root>";
             foreach (string item in items)
             {
                 string[] p = item.Split(' ');
-                xml += "<bundle name=\"" + p[0] + "\" version=\"" + p[1] + "\" uri=\"bundles/" + p[0] + "\" md5=\"\" length=\"10\"/>";
+                xml += "<bundle name=\"" + p[0] + "\" version=\"" + p[1] + "\" uri=\"bundles/" + p[0] + ".ab\" md5=\"\" length=\"10\"/>";
             }
             Put("up/bundleRemoteConfig.xml", xml + "</root>");
         }
@@ -118,7 +118,7 @@ public class HotUpdateTests
         Boot.Start();
         using (Server srv = new Server())
         {
-            srv.List("ui.ab 1.0.1", "video.ab 1.0.1");
+            srv.List("ui 1.0.1", "video 1.0.1");
             srv.Put("up/bundles/ui.ab", "ui one");
             srv.Put("up/bundles/video.ab", "video one");
             HunterUpdate update = new HunterUpdate("http", "127.0.0.1", srv.Port, "bundleRemoteConfig.xml", "up");
@@ -129,22 +129,22 @@ public class HotUpdateTests
             Assert.False(File.Exists(Data("ui.ab.cache")));
             PackageConfig local = new PackageConfig();
             Assert.True(local.LoadLocalConfig());
-            Assert.Equal(new[] { "ui.ab", "video.ab" }, local.LocalConfig.Keys);
+            Assert.Equal(new[] { "ui", "video" }, local.LocalConfig.Keys);
 
             // The same updater again: only the item whose version changed is fetched.
-            srv.List("ui.ab 1.0.1", "video.ab 1.0.2");
+            srv.List("ui 1.0.1", "video 1.0.2");
             srv.Put("up/bundles/video.ab", "video two");
             srv.Asked.Clear();
             Assert.Equal("Successful 1", Update(update)[3]);
             Assert.Equal(new[] { "/up/bundleRemoteConfig.xml", "/up/bundles/video.ab" }, srv.Asked);
             Assert.Equal("video two", File.ReadAllText(Data("video.ab")));
             Assert.True(local.LoadLocalConfig());
-            Assert.Equal("1.0.2", local.LocalConfig["video.ab"].version.ToString());
+            Assert.Equal("1.0.2", local.LocalConfig["video"].version.ToString());
         }
     }
 
     [Fact]
-    public void A_missing_remote_list_or_file_ends_in_failed()
+    public void A_missing_remote_list_or_file_ends_in_failed_and_a_retry_takes_the_rest()
     {
         Boot.Start();
         using (Server srv = new Server())
@@ -152,15 +152,23 @@ public class HotUpdateTests
             Assert.Equal(new[] { "Failed 0 Download Configuration File Failed" },
                 Update(new HunterUpdate("http", "127.0.0.1", srv.Port, "bundleRemoteConfig.xml", "up")));
 
-            srv.List("ui.ab 1.0.1");
-            string url = "http://127.0.0.1:" + srv.Port + "/up/bundles/ui.ab";
+            srv.List("ui 1.0.1", "video 1.0.1");
+            srv.Put("up/bundles/ui.ab", "ui one");
+            string url = "http://127.0.0.1:" + srv.Port + "/up/bundles/video.ab";
             Assert.Equal("Failed 0 Download File " + url + "Failed",
                 Update(new HunterUpdate("http", "127.0.0.1", srv.Port, "bundleRemoteConfig.xml", "up"))[2]);
-            Assert.False(File.Exists(Data("ui.ab.cache")));
+            Assert.False(File.Exists(Data("video.ab.cache")));
             // The local list is still the one shipped in Resources.
             PackageConfig local = new PackageConfig();
             Assert.True(local.LoadLocalConfig());
             Assert.Equal(new[] { "exe" }, local.LocalConfig.Keys);
+
+            // A new try fetches only what the cache list lacks.
+            srv.Put("up/bundles/video.ab", "video one");
+            srv.Asked.Clear();
+            Assert.Equal("Successful 1", Update(new HunterUpdate("http", "127.0.0.1", srv.Port, "bundleRemoteConfig.xml", "up"))[4]);
+            Assert.Equal(new[] { "/up/bundleRemoteConfig.xml", "/up/bundles/video.ab" }, srv.Asked);
+            Assert.Equal("ui one", File.ReadAllText(Data("ui.ab")));
         }
     }
 

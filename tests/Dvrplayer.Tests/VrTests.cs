@@ -1,4 +1,3 @@
-using System.Threading;
 using TORBENIX.Engine;
 using UnityEngine;
 using Xunit;
@@ -178,6 +177,18 @@ public class VrTests
         Assert.Contains(Host.AndroidCalls, c => c.StartsWith("com.torbenix.sdk.unity.AndroidEvent.init("));
         Assert.Equal(6.4f, TorbenixManager.SDK.Info.device.lenses.separation);
         Assert.Equal(1280f, TorbenixManager.SDK.Viewport(TorbenixManager.Eye.Right).x);
+    }
+
+    [Fact]
+    public void Headset_connected_event_rereads_the_profile()
+    {
+        Host.Reset();
+        BootOnHeadset();
+        Host.Answer("getConfigInfo", "6,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
+
+        Host.SendMessage("TorbenixEventModule", "onSdkConnected", "{}");
+        Host.Frame();
+        Assert.Equal(6f, TorbenixManager.SDK.Info.device.lenses.separation);
     }
 
     [Fact]
