@@ -17,10 +17,17 @@ public class VideoTests
             + ",'height':'1080','width':'1920','iconUrl':'','poster':'','description':'','downUrl':'','fileSize':'0','quality':'HD'}}";
     }
 
-    // Boots as the 2D app's jump to the player (getJumpInfo), with the media, volume and brightness answers.
-    static void Jump(string jumpInfo)
+    // Boots as the 2D app's jump to the player (getJumpInfo), with the media, volume and brightness answers;
+    // on the headset (Android, TORBENIX rig) if asked.
+    static void Jump(string jumpInfo, bool headset = false)
     {
         Host.Reset();
+        if (headset)
+        {
+            Host.Platform = RuntimePlatform.Android;
+            Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
+            Host.Answer("getSensorQuaternion", "0,0,0,1");
+        }
         Host.Answer("getJumpInfo", jumpInfo);
         Host.Answer("getMediaSize", "1920,1080");
         Host.Answer("getDuration", "600000");
@@ -29,6 +36,10 @@ public class VideoTests
         Host.Answer("getCurrentVolume", "7");
         Host.Answer("getScreenBrightness", "128");
         Boot.Start(false);
+        if (headset)
+        {
+            Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
+        }
     }
 
     // Online video 7, 3D left-right, whose detail the Android app then sends.
@@ -84,7 +95,7 @@ public class VideoTests
     public void Online_video_asks_its_details_then_plays_in_its_mode_with_name_and_times()
     {
         Jump("true,,36,false,,7");
-        Assert.Contains(Host.AndroidCalls, c => c.EndsWith("AppUnityInterface_new.callVideoDetailInfo(7)"));
+        Assert.True(Called("AppUnityInterface_new.callVideoDetailInfo(7)"));
 
         Reply(Detail("36", "Sea", "ONLINE", "''"));
         Tick();
@@ -121,10 +132,10 @@ public class VideoTests
     [Fact]
     public void Play_pause_seek_volume_and_brightness_reach_the_android_app()
     {
-        PlayOnline("ONLINE", "''");
+        Jump("true,,36,false,,7", true);
+        Reply(Detail("36", "Sea", "ONLINE", "''"));
         Tick();
         ShowControls();
-        VideoState video = (VideoState)Boot.State;
 
         Assert.True(Host.Click(Find("B_PauseAndPlay")));
         Assert.True(Called(Player + "pausePlay()"));
@@ -133,10 +144,12 @@ public class VideoTests
         Assert.True(Host.Click(Find("B_PauseAndPlay")));
         Assert.True(Called(Player + "start()"));
 
-        // The headset's touch swipes.
-        video.QuickForward();
+        // Swipes on the headset's touchpad.
+        Host.SendMessage("TorbenixEventModule", "onTouchMove", "{'touch_event_type':1}");
+        Host.Frame();
         Assert.True(Called(Player + "seekTo(70000)"));
-        video.QuickBack();
+        Host.SendMessage("TorbenixEventModule", "onTouchMove", "{'touch_event_type':2}");
+        Host.Frame();
         Assert.True(Called(Player + "seekTo(50000)"));
 
         // Volume 7 of 15 and brightness 128 of 255 are step 7 of 15.

@@ -20,6 +20,14 @@ public class VrTests
         return new GameObject("Sky").AddComponent<MeshRenderer>().material;
     }
 
+    static void Key(KeyCode key)
+    {
+        Host.Press(key);
+        Host.Frame();
+        Host.Release(key);
+        Host.Frame();
+    }
+
     // The headset on Android: the SDK's Java side answers the profile and the sensor pose.
     static void BootOnHeadset()
     {
@@ -80,25 +88,10 @@ public class VrTests
     public void Debug_keys_C_and_A_swap_the_rigs()
     {
         Boot.Start();
-        Host.Press(KeyCode.C);
-        Host.Frame();
-        Host.Release(KeyCode.C);
-        Host.Frame();
+        Key(KeyCode.C);
         Assert.Equal("TorbenixManager(Clone)", Rig().name);
-
-        Host.Press(KeyCode.A);
-        Host.Frame();
-        Host.Release(KeyCode.A);
-        Host.Frame();
+        Key(KeyCode.A);
         Assert.Equal("AdapterManager(Clone)", Rig().name);
-    }
-
-    static void Key(KeyCode key)
-    {
-        Host.Press(key);
-        Host.Frame();
-        Host.Release(key);
-        Host.Frame();
     }
 
     [Fact]
@@ -177,6 +170,8 @@ public class VrTests
         Assert.Contains(Host.AndroidCalls, c => c.StartsWith("com.torbenix.sdk.unity.AndroidEvent.init("));
         Assert.Equal(6.4f, TorbenixManager.SDK.Info.device.lenses.separation);
         Assert.Equal(1280f, TorbenixManager.SDK.Viewport(TorbenixManager.Eye.Right).x);
+        // With native distortion the eyes draw into the SDK's textures instead of half the screen.
+        Assert.Same(TorbenixManager.SDK.StereoScreen[1], Eye(Rig(), "Right").GetComponent<Camera>().targetTexture);
     }
 
     [Fact]
