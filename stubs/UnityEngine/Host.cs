@@ -151,6 +151,7 @@ namespace UnityEngine
             StartNew();
             Send("Update");
             Coroutine.Resume(false);
+            StartNew();
             Send("LateUpdate");
             RenderCameras();
             Send("OnGUI");
