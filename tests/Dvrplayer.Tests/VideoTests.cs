@@ -7,6 +7,7 @@ using Xunit;
 public class VideoTests
 {
     const string Player = "com.obronor.player.unity.TORBENIXUnityVideoPlay.";
+    // relatedList naming video 8 (Reef), a JSON text inside the reply as the app sends it.
     const string Reef = "'[{\"id\":{\"value\":8}}]'";
 
     // The Android app's video detail reply (noticeVideoDetailInfo).
@@ -39,6 +40,7 @@ public class VideoTests
         if (headset)
         {
             Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
+            Host.Frames(2);
         }
     }
 
