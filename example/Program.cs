@@ -8,12 +8,17 @@ using UnityEngine;
 public static class Scene
 {
     /// <summary>
-    /// "Startup" carries the skybox materials (temMat); "ClientDaemon" boots the program in its Awake.
+    /// "Startup" carries the skybox materials (temMat, blank placeholders under Resources/Skybox);
+    /// "ClientDaemon" boots the program in its Awake.
     /// </summary>
     public static GameObject Create()
     {
         GameObject startup = new GameObject("Startup");
-        startup.AddComponent<temMat>();
+        temMat mats = startup.AddComponent<temMat>();
+        mats.familySkyLeft = Resources.Load<Material>("Skybox/familySkyLeft");
+        mats.familySkyRight = Resources.Load<Material>("Skybox/familySkyRight");
+        mats.videoSkyLeft = Resources.Load<Material>("Skybox/videoSkyLeft");
+        mats.videoSkyRight = Resources.Load<Material>("Skybox/videoSkyRight");
         GameObject daemon = new GameObject("ClientDaemon");
         daemon.AddComponent<ClientDaemon>();
         return daemon;
@@ -81,7 +86,13 @@ public static class Program
                 Host.Frames(int.Parse(words[1]));
                 break;
             case "wait":
-                Host.Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+                // Frames paced in real time too, for the player's System.Timers clock.
+                float seconds = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
+                for (float t = 0f; t < seconds; t += 1f / 60f)
+                {
+                    Host.Frame();
+                    System.Threading.Thread.Sleep(16);
+                }
                 break;
             case "key":
                 KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
