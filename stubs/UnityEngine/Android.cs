@@ -111,7 +111,7 @@ namespace UnityEngine
             object value;
             if (!s_Answers.TryGetValue(method, out value))
                 return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(method) : default(T);
-            if (value == null || value is T) return value == null ? default(T) : (T)value;
+            if (value is T) return (T)value;
             string s = value as string;
             if (s == null) return (T)System.Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
             if (typeof(T) == typeof(string[])) return (T)(object)s.Split(',');

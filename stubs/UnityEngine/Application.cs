@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
         LinuxEditor = 16
@@ -16,10 +14,7 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return Host.Platform; } }
 
-        public static bool isEditor
-        {
-            get { return Host.Platform == RuntimePlatform.LinuxEditor || Host.Platform == RuntimePlatform.WindowsEditor || Host.Platform == RuntimePlatform.OSXEditor; }
-        }
+        public static bool isEditor { get { return Host.Platform == RuntimePlatform.LinuxEditor; } }
 
         public static bool isPlaying { get { return true; } }
 

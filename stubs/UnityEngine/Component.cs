@@ -19,11 +19,6 @@ namespace UnityEngine
             return m_GameObject.GetComponent<T>();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return m_GameObject.GetComponentInChildren<T>();
-        }
-
         public T GetComponentInParent<T>()
         {
             return m_GameObject.GetComponentInParent<T>();
@@ -62,11 +57,6 @@ namespace UnityEngine
                 MonoBehaviour mb = this as MonoBehaviour;
                 if (mb != null) mb.Refresh();
             }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && m_GameObject.activeInHierarchy; }
         }
     }
 

@@ -1,7 +1,6 @@
 // Plain stand-in for Unity's coroutines: YieldInstruction, Coroutine, WaitForSeconds, WaitForEndOfFrame, CustomYieldInstruction.
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -23,20 +22,9 @@ namespace UnityEngine
     {
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-
-        public object Current { get { return null; } }
-
-        public bool MoveNext()
-        {
-            return keepWaiting;
-        }
-
-        public void Reset()
-        {
-        }
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -102,7 +90,7 @@ namespace UnityEngine
             WaitForSeconds ws = m_Wait as WaitForSeconds;
             if (ws != null) m_WaitUntil = Time.time + ws.m_Seconds;
             IEnumerator nested = m_Wait as IEnumerator;
-            if (nested != null && !(m_Wait is CustomYieldInstruction)) m_Wait = Start(m_Owner, nested, null);
+            if (nested != null) m_Wait = Start(m_Owner, nested, null);
         }
 
         bool Ready(bool endOfFrame)
@@ -115,12 +103,8 @@ namespace UnityEngine
             if (m_Wait is WaitForSeconds) return Time.time >= m_WaitUntil;
             CustomYieldInstruction custom = m_Wait as CustomYieldInstruction;
             if (custom != null) return !custom.keepWaiting;
-            if (m_Wait is YieldInstruction)
-            {
-                PropertyInfo p = m_Wait.GetType().GetProperty("isDone");
-                if (p != null) return (bool)p.GetValue(m_Wait, null);
-            }
-            return true;
+            AsyncOperation op = m_Wait as AsyncOperation;
+            return op == null || op.isDone;
         }
 
         // Resumes every coroutine whose wait is over: after Update, or at the end of the frame.

@@ -1,10 +1,10 @@
-// Plain stand-in for the Unity player loop and the host side: frames, keys, gyro, UnitySendMessage, reset, hierarchy print.
+// Plain stand-in for the Unity player loop and the host side: frames, keys, UnitySendMessage, reset, hierarchy print.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using UnityEngine.UI;
 
 namespace UnityEngine
 {
@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public static List<string> Logs = new List<string>();
         public static RuntimePlatform Platform = RuntimePlatform.LinuxEditor;
-        public static Quaternion Gyro = Quaternion.identity;
         static string s_PersistentDataPath;
         static string s_ResourcesPath;
 
@@ -41,16 +40,15 @@ namespace UnityEngine
             set { s_PersistentDataPath = value; }
         }
 
-        // Defaults to the 002_dvrplayer/Resources folder above the current directory or this source file.
-        public static string ResourcesPath
+        // The 002_dvrplayer/Resources folder above the current directory or this source file.
+        internal static string ResourcesPath
         {
             get
             {
                 if (s_ResourcesPath == null)
-                    s_ResourcesPath = FindResources(Directory.GetCurrentDirectory()) ?? FindResources(AppContext.BaseDirectory) ?? FindResources(SourceFolder());
+                    s_ResourcesPath = FindResources(Directory.GetCurrentDirectory()) ?? FindResources(SourceFolder());
                 return s_ResourcesPath;
             }
-            set { s_ResourcesPath = value; }
         }
 
         static string SourceFolder([CallerFilePath] string path = null)
@@ -84,7 +82,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Logs.Clear();
-            Gyro = Quaternion.identity;
             Platform = RuntimePlatform.LinuxEditor;
             LoadingAsset = false;
             if (s_PersistentDataPath != null && s_PersistentDataPath.Contains("dvrplayer-data-") && Directory.Exists(s_PersistentDataPath))
@@ -107,11 +104,6 @@ namespace UnityEngine
         public static void PressMouse(int button)
         {
             Press(KeyCode.Mouse0 + button);
-        }
-
-        public static void ReleaseMouse(int button)
-        {
-            Release(KeyCode.Mouse0 + button);
         }
 
         public static void Frames(int n, float dt = 1f / 60f)
@@ -162,10 +154,11 @@ namespace UnityEngine
             foreach (Object obj in doomed) Object.DestroyImmediate(obj);
         }
 
+        // Those enabled on an active object now; each call checks again, as an earlier one may change them.
         static List<MonoBehaviour> Running()
         {
             behaviours.RemoveAll(b => b.m_Destroyed);
-            return behaviours.FindAll(b => b.m_OnEnableCalled && !b.m_Destroyed);
+            return behaviours.FindAll(b => b.m_OnEnableCalled);
         }
 
         static void StartNew()
@@ -187,44 +180,25 @@ namespace UnityEngine
         // Camera messages, once per enabled camera on an active object, in depth order, with Camera.current set.
         static void RenderCameras()
         {
-            Type cameraType = typeof(Object).Assembly.GetType("UnityEngine.Camera");
-            if (cameraType == null) return;
-            List<Behaviour> cameras = new List<Behaviour>();
+            List<Camera> cameras = new List<Camera>();
             foreach (GameObject go in GameObject.all.ToArray())
             {
-                Behaviour cam = go.GetComponent(cameraType) as Behaviour;
+                Camera cam = go.GetComponent<Camera>();
                 if (cam != null && cam.enabled && go.activeInHierarchy) cameras.Add(cam);
             }
-            cameras.Sort((a, b) => Member(a, "depth").CompareTo(Member(b, "depth")));
-            foreach (Behaviour cam in cameras)
+            cameras.Sort((a, b) => a.depth.CompareTo(b.depth));
+            foreach (Camera cam in cameras)
             {
                 if (cam.m_Destroyed) continue;
-                SetCurrent(cameraType, cam);
+                Camera.current = cam;
                 foreach (Component c in cam.gameObject.components.ToArray())
                 {
                     MonoBehaviour mb = c as MonoBehaviour;
                     if (mb != null && mb.m_OnEnableCalled) mb.Call("OnPreCull");
                 }
-                foreach (MonoBehaviour mb in Running())
-                    if (mb.m_Started) mb.Call("OnRenderObject");
+                Send("OnRenderObject");
             }
-            SetCurrent(cameraType, null);
-        }
-
-        static float Member(object o, string name)
-        {
-            PropertyInfo p = o.GetType().GetProperty(name);
-            if (p != null) return Convert.ToSingle(p.GetValue(o, null));
-            FieldInfo f = o.GetType().GetField(name);
-            return f == null ? 0f : Convert.ToSingle(f.GetValue(o));
-        }
-
-        static void SetCurrent(Type cameraType, object cam)
-        {
-            PropertyInfo p = cameraType.GetProperty("current", BindingFlags.Static | BindingFlags.Public);
-            if (p != null && p.GetSetMethod(true) != null) p.GetSetMethod(true).Invoke(null, new object[] { cam });
-            FieldInfo f = cameraType.GetField("current", BindingFlags.Static | BindingFlags.Public);
-            if (f != null) f.SetValue(null, cam);
+            Camera.current = null;
         }
 
         // UnitySendMessage of the Android app: the named object gets the method with the payload.
@@ -266,8 +240,8 @@ namespace UnityEngine
             {
                 if (c is Transform) continue;
                 names.Add(c.GetType().Name);
-                PropertyInfo p = c.GetType().Name == "Text" ? c.GetType().GetProperty("text") : null;
-                if (p != null) text = (string)p.GetValue(c, null);
+                Text label = c as Text;
+                if (label != null) text = label.text;
             }
             if (names.Count > 0) sb.Append(" [").Append(string.Join(", ", names.ToArray())).Append(']');
             if (text != null) sb.Append(" text=\"").Append(text.Replace("\n", "\\n")).Append('"');

@@ -6,10 +6,10 @@ namespace UnityEngine
 {
     public static partial class Host
     {
-        // A click reaches the nearest object from go upwards that handles it; false when none does.
+        // Each reaches the handlers on go, as the game's input module sends them; false when go has none.
         public static bool Click(GameObject go)
         {
-            return ExecuteEvents.ExecuteHierarchy(go, Pointer(go), ExecuteEvents.pointerClickHandler) != null;
+            return ExecuteEvents.Execute(go, Pointer(go), ExecuteEvents.pointerClickHandler);
         }
 
         public static bool Enter(GameObject go)

@@ -1,4 +1,4 @@
-// Plain stand-in for Unity's UnityEngine.Input: keys, mouse buttons and the gyro as the host sets them.
+// Plain stand-in for Unity's UnityEngine.Input: keys and mouse buttons as the host sets them, a gyro at rest.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,7 +25,7 @@ namespace UnityEngine
     {
         public bool enabled;
 
-        public Quaternion attitude { get { return Host.Gyro; } }
+        public Quaternion attitude { get { return Quaternion.identity; } }
 
         public Vector3 rotationRate { get { return Vector3.zero; } }
     }

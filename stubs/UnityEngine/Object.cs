@@ -17,11 +17,6 @@ namespace UnityEngine
             set { Component c = this as Component; if (c != null) c.gameObject.name = value; else m_Name = value; }
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
         static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || o.m_Destroyed;
@@ -98,20 +93,11 @@ namespace UnityEngine
             return (T)Instantiate((Object)original);
         }
 
-        // A GameObject (or a component's GameObject) is copied with its children at the original's world
-        // place; any other object is copied shallowly.
+        // The project instantiates GameObjects only: copied with their children at the original's world place.
         public static Object Instantiate(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject go = original as GameObject;
-            Component comp = original as Component;
-            if (go == null && comp == null)
-            {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.m_Name = original.m_Name + "(Clone)";
-                return copy;
-            }
-            GameObject src = go != null ? go : comp.gameObject;
+            GameObject src = (GameObject)original;
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject clone = CopyTree(src, map);
             clone.m_Name = src.m_Name + "(Clone)";
@@ -125,7 +111,7 @@ namespace UnityEngine
             t.m_LocalRotation = s.rotation;
             t.m_LocalScale = s.m_LocalScale;
             clone.Register();
-            return go != null ? (Object)clone : (Object)map[comp];
+            return clone;
         }
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)

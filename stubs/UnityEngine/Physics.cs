@@ -10,7 +10,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
     }
 
@@ -25,8 +24,6 @@ namespace UnityEngine
         public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
 
         public Vector3 point { get { return m_Point; } }
-
-        public float distance { get { return m_Distance; } }
     }
 
     public struct LayerMask
@@ -34,11 +31,6 @@ namespace UnityEngine
         static List<string> s_Names = new List<string>(new string[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" });
 
         public int value;
-
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.value;
-        }
 
         public static implicit operator LayerMask(int intVal)
         {
@@ -61,11 +53,6 @@ namespace UnityEngine
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            return Raycast(ray, out hitInfo, float.PositiveInfinity);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
             hitInfo = new RaycastHit();
             bool hit = false;
             foreach (GameObject go in GameObject.all.ToArray())
@@ -76,7 +63,7 @@ namespace UnityEngine
                     BoxCollider box = c as BoxCollider;
                     if (box == null || !box.enabled || box.m_Destroyed) continue;
                     float d;
-                    if (HitBox(box, ray, out d) && d <= maxDistance && (!hit || d < hitInfo.m_Distance))
+                    if (HitBox(box, ray, out d) && (!hit || d < hitInfo.m_Distance))
                     {
                         hit = true;
                         hitInfo.m_Collider = box;
@@ -98,7 +85,7 @@ namespace UnityEngine
             Quaternion inv = Quaternion.Inverse(t.rotation);
             Vector3 o = inv * (ray.origin - t.position);
             Vector3 dir = inv * ray.direction;
-            float[] origin = { o.x / s.x - box.center.x, o.y / s.y - box.center.y, o.z / s.z - box.center.z };
+            float[] origin = { o.x / s.x, o.y / s.y, o.z / s.z };
             float[] d = { dir.x / s.x, dir.y / s.y, dir.z / s.z };
             float[] half = { box.size.x * 0.5f, box.size.y * 0.5f, box.size.z * 0.5f };
             float near = float.NegativeInfinity, far = float.PositiveInfinity;

@@ -1,11 +1,10 @@
 // Plain stand-in for Unity's cameras, renderers, materials, textures, sprites, GL and GUI: data only, nothing is drawn.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3 }
+    public enum FilterMode { Bilinear = 1 }
     public enum TextureWrapMode { Repeat, Clamp }
 
     public class Camera : Behaviour
@@ -72,7 +71,7 @@ namespace UnityEngine
         public bool enabled = true;
         Material m_Material;
 
-        // Unity gives each renderer its own material on first use; here a fresh one when none is set.
+        // Unity gives each renderer its own material on first use.
         public Material material
         {
             get
@@ -81,7 +80,6 @@ namespace UnityEngine
                     m_Material = new Material();
                 return m_Material;
             }
-            set { m_Material = value; }
         }
     }
 
@@ -98,26 +96,17 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
+        public Texture mainTexture;
 
         internal Material()
         {
         }
 
-        public Texture mainTexture
-        {
-            get
-            {
-                Texture value;
-                m_Textures.TryGetValue("_MainTex", out value);
-                return value;
-            }
-            set { SetTexture("_MainTex", value); }
-        }
-
+        // The project sets no texture but the main one.
         public void SetTexture(string name, Texture value)
         {
-            m_Textures[name] = value;
+            if (name == "_MainTex")
+                mainTexture = value;
         }
     }
 
@@ -208,7 +197,6 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
         internal Sprite()
         {
@@ -218,7 +206,6 @@ namespace UnityEngine
         {
             Sprite sprite = new Sprite();
             sprite.texture = texture;
-            sprite.rect = rect;
             return sprite;
         }
     }

@@ -1,6 +1,4 @@
 // Plain stand-in for Unity's UnityEngine.UI: graphics, text, image, button, toggle, slider and canvas; data only.
-using System.Collections.Generic;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -24,11 +22,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         protected bool useLegacyMeshGeneration { get; set; }
-
-        protected Graphic()
-        {
-            useLegacyMeshGeneration = true;
-        }
 
         protected virtual void OnPopulateMesh(VertexHelper vh)
         {
@@ -64,29 +57,13 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : UIBehaviour, IPointerClickHandler
+    public class Button : UIBehaviour
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            onClick.Invoke();
-        }
     }
 
-    // A click flips isOn.
-    public class Toggle : UIBehaviour, IPointerClickHandler
+    public class Toggle : UIBehaviour
     {
         public bool isOn;
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            isOn = !isOn;
-        }
     }
 
     // The value stays within minValue..maxValue.
@@ -100,27 +77,6 @@ namespace UnityEngine.UI
         {
             get { return m_Value; }
             set { m_Value = Mathf.Clamp(value, minValue, maxValue); }
-        }
-    }
-}
-
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-
-    public class UnityEvent
-    {
-        List<UnityAction> m_Calls = new List<UnityAction>();
-
-        public void AddListener(UnityAction call)
-        {
-            m_Calls.Add(call);
-        }
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in m_Calls.ToArray())
-                call();
         }
     }
 }

@@ -1,8 +1,7 @@
 // Plain stand-in for Unity's prefab assets: reads a plain view file into an asset GameObject tree.
 // One object a line, two spaces of indent a level: `[-]Name [Component, ...] key=value ...`
 // (`-` starts it inactive; keys tag, layer, position=x,y,z, scale=x,y,z, Component.field=value;
-// a value with spaces goes in double quotes; a GameObject or Component field takes a path from the root,
-// `.` for the root itself; another asset field takes a Resources path).
+// a GameObject field takes a path from the root).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -45,7 +44,7 @@ namespace UnityEngine
                 }
                 foreach (KeyValuePair<string, Action<GameObject>> link in links)
                 {
-                    Transform t = link.Key == "." ? root.transform : root.transform.Find(link.Key);
+                    Transform t = root.transform.Find(link.Key);
                     if (t == null) throw new FormatException(file + ": no object " + link.Key);
                     link.Value(t.gameObject);
                 }
@@ -57,23 +56,22 @@ namespace UnityEngine
             return root;
         }
 
-        // Splits on spaces outside quotes and brackets.
+        // Splits on spaces outside brackets.
         static List<string> Tokens(string line)
         {
             List<string> tokens = new List<string>();
             string current = "";
-            bool quoted = false, bracket = false;
+            bool bracket = false;
             foreach (char c in line)
             {
-                if (c == '"') quoted = !quoted;
-                else if (c == '[' && !quoted) bracket = true;
-                else if (c == ']' && !quoted) bracket = false;
-                if (c == ' ' && !quoted && !bracket)
+                if (c == '[') bracket = true;
+                else if (c == ']') bracket = false;
+                if (c == ' ' && !bracket)
                 {
                     if (current.Length > 0) tokens.Add(current);
                     current = "";
                 }
-                else if (c != '"') current += c;
+                else current += c;
             }
             if (current.Length > 0) tokens.Add(current);
             return tokens;
@@ -82,13 +80,7 @@ namespace UnityEngine
         static GameObject Create(string line)
         {
             bool inactive = line.StartsWith("-");
-            string name = "";
-            foreach (string token in Tokens(inactive ? line.Substring(1) : line))
-            {
-                if (token.StartsWith("[") || token.Contains("=")) break;
-                name += (name.Length > 0 ? " " : "") + token;
-            }
-            GameObject go = new GameObject(name);
+            GameObject go = new GameObject(Tokens(inactive ? line.Substring(1) : line)[0]);
             if (inactive) go.SetActive(false);
             return go;
         }
@@ -96,7 +88,6 @@ namespace UnityEngine
         static void Apply(GameObject go, string line, List<KeyValuePair<string, Action<GameObject>>> links, string where)
         {
             Dictionary<string, Component> components = new Dictionary<string, Component>();
-            components["Transform"] = go.transform;
             foreach (string token in Tokens(line))
             {
                 if (token.StartsWith("["))
@@ -106,9 +97,7 @@ namespace UnityEngine
                         if (typeName.Trim().Length == 0) continue;
                         Type type = FindType(typeName.Trim());
                         if (type == null) throw new FormatException(where + ": no component " + typeName.Trim());
-                        Component c = typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
-                        components[type.Name] = c;
-                        components[type.FullName] = c;
+                        components[type.Name] = go.AddComponent(type);
                     }
                     continue;
                 }
@@ -142,10 +131,6 @@ namespace UnityEngine
                 Action<object> assign = delegate(object v) { if (f != null) f.SetValue(c, v); else p.SetValue(c, v, null); };
                 if (type == typeof(GameObject))
                     links.Add(new KeyValuePair<string, Action<GameObject>>(value, delegate(GameObject go) { assign(go); }));
-                else if (typeof(Component).IsAssignableFrom(type))
-                    links.Add(new KeyValuePair<string, Action<GameObject>>(value, delegate(GameObject go) { assign(go.GetComponent(type)); }));
-                else if (typeof(Object).IsAssignableFrom(type))
-                    assign(Resources.Load(value, type));
                 else
                     assign(Convert(value, type));
                 return;
@@ -166,20 +151,15 @@ namespace UnityEngine
             return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 
-        // A component type by name or full name: the game's assembly first, then this stand-in.
+        // A component type by name: the game's assembly first, then this stand-in.
         static Type FindType(string name)
         {
             Type found;
             if (s_Types.TryGetValue(name, out found)) return found;
-            if (s_Game == null)
-            {
-                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-                    if (a.GetName().Name == "Dvrplayer") s_Game = a;
-                if (s_Game == null) s_Game = Assembly.Load("Dvrplayer");
-            }
+            if (s_Game == null) s_Game = Assembly.Load("Dvrplayer");
             foreach (Assembly a in new Assembly[] { s_Game, typeof(Component).Assembly })
                 foreach (Type t in a.GetTypes())
-                    if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) return s_Types[name] = t;
+                    if (t.Name == name && typeof(Component).IsAssignableFrom(t)) return s_Types[name] = t;
             return null;
         }
     }

@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -45,8 +44,6 @@ namespace UnityEngine
 
         public byte[] bytes { get { return m_Bytes; } }
 
-        public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
-
         // A blank texture: nothing is decoded or drawn here.
         public Texture2D texture { get { return new Texture2D(8, 8); } }
 
@@ -62,20 +59,6 @@ namespace UnityEngine
 
         public void Dispose()
         {
-        }
-
-        // As Unity: letters, digits and -_.!*'() stay, a space becomes '+', every other UTF-8 byte %XX.
-        public static string EscapeURL(string s)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in Encoding.UTF8.GetBytes(s))
-            {
-                char c = (char)b;
-                if (b < 128 && (char.IsLetterOrDigit(c) || "-_.!*'()".IndexOf(c) >= 0)) sb.Append(c);
-                else if (c == ' ') sb.Append('+');
-                else sb.Append('%').Append(b.ToString("X2"));
-            }
-            return sb.ToString();
         }
     }
 }

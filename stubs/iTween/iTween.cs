@@ -4,7 +4,7 @@ using System.Collections;
 
 /// <summary>
 /// Added to the moved object. A new MoveTo on the same object replaces the running one; at the end
-/// the "oncomplete" message goes to "oncompletetarget" (default: the moved object).
+/// the "oncomplete" message goes to "oncompletetarget".
 /// </summary>
 public class iTween : MonoBehaviour
 {
@@ -40,10 +40,10 @@ public class iTween : MonoBehaviour
         }
         tween.from = target.transform.position;
         tween.to = (Vector3)args["position"];
-        tween.time = args.ContainsKey("time") ? (float)args["time"] : 1f;
+        tween.time = (float)args["time"];
         tween.elapsed = 0;
         tween.oncomplete = args["oncomplete"] as string;
-        tween.oncompletetarget = args.ContainsKey("oncompletetarget") ? (GameObject)args["oncompletetarget"] : target;
+        tween.oncompletetarget = args["oncompletetarget"] as GameObject;
         tween.running = true;
     }
 
