@@ -12,7 +12,7 @@ public static class AndroidCall
         return new AndroidJavaObject(className);
     }
 
-    public static void CallStaticMethod(AndroidJavaObject o, string method, object[] args = null)
+    public static void CallStaticMethod(AndroidJavaObject o, string method, params object[] args)
     {
         if (o == null)
         {
@@ -20,7 +20,7 @@ public static class AndroidCall
         }
         try
         {
-            o.CallStatic(method, args ?? new object[0]);
+            o.CallStatic(method, args);
         }
         catch (Exception e)
         {
@@ -28,7 +28,7 @@ public static class AndroidCall
         }
     }
 
-    public static void CallStaticMethod<T>(ref T result, AndroidJavaObject o, string method, object[] args = null)
+    public static void CallStaticMethod<T>(ref T result, AndroidJavaObject o, string method, params object[] args)
     {
         if (o == null)
         {
@@ -36,7 +36,7 @@ public static class AndroidCall
         }
         try
         {
-            T value = o.CallStatic<T>(method, args ?? new object[0]);
+            T value = o.CallStatic<T>(method, args);
             if (value != null)
             {
                 result = value;
@@ -48,7 +48,7 @@ public static class AndroidCall
         }
     }
 
-    public static void CallObjectMethod(AndroidJavaObject o, string method, object[] args = null)
+    public static void CallObjectMethod(AndroidJavaObject o, string method, params object[] args)
     {
         if (o == null)
         {
@@ -56,7 +56,7 @@ public static class AndroidCall
         }
         try
         {
-            o.Call(method, args ?? new object[0]);
+            o.Call(method, args);
         }
         catch (Exception e)
         {
@@ -64,7 +64,7 @@ public static class AndroidCall
         }
     }
 
-    public static void CallObjectMethod<T>(ref T result, AndroidJavaObject o, string method, object[] args = null)
+    public static void CallObjectMethod<T>(ref T result, AndroidJavaObject o, string method, params object[] args)
     {
         if (o == null)
         {
@@ -72,7 +72,7 @@ public static class AndroidCall
         }
         try
         {
-            T value = o.Call<T>(method, args ?? new object[0]);
+            T value = o.Call<T>(method, args);
             if (value != null)
             {
                 result = value;

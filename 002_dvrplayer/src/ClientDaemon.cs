@@ -37,10 +37,6 @@ public class ClientDaemon : SingletonMonoBehaviour<ClientDaemon>, IGameModuleMan
     #region IGameModuleManager Interface
     public bool AddModule(IGameModule module)
     {
-        if (HasModule(module.Name))
-        {
-            return false;
-        }
         modules.Add(module);
         return module.Initialize(this);
     }

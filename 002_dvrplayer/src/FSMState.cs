@@ -5,25 +5,17 @@
 public class FSMState
 {
     public uint _id;
-    private string _name;
-    private FSMStateType _type;
 
     protected FSMState(string name, uint id, FSMStateType type = FSMStateType.STATE_NORMAL)
     {
-        _name = name;
+        Name = name;
         _id = id;
-        _type = type;
+        Type = type;
     }
 
-    public string Name
-    {
-        get { return _name; }
-    }
+    public string Name { get; private set; }
 
-    public FSMStateType Type
-    {
-        get { return _type; }
-    }
+    public FSMStateType Type { get; private set; }
 
     public virtual void OnEnter(FSMTranslation translation)
     {

@@ -43,7 +43,7 @@ public class FSMStateMachine
             Debug.LogError("FSMStateMachine changeState: no state " + id);
             return;
         }
-        FSMTranslation translation = new FSMTranslation(curState, next);
+        FSMTranslation translation = new FSMTranslation();
         if (curState != null)
         {
             curState.OnLeave(translation);
@@ -54,9 +54,6 @@ public class FSMStateMachine
 
     public void Update(float deltaTime)
     {
-        if (curState != null)
-        {
-            curState.Update(deltaTime);
-        }
+        curState.Update(deltaTime);
     }
 }

@@ -140,14 +140,10 @@ public class ItemData {
 		SingletonMonoBehaviour<ClientDaemon>.Instance.StartCoroutine(getImage(localPath));
 	}
 
-	/// <summary>
-	/// The image is dropped if the slot was cleared or refilled while the file loaded.
-	/// </summary>
 	IEnumerator getImage(string path){
-		int id = onlyId;
 		WWW wwwTexture = new WWW("file://" + path);
 		yield return wwwTexture;
-		if(wwwTexture.error == null && onlyId == id){
+		if(wwwTexture.error == null){
 			_pic.GetComponent<Image>().sprite = Sprite.Create(wwwTexture.texture, new Rect(0, 0, wwwTexture.texture.width, wwwTexture.texture.height), new Vector2(0.5f, 0.5f));
 		}else{
 			Debug.Log("SetImage false ==== " + path);
@@ -166,7 +162,6 @@ public class ItemData {
 			}
 		}
 		_gameState = state;
-		_videoState = state;
 	}
 
 	public void SetSpeed(int downLength,int totalSize){

@@ -50,7 +50,7 @@ public class LanguageConfig : SingletonMonoBehaviour<LanguageConfig>
         if (_lName == null)
         {
             string lang = GameObject.Find("APP_TO_UNITY(Clone)").GetComponent<AppStoreUnity>().getLocalLanguage();
-            _lName = (lang != null && lang.StartsWith("zh") ? LanguageType.Chinese : LanguageType.English).ToString();
+            _lName = (lang.StartsWith("zh") ? LanguageType.Chinese : LanguageType.English).ToString();
         }
         return _lName;
     }
@@ -61,6 +61,6 @@ public class LanguageConfig : SingletonMonoBehaviour<LanguageConfig>
         {
             _strings = Resources.Load<TextAsset>("Language/" + GetLName()).text.Split('\n');
         }
-        return _strings[index - 1].TrimEnd('\r');
+        return _strings[index - 1];
     }
 }

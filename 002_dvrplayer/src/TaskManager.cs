@@ -12,17 +12,11 @@ public class TaskManager
 		public event FinishedHandler Finished;
 
 		IEnumerator coroutine;
-		bool running;
-		bool paused;
 		bool stopped;
 
-		public bool Running {
-			get { return running; }
-		}
+		public bool Running { get; private set; }
 
-		public bool Paused {
-			get { return paused; }
-		}
+		public bool Paused { get; private set; }
 
 		public TaskState(IEnumerator c)
 		{
@@ -31,35 +25,35 @@ public class TaskManager
 
 		public void Pause()
 		{
-			paused = true;
+			Paused = true;
 		}
 
 		public void Unpause()
 		{
-			paused = false;
+			Paused = false;
 		}
 
 		public void Start()
 		{
-			running = true;
+			Running = true;
 			SingletonMonoBehaviour<ClientDaemon>.Instance.StartCoroutine(CallWrapper());
 		}
 
 		public void Stop()
 		{
 			stopped = true;
-			running = false;
+			Running = false;
 		}
 
 		IEnumerator CallWrapper()
 		{
-			while (running) {
-				if (paused)
+			while (Running) {
+				if (Paused)
 					yield return null;
 				else if (coroutine.MoveNext())
 					yield return coroutine.Current;
 				else
-					running = false;
+					Running = false;
 			}
 			if (Finished != null)
 				Finished(stopped);

@@ -23,8 +23,7 @@ namespace TORBENIX.Engine
 		/// Picks the back end for the platform the app runs on; any other platform gets the
 		/// editor device.
 		/// </summary>
-		public static TorbenixBaseDevice GetDevice()
-		{
+		public static TorbenixBaseDevice GetDevice() {
 			if (Application.platform == RuntimePlatform.Android)
 				return new TorbenixAndroidDevice();
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
