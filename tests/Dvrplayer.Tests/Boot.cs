@@ -23,6 +23,20 @@ static class Boot
         Host.Frames(2);
     }
 
+    /// <summary>
+    /// After Host.Reset() and the test's answers: boots on the headset (Android, the SDK's Java side
+    /// answering the profile and the sensor pose) with the TORBENIX rig chosen.
+    /// </summary>
+    public static void Headset()
+    {
+        Host.Platform = RuntimePlatform.Android;
+        Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
+        Host.Answer("getSensorQuaternion", "0,0,0,1");
+        Start(false);
+        Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
+        Host.Frames(2);
+    }
+
     public static FSMState State
     {
         get { return ClientDaemon.Instance.stateMachine.getCurState(); }

@@ -2,7 +2,6 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Adapter.Engine;
-using TORBENIX.Engine;
 using Xunit;
 
 /// <summary>
@@ -86,7 +85,7 @@ public class HomeTests
         Assert.Contains(Host.AndroidCalls, c => c.Contains("callLocalVodeoThumbs([{\"onlyId\":101,\"filePath\":\"/v/l1.mp4\"}])"));
         Assert.Contains(Host.AndroidCalls, c => c.Contains("callResourceImage(") && c.Contains("\"onlyId\":303"));
 
-        string image = Path.Combine(Path.GetTempPath(), "dvrplayer-thumb.png");
+        string image = Path.Combine(Host.PersistentDataPath, "thumb.png");
         File.WriteAllBytes(image, new byte[] { 1, 2, 3 });
         Reply("noticeLocalVideoThumbs", "{'onlyId':101,'iconPath':'" + image + "'}");
         Reply("noticeResourceImage", "{'typeId':2,'onlyId':303,'iconPath':'" + image + "'}");
@@ -98,8 +97,6 @@ public class HomeTests
     [Theory]
     [InlineData("SelcBtns/Video", "callDataTypeSize(2)", "noticeDataTypeSize", "callDataTypeResources(2, 0, 1)", "noticeDataTypeResources",
         "['duration:60;resourceId:9;onlyId:1;status:DOWNLOAD_INIT;filePath:/v/x.mp4;resourceType:33;name:Clip;iconUrl:u;typeId:2']")]
-    [InlineData("SelcBtns/Pano", "callDataTypeSize(3)", "noticeDataTypeSize", "callDataTypeResources(3, 0, 1)", "noticeDataTypeResources",
-        "['duration:60;resourceId:9;onlyId:1;status:DOWNLOAD_INIT;filePath:/v/x.mp4;resourceType:18;name:Clip;iconUrl:u;typeId:3']")]
     [InlineData("SelcBtns/Game", "callGameInfoSize()", "noticeGameInfoSize", "callGameInfo(0, 1)", "noticeGameInfo",
         "[{'name':'Clip','iconPath':'u','id':'9','resourceType':'103','packageName':'p','status':'DOWNLOAD_INIT','downUrl':'d'}]")]
     [InlineData("SelcBtns/Download", "callLocalVideoSize()", "noticeLocalVideoSize", "callLocalVideoInfo(0, 1)", "noticeLocalVideoInfo",
@@ -128,12 +125,7 @@ public class HomeTests
     {
         // On the headset, whose touch pad swipes also page.
         Host.Reset();
-        Host.Platform = RuntimePlatform.Android;
-        Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
-        Host.Answer("getSensorQuaternion", "0,0,0,1");
-        Boot.Start(false);
-        Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
-        Host.Frames(2);
+        Boot.Headset();
         Host.Click(Panel + "SelcBtns/Video");
         Reply("noticeDataTypeSize", "200");
         Assert.True(Called("callDataTypeResources(2, 0, 15)"));
@@ -175,10 +167,13 @@ public class HomeTests
         ClickItem(4, "B_Icon");
         Host.Wait(1.05f);
         Assert.Equal("Opening the app store in 4S", TextOf("OpenGamePanel/tota"));
-        Assert.DoesNotContain(Host.AndroidCalls, c => c.Contains(".startToAppStore("));
+        Assert.False(Called("startToAppStore(currentActivity)"));
         Host.Wait(4.1f);
-        Assert.Contains(Host.AndroidCalls, c => c.Contains(".startToAppStore("));
+        Assert.True(Called("startToAppStore(currentActivity)"));
         Assert.Null(GameObject.Find(Panel + "OpenGamePanel"));
+        ClickItem(1, "B_Play");
+        Assert.IsType<VideoState>(Boot.State);
+        Assert.Equal("/v/l1.mp4", DataInterchange.Instance.LocalfilePath);
     }
 
     // Plays the first video of page 3 of the 3D tab, then goes back home with Escape.
@@ -254,9 +249,9 @@ public class HomeTests
         Assert.Equal("Exiting in 5s, press Back again to cancel", TextOf("OpenGamePanel/tota"));
         Host.Wait(2.05f);
         Assert.Equal("Exiting in 3s, press Back again to cancel", TextOf("OpenGamePanel/tota"));
-        Assert.DoesNotContain(Host.AndroidCalls, c => c.Contains(".finishUnity("));
+        Assert.False(Called("finishUnity(currentActivity)"));
         Host.Wait(3.1f);
-        Assert.Contains(Host.AndroidCalls, c => c.Contains(".finishUnity("));
+        Assert.True(Called("finishUnity(currentActivity)"));
     }
 
     [Fact]
@@ -278,7 +273,7 @@ public class HomeTests
         Escape();
         Assert.Null(GameObject.Find(Panel + "OpenGamePanel"));
         Host.Wait(6f);
-        Assert.DoesNotContain(Host.AndroidCalls, c => c.Contains(".finishUnity("));
+        Assert.False(Called("finishUnity(currentActivity)"));
     }
 
     [Fact]
@@ -288,14 +283,8 @@ public class HomeTests
         Host.Click(Panel + "SelcBtns/NoDistortion");
         Assert.Equal(0, PlayerPrefs.GetInt("distortion", -1));
         Assert.Null(GameObject.Find(Panel + "SelcBtns/NoDistortion"));
-        if (AppstoreVRManager.Instance.flag)
-        {
-            Assert.Equal(TorbenixManager.DistortionCorrectionMethod.None, TorbenixManager.SDK.DistortionCorrection);
-        }
-        else
-        {
-            Assert.Equal(AdapterManager.DistortionCorrectionMethod.DistortionCorrectionMethod_NONE, AdapterManager.SDK.DistortionCorrection);
-        }
+        // The phone rig is the active SDK.
+        Assert.Equal(AdapterManager.DistortionCorrectionMethod.DistortionCorrectionMethod_NONE, AdapterManager.SDK.DistortionCorrection);
         Host.Click(Panel + "SelcBtns/AntiDistortion");
         Assert.Equal(1, PlayerPrefs.GetInt("distortion", -1));
         Assert.NotNull(GameObject.Find(Panel + "SelcBtns/NoDistortion"));

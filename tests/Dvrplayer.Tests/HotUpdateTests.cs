@@ -87,6 +87,11 @@ public class HotUpdateTests
             Put("up/bundleRemoteConfig.xml", xml + "</root>");
         }
 
+        public HunterUpdate Updater()
+        {
+            return new HunterUpdate("http", "127.0.0.1", Port, "bundleRemoteConfig.xml", "up");
+        }
+
         public void Dispose()
         {
             listener.Close();
@@ -121,7 +126,7 @@ public class HotUpdateTests
             srv.List("ui 1.0.1", "video 1.0.1");
             srv.Put("up/bundles/ui.ab", "ui one");
             srv.Put("up/bundles/video.ab", "video one");
-            HunterUpdate update = new HunterUpdate("http", "127.0.0.1", srv.Port, "bundleRemoteConfig.xml", "up");
+            HunterUpdate update = srv.Updater();
 
             Assert.Equal(new[] { "Check 0", "Download 0.1", "Install 0.9", "Successful 1" }, Update(update));
             Assert.Equal("ui one", File.ReadAllText(Data("ui.ab")));
@@ -149,14 +154,12 @@ public class HotUpdateTests
         Boot.Start();
         using (Server srv = new Server())
         {
-            Assert.Equal(new[] { "Failed 0 Download Configuration File Failed" },
-                Update(new HunterUpdate("http", "127.0.0.1", srv.Port, "bundleRemoteConfig.xml", "up")));
+            Assert.Equal(new[] { "Failed 0 Download Configuration File Failed" }, Update(srv.Updater()));
 
             srv.List("ui 1.0.1", "video 1.0.1");
             srv.Put("up/bundles/ui.ab", "ui one");
             string url = "http://127.0.0.1:" + srv.Port + "/up/bundles/video.ab";
-            Assert.Equal("Failed 0 Download File " + url + "Failed",
-                Update(new HunterUpdate("http", "127.0.0.1", srv.Port, "bundleRemoteConfig.xml", "up"))[2]);
+            Assert.Equal("Failed 0 Download File " + url + "Failed", Update(srv.Updater())[2]);
             Assert.False(File.Exists(Data("video.ab.cache")));
             // The local list is still the one shipped in Resources.
             PackageConfig local = new PackageConfig();
@@ -166,7 +169,7 @@ public class HotUpdateTests
             // A new try fetches only what the cache list lacks.
             srv.Put("up/bundles/video.ab", "video one");
             srv.Asked.Clear();
-            Assert.Equal("Successful 1", Update(new HunterUpdate("http", "127.0.0.1", srv.Port, "bundleRemoteConfig.xml", "up"))[4]);
+            Assert.Equal("Successful 1", Update(srv.Updater())[4]);
             Assert.Equal(new[] { "/up/bundleRemoteConfig.xml", "/up/bundles/video.ab" }, srv.Asked);
             Assert.Equal("ui one", File.ReadAllText(Data("ui.ab")));
         }

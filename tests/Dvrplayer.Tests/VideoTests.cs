@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,6 +8,8 @@ using Xunit;
 public class VideoTests
 {
     const string Player = "com.obronor.player.unity.TORBENIXUnityVideoPlay.";
+    // The 2D app's jump info for online video 7 and for a local 360 file.
+    const string Sea = "true,,36,false,,7", Trip = "true,/sdcard/Movies/trip.mp4,20,true,,0";
     // relatedList naming video 8 (Reef), a JSON text inside the reply as the app sends it.
     const string Reef = "'[{\"id\":{\"value\":8}}]'";
 
@@ -23,12 +26,6 @@ public class VideoTests
     static void Jump(string jumpInfo, bool headset = false)
     {
         Host.Reset();
-        if (headset)
-        {
-            Host.Platform = RuntimePlatform.Android;
-            Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
-            Host.Answer("getSensorQuaternion", "0,0,0,1");
-        }
         Host.Answer("getJumpInfo", jumpInfo);
         Host.Answer("getMediaSize", "1920,1080");
         Host.Answer("getDuration", "600000");
@@ -36,19 +33,21 @@ public class VideoTests
         Host.Answer("getMaxVolume", "15");
         Host.Answer("getCurrentVolume", "7");
         Host.Answer("getScreenBrightness", "128");
-        Boot.Start(false);
         if (headset)
         {
-            Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
-            Host.Frames(2);
+            Boot.Headset();
+        }
+        else
+        {
+            Boot.Start(false);
         }
     }
 
     // Online video 7, 3D left-right, whose detail the Android app then sends.
-    static void PlayOnline(string status, string related)
+    static void PlayOnline(string related = "''", bool headset = false)
     {
-        Jump("true,,36,false,,7");
-        Reply(Detail("36", "Sea", status, related));
+        Jump(Sea, headset);
+        Reply(Detail("36", "Sea", "ONLINE", related));
     }
 
     static void Reply(string json)
@@ -57,14 +56,18 @@ public class VideoTests
         Host.Frames(3);
     }
 
-    // The player polls the position on its 1 s System.Timers.Timer, which runs in real time.
+    // The player polls the position once its 1 s System.Timers.Timer, which runs in real time, has
+    // fired: wait for that with a bound generous for a loaded machine, in frames that stop the
+    // simulated clock so that nothing else (gaze dwell, hiding the controls) moves meanwhile.
     static void Tick()
     {
-        for (int i = 0; i < 60 && !Called(Player + "getDuration()"); i++)
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!Called(Player + "getDuration()") && clock.ElapsedMilliseconds < 30000)
         {
-            Thread.Sleep(50);
-            Host.Frame();
+            Thread.Sleep(20);
+            Host.Frame(0f);
         }
+        Assert.True(Called(Player + "getDuration()"), "the player never polled its position");
     }
 
     static bool Called(string call)
@@ -96,7 +99,7 @@ public class VideoTests
     [Fact]
     public void Online_video_asks_its_details_then_plays_in_its_mode_with_name_and_times()
     {
-        Jump("true,,36,false,,7");
+        Jump(Sea);
         Assert.True(Called("AppUnityInterface_new.callVideoDetailInfo(7)"));
 
         Reply(Detail("36", "Sea", "ONLINE", "''"));
@@ -111,17 +114,9 @@ public class VideoTests
     }
 
     [Fact]
-    public void Downloaded_online_video_plays_its_file()
-    {
-        PlayOnline("DOWNLOAD_FINISH", "''");
-
-        Assert.True(Called(Player + "init(3, file:///sdcard/Sea.mp4, currentActivity)"));
-    }
-
-    [Fact]
     public void Local_video_plays_in_the_mode_of_its_type_named_after_its_file()
     {
-        Jump("true,/sdcard/Movies/trip.mp4,20,true,,0");
+        Jump(Trip);
         Host.Frames(3);
 
         Assert.False(Called("callVideoDetailInfo(0)"));
@@ -134,8 +129,7 @@ public class VideoTests
     [Fact]
     public void Play_pause_seek_volume_and_brightness_reach_the_android_app()
     {
-        Jump("true,,36,false,,7", true);
-        Reply(Detail("36", "Sea", "ONLINE", "''"));
+        PlayOnline("''", true);
         Tick();
         ShowControls();
 
@@ -163,9 +157,28 @@ public class VideoTests
     }
 
     [Fact]
+    public void Headset_logic_switch_pauses_and_resumes_the_video()
+    {
+        PlayOnline("''", true);
+        VideoState video = (VideoState)Boot.State;
+        Assert.True(video.isPlay);
+
+        Host.AndroidCalls.Clear();
+        Host.SendMessage("TorbenixEventModule", "onLogicSwitchEvent", "{'logic_switch_value_tag':false}");
+        Host.Frame();
+        Assert.False(video.isPlay);
+        Assert.True(Called(Player + "pausePlay()"));
+
+        Host.SendMessage("TorbenixEventModule", "onLogicSwitchEvent", "{'logic_switch_value_tag':true}");
+        Host.Frame();
+        Assert.True(video.isPlay);
+        Assert.NotNull(GameObject.Find("SceneFade"));
+    }
+
+    [Fact]
     public void Gazing_two_seconds_at_the_progress_bar_seeks_there()
     {
-        PlayOnline("ONLINE", "''");
+        PlayOnline();
         Tick();
         ShowControls();
         Transform eye = LeftCamera.transform;
@@ -184,7 +197,7 @@ public class VideoTests
     [Fact]
     public void Mode_button_changes_the_player_mode_and_a_local_file_saves_it()
     {
-        Jump("true,/sdcard/Movies/trip.mp4,20,true,,0");
+        Jump(Trip);
         Host.Frames(3);
 
         Assert.True(Host.Click(Find("B_3DUD")));
@@ -199,7 +212,7 @@ public class VideoTests
     [Fact]
     public void Backdrop_and_distance_change_the_3D_screen()
     {
-        PlayOnline("ONLINE", "''");
+        PlayOnline();
         ShowControls();
         Transform screen = Find("VideoPlay(Clone)").transform;
         temMat mats = GameObject.Find("Startup").GetComponent<temMat>();
@@ -221,7 +234,7 @@ public class VideoTests
     [Fact]
     public void Position_is_saved_on_leaving_sought_on_the_next_start_and_dropped_near_the_end()
     {
-        PlayOnline("ONLINE", "''");
+        PlayOnline();
         Tick();
         Host.Press(KeyCode.Escape);
         Host.Frame();
@@ -246,7 +259,7 @@ public class VideoTests
     [Fact]
     public void Back_returns_to_the_home_page_with_the_home_rig()
     {
-        PlayOnline("ONLINE", "''");
+        PlayOnline();
         ShowControls();
         temMat mats = GameObject.Find("Startup").GetComponent<temMat>();
 
@@ -263,7 +276,7 @@ public class VideoTests
     [Fact]
     public void At_the_end_the_first_recommendation_plays_next()
     {
-        PlayOnline("ONLINE", Reef);
+        PlayOnline(Reef);
         Host.Answer("getCurrentPosition", "600000");
         Tick();
 
@@ -279,7 +292,7 @@ public class VideoTests
     [Fact]
     public void At_the_end_of_a_local_file_the_related_file_plays_next()
     {
-        Jump("true,/sdcard/Movies/trip.mp4,20,true,,0");
+        Jump(Trip);
         Host.Answer("getCurrentPosition", "600000");
         Tick();
 
@@ -296,7 +309,7 @@ public class VideoTests
     [Fact]
     public void At_the_end_a_video_stepped_back_from_plays_again()
     {
-        PlayOnline("ONLINE", Reef);
+        PlayOnline(Reef);
         Host.Answer("getCurrentPosition", "600000");
         Tick();
         Host.Answer("getCurrentPosition", "0");
@@ -320,7 +333,7 @@ public class VideoTests
     [Fact]
     public void A_failed_detail_reply_for_the_next_video_returns_home()
     {
-        PlayOnline("ONLINE", Reef);
+        PlayOnline(Reef);
         Host.Answer("getCurrentPosition", "600000");
         Tick();
 

@@ -28,17 +28,6 @@ public class VrTests
         Host.Frame();
     }
 
-    // The headset on Android: the SDK's Java side answers the profile and the sensor pose.
-    static void BootOnHeadset()
-    {
-        Host.Platform = RuntimePlatform.Android;
-        Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
-        Host.Answer("getSensorQuaternion", "0,0.7071068,0,0.7071068");
-        Boot.Start(false);
-        Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
-        Host.Frames(2);
-    }
-
     [Fact]
     public void Headset_chosen_at_start_replaces_the_phone_rig_and_keeps_its_skies()
     {
@@ -65,7 +54,7 @@ public class VrTests
     }
 
     [Fact]
-    public void Usb_headset_in_takes_the_sdk_distortion_and_out_returns_to_the_phone_rig()
+    public void Usb_headset_in_takes_the_sdk_distortion_and_the_debug_keys_swap_the_rigs()
     {
         Boot.Start();
         Host.SendMessage("AppstoreVRManager", "IsUsbConnected", "true");
@@ -75,19 +64,13 @@ public class VrTests
         Assert.NotNull(GameObject.Find("NoDistortion"));
         Assert.Null(GameObject.Find("AntiDistortion"));
 
+        // D is IsUsbConnected("false"), C "true", A FirstSelect("false").
         GameObject headset = Rig();
-        Host.SendMessage("AppstoreVRManager", "IsUsbConnected", "false");
-        Host.Frame();
+        Key(KeyCode.D);
         Assert.Equal("AdapterManager(Clone)", Rig().name);
         Assert.True(headset == null);
         Assert.True(ScenesParams.IsUseGyro);
         Assert.False(ScenesParams.IsLockedAdapter);
-    }
-
-    [Fact]
-    public void Debug_keys_C_and_A_swap_the_rigs()
-    {
-        Boot.Start();
         Key(KeyCode.C);
         Assert.Equal("TorbenixManager(Clone)", Rig().name);
         Key(KeyCode.A);
@@ -120,49 +103,11 @@ public class VrTests
     }
 
     [Fact]
-    public void Headset_swipes_flip_the_home_pages()
+    public void Headset_head_turns_by_the_sensor_pose_and_the_profile_from_java_is_reread_on_connect()
     {
         Host.Reset();
-        BootOnHeadset();
-
-        Host.SendMessage("TorbenixEventModule", "onTouchMove", "{\"touch_event_type\":1}");
-        Host.Frame();
-        Assert.Contains("ClickFrontPage has been called", Host.Logs);
-        Host.SendMessage("TorbenixEventModule", "onTouchMove", "{\"touch_event_type\":2}");
-        Host.Frame();
-        Assert.Contains("ClickNextPage has been called", Host.Logs);
-    }
-
-    [Fact]
-    public void Headset_logic_switch_pauses_and_resumes_the_video()
-    {
-        Host.Reset();
-        Host.Answer("getJumpInfo", "true,,36,false,,7");
-        Host.Answer("getMediaSize", "1920,1080");
-        Host.Answer("getDuration", "600000");
-        BootOnHeadset();
-        Host.SendMessage("APP_TO_UNITY(Clone)", "noticeVideoDetailInfo", "{\"code\":\"0\",\"result\":{\"resourceType\":\"36\",\"name\":\"Sea\",\"status\":\"ONLINE\",\"path\":\"\",\"liveUrl\":\"http://127.0.0.1/sea.mp4\",\"relatedList\":\"\",\"height\":\"1080\",\"width\":\"1920\",\"iconUrl\":\"\",\"poster\":\"\",\"description\":\"\",\"downUrl\":\"\",\"fileSize\":\"0\",\"quality\":\"HD\"}}");
-        Host.Frames(3);
-        VideoState video = (VideoState)Boot.State;
-        Assert.True(video.isPlay);
-
-        Host.AndroidCalls.Clear();
-        Host.SendMessage("TorbenixEventModule", "onLogicSwitchEvent", "{\"logic_switch_value_tag\":false}");
-        Host.Frame();
-        Assert.False(video.isPlay);
-        Assert.Contains(Host.AndroidCalls, c => c.EndsWith("pausePlay()"));
-
-        Host.SendMessage("TorbenixEventModule", "onLogicSwitchEvent", "{\"logic_switch_value_tag\":true}");
-        Host.Frame();
-        Assert.True(video.isPlay);
-        Assert.NotNull(GameObject.Find("SceneFade"));
-    }
-
-    [Fact]
-    public void Headset_head_turns_by_the_sensor_pose_and_the_profile_from_java()
-    {
-        Host.Reset();
-        BootOnHeadset();
+        Boot.Headset();
+        Host.Answer("getSensorQuaternion", "0,0.7071068,0,0.7071068");
         Host.Frame();
 
         Quaternion head = Rig().transform.Find("Head").localRotation;
@@ -172,15 +117,8 @@ public class VrTests
         Assert.Equal(1280f, TorbenixManager.SDK.Viewport(TorbenixManager.Eye.Right).x);
         // With native distortion the eyes draw into the SDK's textures instead of half the screen.
         Assert.Same(TorbenixManager.SDK.StereoScreen[1], Eye(Rig(), "Right").GetComponent<Camera>().targetTexture);
-    }
 
-    [Fact]
-    public void Headset_connected_event_rereads_the_profile()
-    {
-        Host.Reset();
-        BootOnHeadset();
         Host.Answer("getConfigInfo", "6,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
-
         Host.SendMessage("TorbenixEventModule", "onSdkConnected", "{}");
         Host.Frame();
         Assert.Equal(6f, TorbenixManager.SDK.Info.device.lenses.separation);
@@ -218,24 +156,18 @@ public class VrTests
     }
 
     [Fact]
-    public void Phone_distortion_at_start_follows_the_frame_rate_and_is_saved()
+    public void Distortion_at_start_follows_a_saved_choice_else_the_phone_frame_rate_and_is_saved()
     {
         Host.Reset();
         Host.Answer("getUnitySceneDistance", "0,0,50");
         Boot.Start(false);
-
         Assert.True(DataInterchange.Instance.distortion);
         Assert.Equal(1, PlayerPrefs.GetInt("distortion", -1));
-    }
 
-    [Fact]
-    public void A_saved_distortion_choice_wins_over_the_frame_rate()
-    {
         Host.Reset();
         PlayerPrefs.SetInt("distortion", 0);
         Host.Answer("getUnitySceneDistance", "0,0,50");
         Boot.Start(false);
-
         Assert.False(DataInterchange.Instance.distortion);
     }
 }
