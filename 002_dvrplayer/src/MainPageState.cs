@@ -376,7 +376,7 @@ public class MainPageState : FSMState
         InitUI();
         RegisterEvent();
         CreateController();
-        // The tab to open comes from the jump state set by whoever switched to this page.
+        // The tab to open is the one OnLeave stored when the page was last left (Home at first).
         _curStateEnum = DataInterchange.Instance._jumpMainState;
 
         if (_curStateEnum == HomseStateEnum.DownLoad) {
@@ -2614,6 +2614,7 @@ public class MainPageState : FSMState
                 // onlyId 600 + i marks Home game-category slots.
                 item.onlyId = i + 600;
                 item.resourceID = int.Parse(js["resourceId"].ToString());
+                item.gm_packageName = js["packageName"].ToString();
                 Debug.Log("GameImage : " + item.iconUrl);
 
                 item.SetGameStatusByString(js["status"].ToString());

@@ -16,8 +16,8 @@ using Object = UnityEngine.Object;
 public class PackageConfig
 {
     /// <summary>
-    /// Keyed by PackageItem.Name. A failed load replaces the dictionary with null, not with an
-    /// empty one.
+    /// Keyed by PackageItem.Name. A failed load leaves the local or remote list null; the cache
+    /// list is then an empty one.
     /// </summary>
     public Dictionary<string, PackageItem> LocalConfig = new Dictionary<string, PackageItem>();
     public Dictionary<string, PackageItem> CacheConfig = new Dictionary<string, PackageItem>();
@@ -81,8 +81,7 @@ public class PackageConfig
         // Set first so that every early return leaves the caller's dictionary null.
         config = null;
         string fileStr;
-        // LoadFile can report success and still leave content null, so both are checked. Malformed
-        // XML becomes a null document and then a null root, which ends in false below.
+        // Malformed XML becomes a null document and then a null root, which ends in false below.
         if (!LoadFile(path, out fileStr) || fileStr == null)
         {
             return false;

@@ -55,18 +55,18 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
+        // A path tries each child of the first name, as siblings may share a name.
         public Transform Find(string name)
         {
-            Transform t = this;
-            foreach (string part in name.Split('/'))
+            int slash = name.IndexOf('/');
+            string part = slash < 0 ? name : name.Substring(0, slash);
+            foreach (Transform child in children)
             {
-                Transform next = null;
-                foreach (Transform child in t.children)
-                    if (child.name == part) { next = child; break; }
-                if (next == null) return null;
-                t = next;
+                if (child.name != part) continue;
+                Transform found = slash < 0 ? child : child.Find(name.Substring(slash + 1));
+                if (found != null) return found;
             }
-            return t;
+            return null;
         }
 
         public Transform FindChild(string name)

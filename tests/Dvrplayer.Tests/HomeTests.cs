@@ -160,7 +160,19 @@ public class HomeTests
         Assert.True(Called("callVideoListByMark(32, 0, 15)"));
         Assert.NotNull(GameObject.Find(Panel + "Page2/PageNums"));
 
-        Host.Click(Panel + "SelcBtns/Home");
+        // A game topic's installed game starts its app.
+        GameObject home = GameObject.Find(Panel + "SelcBtns/Home");
+        Host.Click(home);
+        Reply("noticHomeInfo", "[{'homeInfoType':'homeInfo','rows':" + Str("[{'name':'Rec1','iconUrl':'u','filePath':'','isTopic':'0','rtType':'1','turnId':'31'},{'name':'Games','iconUrl':'u','filePath':'','isTopic':'1','rtType':'2','turnId':'34'}]") + "}]");
+        ClickItem(2, "B_Kind");
+        Assert.True(Called("callGameListByMarkSize(34)"));
+        Reply("noticeGameListMarkSize", "1");
+        Assert.True(Called("callGameListByMark(34, 0, 1)"));
+        Reply("noticeGameListMark", "[{'name':'Blocks','iconUrl':'u','resourceId':'7','status':'DOWNLOAD_INSTALLED','packageName':'org.sample.blockdrop'}]");
+        ClickItem(1, "B_Icon");
+        Assert.True(Called("startApp(org.sample.blockdrop)"));
+
+        Host.Click(home);
         HomeReply();
         ClickItem(5, "B_Icon");
         Assert.True(Called("startApp(com.g1)"));
