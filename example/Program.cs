@@ -36,8 +36,8 @@ public static class Program
         Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "dvrplayer-example");
         Directory.CreateDirectory(Host.PersistentDataPath);
 
-        // The scene starts at the first command that is not an answer, so that answers given first
-        // (e.g. getJumpInfo) are there for the boot.
+        // The scene starts at the first command that is not an answer or a platform, so that these,
+        // given first (e.g. getJumpInfo), are there for the boot.
         bool started = false;
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
         string line;
@@ -51,7 +51,7 @@ public static class Program
             string[] words = line.Split(new char[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
             try
             {
-                if (!started && words[0] != "answer")
+                if (!started && words[0] != "answer" && words[0] != "platform")
                 {
                     Start();
                     started = true;
@@ -109,6 +109,9 @@ public static class Program
                 }
                 Host.SendMessage(words[1], words[2], text);
                 Host.Frame();
+                break;
+            case "platform":
+                Host.Platform = words[1] == "ios" ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android;
                 break;
             case "answer":
                 Host.Answer(words[1], string.Join(" ", words, 2, words.Length - 2));

@@ -33,7 +33,21 @@ namespace Adapter.Engine
 
         public float StereoScreenScale { get; set; }
 
-        public DistortionCorrectionMethod DistortionCorrection { get; set; }
+        DistortionCorrectionMethod distortionCorrection;
+
+        /// <summary>
+        /// The rig's eyes are TorbenixEye cameras, so the choice is handed on to the TORBENIX SDK.
+        /// </summary>
+        public DistortionCorrectionMethod DistortionCorrection
+        {
+            get { return distortionCorrection; }
+            set
+            {
+                distortionCorrection = value;
+                TorbenixManager.SDK.DistortionCorrection = value == DistortionCorrectionMethod.DistortionCorrectionMethod_GridMesh ?
+                    TorbenixManager.DistortionCorrectionMethod.Native : TorbenixManager.DistortionCorrectionMethod.None;
+            }
+        }
 
         Pose3D headPose = new Pose3D();
 

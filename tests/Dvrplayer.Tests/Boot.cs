@@ -24,15 +24,23 @@ static class Boot
     }
 
     /// <summary>
-    /// After Host.Reset() and the test's answers: boots on the headset (Android, the SDK's Java side
-    /// answering the profile and the sensor pose) with the TORBENIX rig chosen.
+    /// After Host.Reset() and the test's answers: boots on Android, the SDK's Java side answering
+    /// the profile and the sensor pose; the phone rig is on.
     /// </summary>
-    public static void Headset()
+    public static void Android()
     {
         Host.Platform = RuntimePlatform.Android;
         Host.Answer("getConfigInfo", "6.4,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
         Host.Answer("getSensorQuaternion", "0,0,0,1");
         Start(false);
+    }
+
+    /// <summary>
+    /// As Android(), with the headset's TORBENIX rig chosen.
+    /// </summary>
+    public static void Headset()
+    {
+        Android();
         Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
         Host.Frames(2);
     }

@@ -291,15 +291,23 @@ public class HomeTests
     [Fact]
     public void DistortionButtonFlipsSavesAndSetsSdk()
     {
-        Boot.Start();
+        // On an Android phone's rig, whose eyes draw into the SDK's textures while correction is on.
+        Host.Reset();
+        Boot.Android();
+        Camera eye = AppstoreVRManager.Instance.GetCurManager().transform.Find("Head/TorbenixCamera/LeftCamera").GetComponent<Camera>();
+        Assert.Same(TORBENIX.Engine.TorbenixManager.SDK.StereoScreen[0], eye.targetTexture);
         Host.Click(Panel + "SelcBtns/NoDistortion");
+        Host.Frame();
         Assert.Equal(0, PlayerPrefs.GetInt("distortion", -1));
         Assert.Null(GameObject.Find(Panel + "SelcBtns/NoDistortion"));
         // The phone rig is the active SDK.
         Assert.Equal(AdapterManager.DistortionCorrectionMethod.DistortionCorrectionMethod_NONE, AdapterManager.SDK.DistortionCorrection);
+        Assert.Null(eye.targetTexture);
         Host.Click(Panel + "SelcBtns/AntiDistortion");
+        Host.Frame();
         Assert.Equal(1, PlayerPrefs.GetInt("distortion", -1));
         Assert.NotNull(GameObject.Find(Panel + "SelcBtns/NoDistortion"));
+        Assert.NotNull(eye.targetTexture);
     }
 
     [Fact]

@@ -117,6 +117,7 @@ public class VrTests
         Assert.Equal(1280f, TorbenixManager.SDK.Viewport(TorbenixManager.Eye.Right).x);
         // With native distortion the eyes draw into the SDK's textures instead of half the screen.
         Assert.Same(TorbenixManager.SDK.StereoScreen[1], Eye(Rig(), "Right").GetComponent<Camera>().targetTexture);
+        Assert.True(TorbenixManager.SDK.StereoScreen[1].IsCreated());
 
         Host.Answer("getConfigInfo", "6,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
         Host.SendMessage("TorbenixEventModule", "onSdkConnected", "{}");
