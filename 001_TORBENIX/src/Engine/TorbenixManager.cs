@@ -83,7 +83,7 @@ namespace TORBENIX.Engine
 								// when Camera.main changes or the cached one is gone.
 								if (cam != currentMainCamera || currentController == null) {
 										currentMainCamera = cam;
-										currentController = cam.GetComponent<TorbenixStereoController> ();
+										currentController = (cam == null) ? null : cam.GetComponent<TorbenixStereoController> ();
 								}
 								return currentController;
 						}

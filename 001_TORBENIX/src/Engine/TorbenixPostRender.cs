@@ -7,6 +7,7 @@ namespace TORBENIX.Engine
 		public Camera camera { get; private set; }
 
 		private void Reset() {
+			camera = GetComponent<Camera>();
 			// Clears only depth, so the image already on screen is kept.
 			camera.clearFlags = CameraClearFlags.Depth;
 			camera.backgroundColor = Color.magenta;

@@ -11,6 +11,7 @@ namespace TORBENIX.Engine
 		}
 
 		private void Reset() {
+			camera = GetComponent<Camera>();
 			camera.clearFlags = CameraClearFlags.SolidColor;
 			camera.backgroundColor = Color.black;
 			camera.cullingMask = 0;
