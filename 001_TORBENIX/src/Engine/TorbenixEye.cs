@@ -82,8 +82,6 @@ namespace TORBENIX.Engine
             }
             
             Matrix4x4 projMat = TorbenixManager.SDK.Projection(eye);
-            if (Application.isEditor)
-                camera.fieldOfView = 2 * Mathf.Atan(1 / projMat[1, 1]) * Mathf.Rad2Deg;
 
             TorbenixConfigInfo config = TorbenixManager.SDK.Info;
             // Lens separation 6.4 gives 0.064, so each eye sits 0.032 left or right of the centre.
@@ -91,9 +89,11 @@ namespace TORBENIX.Engine
             Vector3 pos = ((eye == TorbenixManager.Eye.Left) ? -interpCamera / 2 : interpCamera / 2) * Vector3.right
                             + (new Vector3(0, 0.1f, 0.1f));
 
-            // CopyFrom overwrites every camera setting, so the mask toggle, projection and depth
-            // must be set after it.
+            // CopyFrom overwrites every camera setting, so the field of view, mask toggle, projection
+            // and depth must be set after it.
             camera.CopyFrom(monoCamera);
+            if (Application.isEditor)
+                camera.fieldOfView = 2 * Mathf.Atan(1 / projMat[1, 1]) * Mathf.Rad2Deg;
             // XOR flips only the layers in toggleCullingMask relative to the mono camera's mask.
             camera.cullingMask ^= toggleCullingMask.value;
             camera.projectionMatrix = projMat;
