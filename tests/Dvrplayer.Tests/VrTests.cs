@@ -1,3 +1,4 @@
+using System.Reflection;
 using TORBENIX.Engine;
 using UnityEngine;
 using Xunit;
@@ -118,6 +119,10 @@ public class VrTests
         // With native distortion the eyes draw into the SDK's textures instead of half the screen.
         Assert.Same(TorbenixManager.SDK.StereoScreen[1], Eye(Rig(), "Right").GetComponent<Camera>().targetTexture);
         Assert.True(TorbenixManager.SDK.StereoScreen[1].IsCreated());
+        // A new scale drops the textures; the next frame's are made at that scale.
+        TorbenixManager.SDK.StereoScreenScale = 0.5f;
+        Host.Frame();
+        Assert.Equal(640, Eye(Rig(), "Right").GetComponent<Camera>().targetTexture.width);
 
         Host.Answer("getConfigInfo", "6,4,3.5,50,40,45,45,0,0,0,0,0,0,0,0,2560,1440");
         Host.SendMessage("TorbenixEventModule", "onSdkConnected", "{}");
@@ -128,8 +133,12 @@ public class VrTests
     [Fact]
     public void Eye_cameras_get_their_projection_and_offset_side_by_side()
     {
-        Boot.Start();
+        Host.Reset();
+        // No camera tagged main yet, so no controller.
+        Assert.Null(TorbenixManager.Controler);
+        Boot.Start(false);
         Host.Frame();
+        Assert.Same(Rig().transform.Find("Head/TorbenixCamera").GetComponent<TorbenixStereoController>(), TorbenixManager.Controler);
 
         Transform left = Eye(Rig(), "Left"), right = Eye(Rig(), "Right");
         Assert.Equal(-0.031f, left.localPosition.x, 4);
@@ -139,6 +148,14 @@ public class VrTests
         Assert.Equal(0f, cam.rect.x);
         Assert.Equal(0.5f, right.GetComponent<Camera>().rect.x);
         Assert.Equal(0.5f, cam.rect.width);
+
+        // Added in the editor, Reset runs before Awake has (here: the object is inactive).
+        GameObject pre = new GameObject("PreRender");
+        pre.SetActive(false);
+        Camera preCam = pre.AddComponent<Camera>();
+        typeof(TorbenixPreRender).GetMethod("Reset", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pre.AddComponent<TorbenixPreRender>(), null);
+        Assert.Equal(-100f, preCam.depth);
+        Assert.Equal(0, preCam.cullingMask);
     }
 
     [Fact]
