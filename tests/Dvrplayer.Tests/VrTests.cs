@@ -149,11 +149,15 @@ public class VrTests
         Assert.Equal(0.5f, right.GetComponent<Camera>().rect.x);
         Assert.Equal(0.5f, cam.rect.width);
 
-        // Added in the editor, Reset runs before Awake has (here: the object is inactive).
+        // Added in the editor, Reset runs before Awake has (here: the object is inactive); at
+        // run time Awake sets the camera up.
         GameObject pre = new GameObject("PreRender");
         pre.SetActive(false);
         Camera preCam = pre.AddComponent<Camera>();
         typeof(TorbenixPreRender).GetMethod("Reset", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pre.AddComponent<TorbenixPreRender>(), null);
+        Assert.Equal(-100f, preCam.depth);
+        preCam = new GameObject("PreRender").AddComponent<Camera>();
+        preCam.gameObject.AddComponent<TorbenixPreRender>();
         Assert.Equal(-100f, preCam.depth);
         Assert.Equal(0, preCam.cullingMask);
     }

@@ -8,6 +8,7 @@ namespace TORBENIX.Engine
 
 		private void Awake() {
 			camera = GetComponent<Camera>();
+			Reset();
 		}
 
 		private void Reset() {
