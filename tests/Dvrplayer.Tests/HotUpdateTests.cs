@@ -145,6 +145,11 @@ public class HotUpdateTests
             Assert.Equal("video two", File.ReadAllText(Data("video.ab")));
             Assert.True(local.LoadLocalConfig());
             Assert.Equal("1.0.2", local.LocalConfig["video"].version.ToString());
+
+            // Nothing changed: nothing to fetch, and the update still ends.
+            srv.Asked.Clear();
+            Assert.Equal(new[] { "Check 0", "Download 0.1", "Install 0.9", "Successful 1" }, Update(update));
+            Assert.Equal(new[] { "/up/bundleRemoteConfig.xml" }, srv.Asked);
         }
     }
 
