@@ -73,17 +73,21 @@ public class TimerModule : IGameModule
 		List<TimerState> readd = new List<TimerState>();
 		List<ulong> removerkey = new List<ulong>();
 		// Buckets are visited in ascending time and the loop stops at the first future one.
-		// Rescheduled timers are collected and added after the loop, because changing runstates
-		// during enumeration would throw.
-		foreach (KeyValuePair<ulong,Dictionary<ulong,TimerState>> kv in runstates) {
+		// Copies are enumerated, so a callback may add or remove timers; a timer removed before
+		// its turn does not fire, and one added for now fires on the next Update. Rescheduled
+		// timers are collected and added after the loop.
+		foreach (KeyValuePair<ulong,Dictionary<ulong,TimerState>> kv in new List<KeyValuePair<ulong,Dictionary<ulong,TimerState>>>(runstates)) {
 			if (kv.Key > currenttime) {
 				break;
 			}
 			removerkey.Add(kv.Key);
-			foreach(KeyValuePair<ulong, TimerState> statekv in kv.Value) {
+			foreach(KeyValuePair<ulong, TimerState> statekv in new List<KeyValuePair<ulong, TimerState>>(kv.Value)) {
+				if (!kv.Value.Remove(statekv.Key)) {
+					continue;
+				}
 				statekv.Value.onTimer();
 				statekv.Value.repeat--;
-				if (statekv.Value.repeat > 0) {
+				if (statekv.Value.repeat > 0 && timers.ContainsKey(statekv.Key)) {
 					// Reschedules from the current time, not the missed due time, so a late frame
 					// delays all later firings.
 					statekv.Value.nexttime = currenttime + statekv.Value.timems;
@@ -93,7 +97,6 @@ public class TimerModule : IGameModule
 					timers.Remove(statekv.Value.id);
 				}
 			}
-			kv.Value.Clear();
 		}
 		foreach(var kv in readd) {
 			_addRunStates(kv);

@@ -239,6 +239,14 @@ public class DataTests
         Host.Frame(0.1f);
         Host.Frame(0.1f);
         Assert.Equal(new[] { once, twice, twice }, fired.ToArray());
+        // A callback that removes its own timer and adds one with no delay: that one fires on the next frame.
+        fired.Clear();
+        ulong self = timers.AddTimer(100, 3, id => { fired.Add(id); timers.RemoveTimer(id); timers.AddTimer(0, 0, fired.Add); });
+        ulong other = timers.AddTimer(100, 0, fired.Add);
+        Host.Frame(0.1f);
+        Host.Frame(0.1f);
+        Host.Frame(0.1f);
+        Assert.Equal(new[] { self, other, other + 1 }, fired.ToArray());
 
         TimeService clock = new TimeService();
         clock.Initialize();
