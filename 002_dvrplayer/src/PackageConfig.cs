@@ -98,9 +98,10 @@ public class PackageConfig
         //解析子节点
         try
         {
-            foreach (XmlElement xle in rootNode.ChildNodes)
+            foreach (XmlElement xle in rootNode.SelectNodes("*"))
             {
-                // Both bundle and exe elements are read; any other element name is skipped.
+                // Both bundle and exe elements are read; any other element name, and any comment,
+                // is skipped.
                 if (xle.Name == bundle || xle.Name == executable)
                 {
                     var item = new PackageItem(xle.GetAttribute(bundleName), Version.FromString(xle.GetAttribute(bundleVersion)),
@@ -118,10 +119,10 @@ public class PackageConfig
                 }
             }
         }
-        catch (XmlException e)
+        catch (Exception e)
         {
-            // An XML error while reading children discards everything read so far, so the result
-            // is all or nothing.
+            // An error while reading children, such as a bad length or a repeated name, discards
+            // everything read so far, so the result is all or nothing.
             _config.Clear();
         }
 
