@@ -24,12 +24,13 @@ public class GameObjectPool
     private void create()
     {
         GameObject obj = GameObject.Instantiate(prefab) as GameObject;
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localRotation = Quaternion.identity;
-        obj.transform.localPosition = Vector3.zero;
 
         //保证物体继承原始预制的父对象
         obj.transform.parent = parent;
+
+        obj.transform.localScale = Vector3.one;
+        obj.transform.localRotation = Quaternion.identity;
+        obj.transform.localPosition = Vector3.zero;
 
         obj.SetActive(false);
 
@@ -100,6 +101,10 @@ public class GameObjectPool
     public void Clear()
     {
         prefab = null;
+        foreach (GameObject obj in pool)
+        {
+            GameObject.Destroy(obj);
+        }
         pool.Clear();
     }
 }

@@ -57,7 +57,7 @@ public class ResourceManager : Singleton<ResourceManager>
             pools.Remove(prefab);
             prefabs.Remove(path);
 
-            GameObject.DestroyObject(prefab);
+            Resources.UnloadUnusedAssets();
         }
     }
 
