@@ -48,6 +48,7 @@ public class AssetBundleLoader : IResourceLoader
         //通知所有请求已经取消
         foreach (var request in requests.Values )
         {
+            request.isCancel = true;
             request.Notice(AsyncOpStep.Cancel,0.0f,null);
         }
         requests.Clear();
@@ -59,6 +60,10 @@ public class AssetBundleLoader : IResourceLoader
         }
         prefabs.Clear();
         asetBundleMap.Clear();
+        foreach (var bundle in bundles.Values)
+        {
+            bundle.Unload(false);
+        }
         bundles.Clear();
     }
 
@@ -135,7 +140,7 @@ public class AssetBundleLoader : IResourceLoader
     private IEnumerator loadPrefabImp(LoadTask task)
     {
         yield return CoroutineController.Instance.StartCoroutine(loadBundle(task));
-        if (task.loadFail)
+        if (task.loadFail || task.isCancel)
         {
             requests.Remove(task.content.Request.Name);
             yield break;
@@ -144,16 +149,26 @@ public class AssetBundleLoader : IResourceLoader
         string resourceName = task.content.Request.Name;
 
         AssetBundle bundle = task.www.assetBundle;
-        CoroutineController.Instance.StartCoroutine(loadAssetFromBundle(resourceName, bundle, task.expectType,task));
+        task.www.Dispose();
+        Coroutine assetLoad = CoroutineController.Instance.StartCoroutine(loadAssetFromBundle(resourceName, bundle, task.expectType,task));
         while (!task.abRequest.isDone ) 
         {
             if (task.loadFail || task.isCancel)
             {
+                bundle.Unload(false);
                 requests.Remove(resourceName);
                 yield break;
             }
-            task.Notice(AsyncOpStep.Processing,task.www.progress * 0.5f + 0.5f,null);
+            task.Notice(AsyncOpStep.Processing,task.abRequest.progress * 0.5f + 0.5f,null);
             yield return null;
+        }
+        //等资源检查完成，失败或取消则不缓存
+        yield return assetLoad;
+        if (task.loadFail || task.isCancel)
+        {
+            bundle.Unload(false);
+            requests.Remove(resourceName);
+            yield break;
         }
         task.content.ResourceObject = task.abRequest.asset;
         prefabs.Add(resourceName,task.content.ResourceObject);
@@ -165,7 +180,7 @@ public class AssetBundleLoader : IResourceLoader
     private  IEnumerator loadSceneImp(LoadTask task)
     {
         yield return CoroutineController.Instance.StartCoroutine(loadBundle(task));
-        if (task.loadFail)
+        if (task.loadFail || task.isCancel)
         {
             requests.Remove(task.content.Request.Name);
             yield break;
@@ -174,7 +189,7 @@ public class AssetBundleLoader : IResourceLoader
         CoroutineController.Instance.StartCoroutine(loadSceneFromBundle(task));
         do
         {
-            if (task.op.progress > 0.9f && !task.op.allowSceneActivation)
+            if (task.op.progress >= 0.9f && !task.op.allowSceneActivation)
             {
                 task.op.allowSceneActivation = true;
             }
@@ -182,9 +197,10 @@ public class AssetBundleLoader : IResourceLoader
             yield return null;
         } while (!task.op.isDone);
 
-        task.Notice(AsyncOpStep.Done,1.0f,null);
         task.content.ResourceObject = task.www.assetBundle.mainAsset;
+        task.Notice(AsyncOpStep.Done,1.0f,null);
         task.www.assetBundle.Unload(false);
+        task.www.Dispose();
         requests.Remove(task.content.Request.Name);
     }
 
@@ -222,11 +238,12 @@ public class AssetBundleLoader : IResourceLoader
 
             if (task.loadFail)
             {
+                task.Notice(AsyncOpStep.Fail, 0.0f, string.Format("{0} depend bundles can't be loaded", bundleName));
                 yield break;
             }
         }
 
-        CoroutineController.Instance.StartCoroutine(loadFile(task));
+        Coroutine fileLoad = CoroutineController.Instance.StartCoroutine(loadFile(task, bundleName));
         while (!task.www.isDone)
         {
             if (task.loadFail || task.isCancel)
@@ -235,6 +252,12 @@ public class AssetBundleLoader : IResourceLoader
             }
             task.Notice(AsyncOpStep.Processing,task.www.progress * 0.5f,null);
             yield return null;
+        }
+        //等下载结果检查完成
+        yield return fileLoad;
+        if (task.loadFail)
+        {
+            task.www.Dispose();
         }
     }
 
@@ -254,12 +277,14 @@ public class AssetBundleLoader : IResourceLoader
             {
                 task.loadFail = true;
                 abdTask.step = AsyncOpStep.Fail;
+                www.Dispose();
                 releaseDependTask(abdTask);
                 yield break;
             }
 
             abdTask.step = AsyncOpStep.Done;
             bundles.Add(name, www.assetBundle);
+            www.Dispose();
 
             releaseDependTask(abdTask);
         }
@@ -270,6 +295,7 @@ public class AssetBundleLoader : IResourceLoader
             {
                 if (abdTask.step == AsyncOpStep.Fail || abdTask.step == AsyncOpStep.Cancel)
                 {
+                    task.loadFail = true;
                     releaseDependTask(abdTask);
                     yield break;
                 }
@@ -297,7 +323,7 @@ public class AssetBundleLoader : IResourceLoader
         if (abRequest.asset == null)
         {
             task.loadFail = true;
-            task.Notice(AsyncOpStep.Fail, 0.0f, bundle.mainAsset.ToString());
+            task.Notice(AsyncOpStep.Fail, 0.0f, string.Format("Load {0} Failed", name));
         }
         else
         {
@@ -317,9 +343,9 @@ public class AssetBundleLoader : IResourceLoader
         yield return asop;
     }
 
-    private IEnumerator loadFile(LoadTask task)
+    private IEnumerator loadFile(LoadTask task, string bundleName)
     {
-        WWW www = new WWW(task.content.Request.Name);
+        WWW www = new WWW(bundleName);
         task.www = www;
         yield return www;
         if (!string.IsNullOrEmpty(www.error))
@@ -356,15 +382,15 @@ public class AssetBundleLoader : IResourceLoader
     {
         if (obj.GetType() == typeof(GameObject))
         {
-            GameObject.DestroyObject(obj as GameObject);
+            Resources.UnloadUnusedAssets();
         }
         else if (obj.GetType() == typeof(TextAsset))
         {
-            GameObject.DestroyObject(obj as TextAsset);
+            Resources.UnloadAsset(obj as TextAsset);
         }
         else if (obj.GetType() == typeof(AudioClip))
         {
-            GameObject.DestroyObject(obj as AudioClip);
+            Resources.UnloadAsset(obj as AudioClip);
         }
     }
 }

@@ -47,7 +47,8 @@ public class ResourceLoader : IResourceLoader {
             }
 
             content.SetState(AsyncOpStep.Done,1.0f,null);
-            
+            content.ResourceObject = prefab;
+            callback(content);
         }
         else
         {
@@ -186,6 +187,7 @@ public class ResourceLoader : IResourceLoader {
         else
         {
             task.content.ResourceObject = task.rr.asset;
+            prefabs.Add(task.content.Request.Name, task.rr.asset);
             task.Notice(AsyncOpStep.Done, 1.0f, null);
         }
 

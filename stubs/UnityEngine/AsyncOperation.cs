@@ -25,10 +25,10 @@ namespace UnityEngine
         public Object asset { get { return null; } }
     }
 
-    // There are no built AssetBundles here: WWW.assetBundle finds none, so a bundle holds no assets.
+    // No AssetBundles are built here: a bundle that WWW.assetBundle reads holds no assets.
     public class AssetBundle : Object
     {
-        AssetBundle()
+        internal AssetBundle()
         {
         }
 

@@ -12,6 +12,7 @@ namespace UnityEngine
         string m_Url;
         byte[] m_Bytes = new byte[0];
         string m_Error;
+        AssetBundle m_Bundle;
 
         public WWW(string url)
         {
@@ -47,13 +48,15 @@ namespace UnityEngine
         // A blank texture: nothing is decoded or drawn here.
         public Texture2D texture { get { return new Texture2D(8, 8); } }
 
-        // No AssetBundle is ever built for this stand-in, so the data never is one.
+        // Data that starts with the AssetBundle signature "UnityFS" is a bundle (holding no assets: none are
+        // built for this stand-in); other data is not one.
         public AssetBundle assetBundle
         {
             get
             {
-                Debug.LogError("The AssetBundle '" + m_Url + "' can't be loaded: the data is not an AssetBundle.");
-                return null;
+                if (m_Bundle == null && System.Text.Encoding.ASCII.GetString(m_Bytes).StartsWith("UnityFS")) m_Bundle = new AssetBundle();
+                if (m_Bundle == null) Debug.LogError("The AssetBundle '" + m_Url + "' can't be loaded: the data is not an AssetBundle.");
+                return m_Bundle;
             }
         }
 

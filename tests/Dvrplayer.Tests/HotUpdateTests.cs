@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -193,6 +194,33 @@ public class HotUpdateTests
         Assert.Equal(AsyncOpStep.Fail, views[1].Step);
         Assert.Equal("Load UI/None Failed", views[1].Error);
         Assert.Equal(new[] { "Processing 1", "Done 1" }, scene);
+        // The loaded view is kept: asked for as another type, the kept one answers.
+        loader.LoadPrefab("UI/UIRoot", delegate(IAsyncOpContent c) { views.Add((LoadContent)c); }, typeof(TextAsset));
+        Assert.StartsWith("LoadPrefab UI/UIRoot Failed", views[2].Error);
+
+        // From bundles ("UnityFS" is the bundle signature; such a bundle holds no assets). Nothing in the
+        // tree fills the name-to-bundle map yet, so the test does.
+        string dir = Path.Combine(Path.GetTempPath(), "ab-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "ui.ab"), "UnityFS");
+        File.WriteAllText(Path.Combine(dir, "main.ab"), "UnityFS");
+        AssetBundleLoader bundles = new AssetBundleLoader();
+        Dictionary<string, string> map = (Dictionary<string, string>)typeof(AssetBundleLoader)
+            .GetField("asetBundleMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bundles);
+        map["UI/UIRoot"] = "file://" + Path.Combine(dir, "ui.ab");
+        map["Main"] = "file://" + Path.Combine(dir, "main.ab");
+        List<string> steps = new List<string>();
+        bundles.LoadPrefab("UI/UIRoot", delegate(IAsyncOpContent c) { steps.Add(c.Step + " " + c.Error); }, typeof(GameObject));
+        scene.Clear();
+        bundles.LoadScene("Main", delegate(IAsyncOpContent c) { scene.Add(c.Step + " " + c.Progress); });
+        Host.Frames(3);
+        bundles.LoadPrefab("UI/UIRoot", delegate(IAsyncOpContent c) { steps.Add(c.Step + " " + c.Error); }, typeof(GameObject));
+        Host.Frames(3);
+        Directory.Delete(dir, true);
+
+        // The bundle lacks the view: each load fails, nothing is kept.
+        Assert.Equal(new[] { "Fail Load UI/UIRoot Failed", "Fail Load UI/UIRoot Failed" }, steps);
+        Assert.Equal(new[] { "Processing 1", "Done 1" }, scene);
     }
 
     [Fact]
@@ -201,6 +229,7 @@ public class HotUpdateTests
         Boot.Start();
         ResourceManager.Destroy();
         Transform parent = new GameObject("Planes").transform;
+        parent.position = new Vector3(0, 2, 0);
         Assert.True(ResourceManager.Instance.LoadPrefabSync("UI/Item/VideoPlay", 1, parent));
         Assert.False(ResourceManager.Instance.LoadPrefabSync("UI/None", 1, parent));
         GameObject a = ResourceManager.Instance.CreateInstance<GameObject>("UI/Item/VideoPlay");
@@ -208,6 +237,7 @@ public class HotUpdateTests
         Assert.NotSame(a, b);
         Assert.True(a.activeSelf && b.activeSelf);
         Assert.Same(parent, b.transform.parent);
+        Assert.Equal(Vector3.zero, b.transform.localPosition);
         ResourceManager.Instance.ReleaseInstance("UI/Item/VideoPlay", a);
         Assert.False(a.activeSelf);
         Assert.Same(a, ResourceManager.Instance.CreateInstance<GameObject>("UI/Item/VideoPlay"));
