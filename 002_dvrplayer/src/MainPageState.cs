@@ -1650,6 +1650,7 @@ public class MainPageState : FSMState
         if (arrs == null)
         {
             Debug.Log("noticeHomeInfo json = null !");
+            return;
         }
         _mainObj.SetActive(true);
         ClearItemList();
@@ -1694,7 +1695,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeResourceImage");
         if (arrs == null)
         {
-
+            return;
         }
         Debug.Log("noticeResourceImage=== : json" + arrs.ToJson());
         try
@@ -1725,7 +1726,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeLocalVideoThumbs");
         if (arrs == null)
         {
-
+            return;
         }
         Debug.Log("noticeLocalVideoThumbs============ json :" + arrs);
         try
@@ -1772,7 +1773,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeDataTypeSize");
         if (arrs == null)
         {
-
+            return;
         }
         Debug.Log("noticeDataTypeSize =================== ： " + arrs);
         int size = int.Parse(arrs.ToString());
@@ -1801,7 +1802,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeDataTypeResources");
         if (arrs == null)
         {
-
+            return;
         }
         Debug.Log("noticeDataTypeResources json : " + arrs);
         DataInterType tempType = DataInterType.Null;
@@ -1825,7 +1826,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeVideoList");
         if (arrs == null)
         {
-
+            return;
         }
         Debug.Log("noticeVideoList : json :" + arrs);
         SingletonMonoBehaviour<ClientDaemon>.Instance.StartCoroutine(noticeVideoList_IE(arrs));
@@ -1882,6 +1883,10 @@ public class MainPageState : FSMState
             return;
         }
         JsonData arrs = CodeJson(tempCodejson, "noticeGameList");
+        if (arrs == null)
+        {
+            return;
+        }
         SingletonMonoBehaviour<ClientDaemon>.Instance.StartCoroutine(noticeGameList_IE(arrs));
     }
 
@@ -2025,7 +2030,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeGameInfoSize");
         if (arrs == null)
         {
-
+            return;
         }
         Debug.Log("noticeGameInfoSize == json :" + tempCodejson);
         int size = int.Parse(arrs.ToString());
@@ -2057,7 +2062,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeGameInfo");
         if (arrs == null)
         {
-
+            return;
         }
 
        
@@ -2143,7 +2148,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeLocalVideoSize");
         if (arrs == null)
         {
-
+            return;
         }
         int size = int.Parse(arrs.ToString());
 
@@ -2214,7 +2219,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeLocalVideoInfo");
         if (arrs == null)
         {
-
+            return;
         }
         ClearItemList();
         Debug.Log("noticeLocalVideoInfo json : " + arrs);
@@ -2284,7 +2289,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeDownloadedGameInfo");
         if (arrs == null)
         {
-
+            return;
         }
         Debug.Log("noticeDownloadedGameInfo json : " + arrs.ToString());
         ClearItemList();
@@ -2351,7 +2356,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeDownloadedVideoInfo");
         if (arrs == null)
         {
-
+            return;
         }
         Debug.Log("noticeDownloadedVideoInfo json : " + tempCodejson);
         ClearItemList();
@@ -2399,7 +2404,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson, "noticeDownloadingItemInfo");
         if (arrs == null)
         {
-
+            return;
         }
         try
         {
@@ -2472,7 +2477,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson);
         if (arrs == null)
         {
-
+            return;
         }
         int size = int.Parse(arrs.ToString());
 
@@ -2539,7 +2544,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson);
         if (arrs == null)
         {
-
+            return;
         }
         ClearItemList();
         SingletonMonoBehaviour<ClientDaemon>.Instance.StartCoroutine(noticeVideoListMark_IE(arrs));
@@ -2575,7 +2580,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson);
         if (arrs == null)
         {
-
+            return;
         }
         int size = int.Parse(arrs.ToString());
 
@@ -2640,7 +2645,7 @@ public class MainPageState : FSMState
         JsonData arrs = CodeJson(tempCodejson);
         if (arrs == null)
         {
-
+            return;
         }
 
         Debug.Log("noticeGameListMark json : " + arrs);

@@ -41,6 +41,11 @@ public class HomeTests
         return Host.AndroidCalls.Exists(c => c.EndsWith("." + call));
     }
 
+    static void NoException()
+    {
+        Assert.DoesNotContain(Host.Logs, l => l.StartsWith("[exception]"));
+    }
+
     static void HomeReply()
     {
         string local = Str("[{'name':'Local1','iconUrl':'u','filePath':'/v/l1.mp4','duration':'60','resourceType':'18'}]");
@@ -75,6 +80,8 @@ public class HomeTests
     {
         Boot.Start();
         Assert.True(Called("callHomeInfo()"));
+        // A failed reply (code 1) only shows the warning.
+        Reply("noticHomeInfo", "null", 1);
         HomeReply();
         Assert.Equal("Local1", TextOf("TextCanvas/MovieName/Item1"));
         Assert.Equal("Rec1", TextOf("TextCanvas/MovieName/Item2"));
@@ -92,6 +99,7 @@ public class HomeTests
         Assert.NotNull(GameObject.Find(Panel + "Pics/Item1").GetComponent<Image>().sprite);
         Assert.NotNull(GameObject.Find(Panel + "Pics/Item2").GetComponent<Image>().sprite);
         Assert.Null(GameObject.Find(Panel + "Pics/Item3").GetComponent<Image>().sprite);
+        NoException();
     }
 
     [Theory]
@@ -114,10 +122,13 @@ public class HomeTests
             Host.Frames(2);
         }
         Assert.True(Called(sizeCall));
+        Reply(sizeReply, "null", 1);
         Reply(sizeReply, "1");
         Assert.True(Called(pageCall));
+        Reply(pageReply, "null", 1);
         Reply(pageReply, rows);
         Assert.Equal("Clip", TextOf("TextCanvas/MovieName/Item1"));
+        NoException();
     }
 
     [Fact]
