@@ -61,7 +61,7 @@ public class BaseIContorller
 			jumpPage = 1;
 		}
 		if(jumpStart > totalPages){
-			startPage = 1;
+			jumpStart = 1;
 		}
 		// Must follow the totalPages line, since setCurPage rejects any page above totalPages.
 		setCurPage (jumpPage);
@@ -84,7 +84,7 @@ public class BaseIContorller
 	Debug.Log ("callDataTypeResources --> typeid :"+typeid+" ,offset : "+ startID + ", applyCount : "+ applycount);
 		// An empty category or a page past the end sends nothing, and the list is cleared only
 		// when a request is really sent.
-		if(applycount > 0 && _applyData != null)
+		if(applycount > 0 && curPage > 0 && _applyData != null)
 		{
 			FSMState state = ClientDaemon.Instance.stateMachine.getCurState();
 			if(state is MainPageState){

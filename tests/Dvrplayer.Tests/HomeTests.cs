@@ -158,6 +158,12 @@ public class HomeTests
         Assert.Equal("4", TextOf("TextCanvas/PageName/Page1"));
         Assert.Equal("13", TextOf("TextCanvas/PageName/Page10"));
         Assert.Equal(GameObject.Find(Panel + "Page2/PageNums/Page7").transform.position, GameObject.Find(Panel + "Page2/PageNums/Page11").transform.position);
+
+        // A new controller told of an empty category asks for no page.
+        BaseIContorller empty = new IIIContorller(3, Boot.State);
+        empty.ApplyInfo();
+        empty.Init(0, 15);
+        Assert.DoesNotContain(Host.AndroidCalls, c => c.Contains(".callDataTypeResources(3,"));
     }
 
     [Fact]
