@@ -142,12 +142,15 @@ public class ListCacheManager : MonoBehaviour
             break;
         }
         // Textures are destroyed explicitly because removing them from the dictionary does not
-        // free them; this throws if no images were stored for that page.
-        for (int i = 0; i < buffCacheImage[index].Count; i++)
+        // free them; a page with no images stored has nothing to free.
+        if (buffCacheImage.ContainsKey(index))
         {
-            DestroyImmediate(buffCacheImage[index][i]);
+            for (int i = 0; i < buffCacheImage[index].Count; i++)
+            {
+                DestroyImmediate(buffCacheImage[index][i]);
+            }
+            buffCacheImage.Remove(index);
         }
-        buffCacheImage.Remove(index);
     }
 
     public void ResetState()

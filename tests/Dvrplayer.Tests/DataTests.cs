@@ -333,6 +333,11 @@ public class DataTests
         Assert.Empty(ListCacheManager.videoDataCache);
         Assert.Empty(ListCacheManager.localInfoCache);
         Assert.True(t1 == null);
+        // Evicting a page that stored no images.
+        cache.UpdateVideoList(0, new List<VideoData>(), StoreListDataType.STORE_PANOVIDEO);
+        cache.UpdateVideoList(1, new List<VideoData>(), StoreListDataType.STORE_PANOVIDEO);
+        cache.UpdateVideoList(2, new List<VideoData>(), StoreListDataType.STORE_PANOVIDEO);
+        Assert.True(cache.HitTheCache(2) && !cache.HitTheCache(0));
     }
 
     [Fact]
