@@ -70,7 +70,7 @@ public class VideosDataHelper : MonoBehaviour {
 		List<string> reco = new List<string>();
 		JsonData ll = result ["relatedList"];
 		if(ll != null){
-			string tmplist =  ll.ToString();
+			string tmplist =  ll.IsString ? ll.ToString() : ll.ToJson();
 			reco = GetRecommend(tmplist);
 		}
 

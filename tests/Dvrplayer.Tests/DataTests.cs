@@ -123,6 +123,8 @@ public class DataTests
         Assert.Equal("http://127.0.0.1/a.m3u8", DataInterchange.Instance.PlayPath);
         Assert.Equal(VideoTypes.Video3D_Normal, vd._videoType);
         Assert.Empty(vd.recommend);
+        vd = VideosDataHelper.CreateVideosData(Row("code=0", ",'result':" + Row(result + ",status='DOWNLOAD_FINISH'", ",'relatedList':[{'id':{'value':6}}]")));
+        Assert.Equal(new[] { "6" }, vd.recommend.ToArray());
         Assert.Null(VideosDataHelper.CreateVideosData(Row("code=1")));
 
         int[] codes = { 18, 17, 20, 34, 36, 33, 65, 49 };
