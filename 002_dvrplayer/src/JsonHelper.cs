@@ -429,15 +429,14 @@ public class JsonHelper  {
 
                     recData = new VideosData(ptype, pstate, pinvalidCount,ptitle, pduration, pposter,plength, presourceType,presourceId, psourceUrlLive, psourceUrl,recommenmd:true);
                     // The first recList entry triggers building curData from the top-level fields
-                    // and clearing the stack; that entry itself is not pushed.
+                    // and clearing the stack before it is pushed.
                     if (i == 0)
                     {
                         curData = new VideosData(type, state, invalidCount,title, duration, poster,length, resourceType,resourceId, sourceUrlLive, sourceUrl);
                         recomData.Clear();
-                        continue;
                     }
-                    // Entries 1 to n-1 are pushed in order, so Pop returns the last one first. A
-                    // recList of 4 leaves 3 items, with index 3 on top.
+                    // Entries are pushed in order, so Pop returns the last one first. A recList
+                    // of 4 leaves 4 items, with index 3 on top.
                     recomData.Push(recData);
                 }
             }

@@ -81,7 +81,7 @@ public class DataTests
     }
 
     [Fact]
-    public void VideoInfoBuildsCurrentFromTopAndStacksTheRestOfTheRecList()
+    public void VideoInfoBuildsCurrentFromTopAndStacksTheRecList()
     {
         Host.Reset();
         VideosData cur = null;
@@ -95,7 +95,7 @@ public class DataTests
         Assert.Equal("T", cur.videoName);
         Assert.Equal(7, cur.resoureID);
         Assert.Equal(VideoTypes.None, rec.Peek()._videoType);
-        Assert.Equal(new[] { 10, 9 }, Array.ConvertAll(rec.ToArray(), v => v.resoureID));
+        Assert.Equal(new[] { 10, 9, 8 }, Array.ConvertAll(rec.ToArray(), v => v.resoureID));
         Assert.Equal(VideoTypes.LocalVideo, rec.ToArray()[1]._videoType);
 
         // Another code, or an empty recList, leaves both untouched; a missing key throws.
@@ -103,7 +103,7 @@ public class DataTests
         JsonHelper.GetVideoInfo(Row("code='FAIL'"), ref cur, ref rec);
         JsonHelper.GetVideoInfo(Row("code='SUCCESS'", ",'data':" + Row(Info + ",type=3,state=1,title,resourceId=2", ",'recList':[]")), ref cur, ref rec);
         Assert.Same(first, cur);
-        Assert.Equal(2, rec.Count);
+        Assert.Equal(3, rec.Count);
         Assert.Throws<KeyNotFoundException>(() => JsonHelper.GetVideoInfo(Row("code='SUCCESS'", ",'data':" + Row(Info + ",type=1,state=1")), ref cur, ref rec));
     }
 
