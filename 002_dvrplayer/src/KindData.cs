@@ -48,8 +48,9 @@ public class KindData : BaseURLData{
         yield return wwwTexture;
 		if (wwwTexture != null&&wwwTexture.isDone&&wwwTexture.error==null)
         {
-            // Uses the whole texture with a centred pivot.
-            _sprite = Sprite.Create(wwwTexture.texture, new Rect(0, 0, wwwTexture.texture.width, wwwTexture.texture.height), new Vector2(0.5f, 0.5f));
+            // Uses the whole texture with a centred pivot; each read of texture makes a new one.
+            Texture2D texture = wwwTexture.texture;
+            _sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             // The target is read after the load, so it goes to whichever object was set last.
             if (_Obj != null)
             {
