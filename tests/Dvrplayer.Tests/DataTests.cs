@@ -81,7 +81,7 @@ public class DataTests
     }
 
     [Fact]
-    public void VideoInfoBuildsCurrentFromTopAndStacksTheRestOfTheRecList()
+    public void VideoInfoBuildsCurrentFromTopAndStacksTheRecList()
     {
         Host.Reset();
         VideosData cur = null;
@@ -95,7 +95,7 @@ public class DataTests
         Assert.Equal("T", cur.videoName);
         Assert.Equal(7, cur.resoureID);
         Assert.Equal(VideoTypes.None, rec.Peek()._videoType);
-        Assert.Equal(new[] { 10, 9 }, Array.ConvertAll(rec.ToArray(), v => v.resoureID));
+        Assert.Equal(new[] { 10, 9, 8 }, Array.ConvertAll(rec.ToArray(), v => v.resoureID));
         Assert.Equal(VideoTypes.LocalVideo, rec.ToArray()[1]._videoType);
 
         // Another code, or an empty recList, leaves both untouched; a missing key throws.
@@ -103,7 +103,7 @@ public class DataTests
         JsonHelper.GetVideoInfo(Row("code='FAIL'"), ref cur, ref rec);
         JsonHelper.GetVideoInfo(Row("code='SUCCESS'", ",'data':" + Row(Info + ",type=3,state=1,title,resourceId=2", ",'recList':[]")), ref cur, ref rec);
         Assert.Same(first, cur);
-        Assert.Equal(2, rec.Count);
+        Assert.Equal(3, rec.Count);
         Assert.Throws<KeyNotFoundException>(() => JsonHelper.GetVideoInfo(Row("code='SUCCESS'", ",'data':" + Row(Info + ",type=1,state=1")), ref cur, ref rec));
     }
 
@@ -123,6 +123,8 @@ public class DataTests
         Assert.Equal("http://127.0.0.1/a.m3u8", DataInterchange.Instance.PlayPath);
         Assert.Equal(VideoTypes.Video3D_Normal, vd._videoType);
         Assert.Empty(vd.recommend);
+        vd = VideosDataHelper.CreateVideosData(Row("code=0", ",'result':" + Row(result + ",status='DOWNLOAD_FINISH'", ",'relatedList':[{'id':{'value':6}}]")));
+        Assert.Equal(new[] { "6" }, vd.recommend.ToArray());
         Assert.Null(VideosDataHelper.CreateVideosData(Row("code=1")));
 
         int[] codes = { 18, 17, 20, 34, 36, 33, 65, 49 };
@@ -341,6 +343,11 @@ public class DataTests
         Assert.Empty(ListCacheManager.videoDataCache);
         Assert.Empty(ListCacheManager.localInfoCache);
         Assert.True(t1 == null);
+        // Evicting a page that stored no images.
+        cache.UpdateVideoList(0, new List<VideoData>(), StoreListDataType.STORE_PANOVIDEO);
+        cache.UpdateVideoList(1, new List<VideoData>(), StoreListDataType.STORE_PANOVIDEO);
+        cache.UpdateVideoList(2, new List<VideoData>(), StoreListDataType.STORE_PANOVIDEO);
+        Assert.True(cache.HitTheCache(2) && !cache.HitTheCache(0));
     }
 
     [Fact]
