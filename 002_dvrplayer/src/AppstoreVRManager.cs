@@ -65,6 +65,7 @@ public class AppstoreVRManager : MonoBehaviour
   {
       var playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
       var activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+      playerClass.Dispose();
       return activity;
   }
 
@@ -200,6 +201,10 @@ public class AppstoreVRManager : MonoBehaviour
           if(torbenixManager == null){
           torbenixManager = Instantiate(torbenixPrefab);
           torbenixManager.transform.SetParent (gameObject.transform);
+          TorbenixManager.SDK.OnLogicSwitchFalse += LogicSwitcherOFF;
+          TorbenixManager.SDK.OnLogicSwitchTrue += LogicSwitcherON;
+          TorbenixManager.SDK.OnTouchMoveForward += PageForward;
+          TorbenixManager.SDK.OnTouchMoveBackward += PageBackward;
           ToolCompents.GetComponent<HeadAimControler>("HeadAim").ChangeHead(torbenixManager);
         }
       }else{
@@ -418,6 +423,7 @@ public class AppstoreVRManager : MonoBehaviour
   /// curState and destroys the old rig.
   /// </summary>
   void updateState(bool flagManager){
+      LoadPrefabs();
       if(flagManager){
           Debug.Log("torbenixManager---------------------------------");
           ScenesParams.IsUseGyro = false;

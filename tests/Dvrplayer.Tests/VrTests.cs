@@ -56,7 +56,8 @@ public class VrTests
     [Fact]
     public void Usb_headset_in_takes_the_sdk_distortion_and_the_debug_keys_swap_the_rigs()
     {
-        Boot.Start();
+        Host.Reset();
+        Boot.Android();
         Host.SendMessage("AppstoreVRManager", "IsUsbConnected", "true");
         Host.Frame();
         Assert.Equal("TorbenixManager(Clone)", Rig().name);
@@ -75,6 +76,17 @@ public class VrTests
         Assert.Equal("TorbenixManager(Clone)", Rig().name);
         Key(KeyCode.A);
         Assert.Equal("AdapterManager(Clone)", Rig().name);
+
+        // The headset chosen in the frame of a page key: the rig the page makes still takes swipes
+        // (they come through the Android event module, so this boots as on Android).
+        Host.Press(KeyCode.Q);
+        Host.Frame();
+        Host.SendMessage("AppstoreVRManager", "FirstSelect", "true");
+        Host.Release(KeyCode.Q);
+        Host.Frame();
+        Host.SendMessage("TorbenixEventModule", "onTouchMove", "{\"touch_event_type\":1}");
+        Host.Frame();
+        Assert.Contains(Host.Logs, l => l.StartsWith("PageForward has been called"));
     }
 
     [Fact]
