@@ -35,9 +35,7 @@ public class PageItem : BaseURLData{
     {
 		if (_obj != null&&_sprite!=null)
         {
-           // This sets the Image on the root object, while ShowObjUI and getImage set it on the
-           // "Pic" child.
-           _obj.transform.GetComponent<Image>().sprite = _sprite;
+           _obj.transform.Find("Pic").GetComponent<Image>().sprite = _sprite;
         }
         else
         {
@@ -53,7 +51,8 @@ public class PageItem : BaseURLData{
         yield return wwwTexture;
         if (wwwTexture != null && wwwTexture.isDone && wwwTexture.error == null)
         {
-            _sprite = Sprite.Create(wwwTexture.texture, new Rect(0, 0, wwwTexture.texture.width, wwwTexture.texture.height), new Vector2(0.5f, 0.5f));
+            Texture2D texture = wwwTexture.texture;
+            _sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             if (_obj != null)
             {
                 // Looks up "Pic" again so a re-bound object gets the sprite.
@@ -66,6 +65,7 @@ public class PageItem : BaseURLData{
         {
             Debug.Log("getImage false ==== " + path); 
         }
+        wwwTexture.Dispose();
         yield return new WaitForSeconds(0.1f);
     }
 

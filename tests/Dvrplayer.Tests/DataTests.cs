@@ -354,9 +354,10 @@ public class DataTests
         Host.Frames(2);
         Assert.Equal(8, pic.sprite.texture.width);
         Assert.Null(root.sprite);
-        // With the sprite loaded, it goes to the root Image (as its comment says).
+        // With the sprite loaded, it goes to the picture again, not to the root Image.
         page.ShowImage(file);
-        Assert.Same(pic.sprite, root.sprite);
+        Assert.Same(page._sprite, pic.sprite);
+        Assert.Null(root.sprite);
 
         PageItem missing = new PageItem(2);
         missing.ShowImage("/nowhere.png");
