@@ -128,8 +128,7 @@ public class MenuItemPopup : MonoBehaviour {
 
     void WhenChanged() {
         targetPosition = isSelected ? popupPosition : startPosition;
-        // WhenBack fires on completion for both directions, so the item is reparented back after
-        // popping out too, not only after returning.
+        // WhenBack fires on completion for both directions; it reparents back only after returning.
         iTween.MoveTo(transform.gameObject, iTween.Hash("position", targetPosition, "time", m_PopupDuration, "oncomplete", "WhenBack", "oncompletetarget", transform.gameObject));
 
         if (m_VideoName != null) {
@@ -161,6 +160,9 @@ public class MenuItemPopup : MonoBehaviour {
     /// WhenChanged.
     /// </summary>
     void WhenBack() {
+        if (isSelected) {
+            return;
+        }
         transform.parent = m_ParentTransform;
         if (m_IsItemBackgroundIndependent && m_BackgoundImage != null && m_BackgroundImageParentTransform != null) {
             m_BackgoundImage.parent = m_BackgroundImageParentTransform;

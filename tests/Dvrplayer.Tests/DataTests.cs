@@ -401,13 +401,14 @@ public class DataTests
         Assert.Equal(9.6f, item.transform.position.z, 2);
         Host.Wait(0.3f);
         Assert.Equal(9.2f, item.transform.position.z, 3);
-        // WhenBack runs at the end of either move.
-        Assert.Same(parent.transform, item.transform.parent);
+        // Still lifted out of its group while popped; back under it once returned.
+        Assert.Same(grand.transform, item.transform.parent);
 
         popup.IsSelected = false;
         Assert.False(uv.activeSelf);
         Host.Wait(0.55f);
         Assert.Equal(10f, item.transform.position.z, 3);
+        Assert.Same(parent.transform, item.transform.parent);
     }
 
     [Fact]

@@ -60,7 +60,7 @@ public class HomeTests
         Host.Frame();
     }
 
-    // Hovers the slot (showing its buttons) and clicks its button.
+    // Hovers the slot (showing its buttons), clicks its button and looks away from the slot.
     static void ClickItem(int slot, string button)
     {
         GameObject item = GameObject.Find(Panel + "MainPanel/Item" + slot);
@@ -68,6 +68,7 @@ public class HomeTests
         Assert.True(item.transform.Find(button).gameObject.activeSelf);
         Host.Click(item.transform.Find(button).gameObject);
         Host.Frames(2);
+        Host.Exit(item);
     }
 
     [Fact]
