@@ -79,15 +79,20 @@ public class AppStatePage : FSMState
 
     void ProgressClick(GameObject obj)
     {
-        // Installing and Installed ignore taps. A paused download resumes; any other state is
-        // re-applied after a download starts if it was not downloaded.
+        // Installing and Installed ignore taps. A tap starts a download that is not there, pauses a
+        // running one and resumes a paused one; any other state is re-applied.
         if (_data._type == AppStateTypes.Installing || _data._type == AppStateTypes.Installed)
             return;
         if (_data._type == AppStateTypes.UnDownLoad)
         {
             StartDownload();
+            ChangeState(AppStateTypes.DownLoading);
         }
-        if (_data._type != AppStateTypes.Pause)
+        else if (_data._type == AppStateTypes.DownLoading)
+        {
+            ChangeState(AppStateTypes.Pause);
+        }
+        else if (_data._type != AppStateTypes.Pause)
         {
             ChangeState(_data._type);
         }
@@ -104,23 +109,21 @@ public class AppStatePage : FSMState
 
     void FrontScreenShootClick(GameObject obj)
     {
-        // Shows the current index before stepping down, so the index at the time of the tap is the
-        // one displayed.
+        // Steps down, then shows the screenshot at the new index.
         if (curScreenShootNum > 1)
         {
-            ShowScreenShot(curScreenShootNum);
             curScreenShootNum--;
+            ShowScreenShot(curScreenShootNum);
         }
     }
 
     void NextScreenShootClick(GameObject obj)
     {
-        // Shows the current index before stepping up, so the index at the time of the tap is the
-        // one displayed.
+        // Steps up, then shows the screenshot at the new index.
         if (curScreenShootNum < size)
         {
-            ShowScreenShot(curScreenShootNum);
             curScreenShootNum++;
+            ShowScreenShot(curScreenShootNum);
         }
     }
 
@@ -175,7 +178,7 @@ public class AppStatePage : FSMState
             case AppStateTypes.None:
                 break;
             case AppStateTypes.UnDownLoad:
-                sp = Resources.Load(UIModule.AppStateIcon + "_UnDownLoad") as Sprite;
+                sp = Resources.Load<Sprite>(UIModule.AppStateIcon + "_UnDownLoad");
                 break;
             case AppStateTypes.DownLoading:
                 isDownload = true;
@@ -184,17 +187,17 @@ public class AppStatePage : FSMState
             case AppStateTypes.Pause:
                 //停止下载
                 StopDownload();
-                sp = Resources.Load(UIModule.AppStateIcon + "_Pause") as Sprite;
+                sp = Resources.Load<Sprite>(UIModule.AppStateIcon + "_Pause");
                 break;
             case AppStateTypes.UnInstall:
-                sp = Resources.Load(UIModule.AppStateIcon + "_UnInstall") as Sprite;
+                sp = Resources.Load<Sprite>(UIModule.AppStateIcon + "_UnInstall");
                 break;
             case AppStateTypes.Installing:
-                sp = Resources.Load(UIModule.AppStateIcon + "_Installing") as Sprite;
+                sp = Resources.Load<Sprite>(UIModule.AppStateIcon + "_Installing");
                 break;
             case AppStateTypes.Installed:
 
-                sp = Resources.Load(UIModule.AppStateIcon + "_Installed") as Sprite;
+                sp = Resources.Load<Sprite>(UIModule.AppStateIcon + "_Installed");
                 break;
             default:
                 break;
