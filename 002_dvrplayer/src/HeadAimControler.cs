@@ -89,7 +89,7 @@ public class HeadAimControler : MonoBehaviour {
         this.transform.parent = targetCamera.transform;
 
         this.transform.localPosition = new Vector3(0, 0, headAim);
-        this.transform.rotation = new Quaternion(0, 0, 0, 0);
+        this.transform.localRotation = Quaternion.identity;
         uiRoot = GameObject.Find("UIRoot(Clone)");
         dim = uiRoot.transform.FindChild("EventSystem").GetComponent<VRInputManager>();
         dim.aimCircle = this.gameObject;

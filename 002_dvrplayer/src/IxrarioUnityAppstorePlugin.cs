@@ -18,6 +18,7 @@ public class IxrarioUnityAppstorePlugin {
 		// caller gets the activity that is current at that moment.
 		AndroidJavaClass unityPlay = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject obj = unityPlay.GetStatic<AndroidJavaObject>("currentActivity");
+		unityPlay.Dispose();
 		return obj;
 		
 	}
