@@ -369,9 +369,10 @@ public class DataTests
         Host.Frames(2);
         Assert.Equal(8, pic.sprite.texture.width);
         Assert.Null(root.sprite);
-        // With the sprite loaded, it goes to the root Image (as its comment says).
+        // With the sprite loaded, it goes to the picture again, not to the root Image.
         page.ShowImage(file);
-        Assert.Same(pic.sprite, root.sprite);
+        Assert.Same(page._sprite, pic.sprite);
+        Assert.Null(root.sprite);
 
         PageItem missing = new PageItem(2);
         missing.ShowImage("/nowhere.png");
@@ -415,13 +416,14 @@ public class DataTests
         Assert.Equal(9.6f, item.transform.position.z, 2);
         Host.Wait(0.3f);
         Assert.Equal(9.2f, item.transform.position.z, 3);
-        // WhenBack runs at the end of either move.
-        Assert.Same(parent.transform, item.transform.parent);
+        // Still lifted out of its group while popped; back under it once returned.
+        Assert.Same(grand.transform, item.transform.parent);
 
         popup.IsSelected = false;
         Assert.False(uv.activeSelf);
         Host.Wait(0.55f);
         Assert.Equal(10f, item.transform.position.z, 3);
+        Assert.Same(parent.transform, item.transform.parent);
     }
 
     [Fact]
