@@ -144,10 +144,12 @@ public class ItemData {
 		WWW wwwTexture = new WWW("file://" + path);
 		yield return wwwTexture;
 		if(wwwTexture.error == null){
-			_pic.GetComponent<Image>().sprite = Sprite.Create(wwwTexture.texture, new Rect(0, 0, wwwTexture.texture.width, wwwTexture.texture.height), new Vector2(0.5f, 0.5f));
+			Texture2D texture = wwwTexture.texture;
+			_pic.GetComponent<Image>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 		}else{
 			Debug.Log("SetImage false ==== " + path);
 		}
+		wwwTexture.Dispose();
 	}
 
 	/// <summary>

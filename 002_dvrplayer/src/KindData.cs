@@ -61,6 +61,7 @@ public class KindData : BaseURLData{
         {
             Debug.Log("getImage false ==== "+path);
         }
+        wwwTexture.Dispose();
         yield return new WaitForSeconds(0.1f);
     }
 }

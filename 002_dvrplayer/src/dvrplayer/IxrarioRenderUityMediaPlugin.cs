@@ -18,6 +18,7 @@ namespace dvrplayer
 
 			AndroidJavaClass unityPlay = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject obj = unityPlay.GetStatic<AndroidJavaObject>("currentActivity");
+			unityPlay.Dispose();
 			return obj;
 
 		}
