@@ -84,6 +84,7 @@ public class UDownloader : IDownloader
         // A failed response is reported by dohttpRequest.
         if (!string.IsNullOrEmpty(task.www.error))
         {
+            task.www.Dispose();
             yield break;
         }
 
