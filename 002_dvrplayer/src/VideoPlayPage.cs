@@ -161,6 +161,7 @@ public class VideoPlayPage : BasePage
         else
         {
             Debug.Log("全景-------------");
+            bool isNewPanel = _video360PlayPanel == null;
             if (_video360PlayPanel      == null)
             {
                 _video360PlayPanel = LanguageConfig.Instance.OpenPrefabByName(UIModule.Video360Prefab);
@@ -186,9 +187,13 @@ public class VideoPlayPage : BasePage
 
             _b_Back360 = ToolCompents.FindChild(_video360PlayPanel, "B_Back360");
 
-            // Start heights are captured right after the 360 panel's children are found, before
-            // LookCamera moves them, so later placement uses the prefab's own offsets.
-            InitPlayerControllerStartPosition();
+            // Start heights are captured only when the 360 panel was just opened, before
+            // LookCamera moves its children, so later placement uses the prefab's own offsets; a
+            // reused panel keeps the heights captured then.
+            if (isNewPanel)
+            {
+                InitPlayerControllerStartPosition();
+            }
         }
 
         _b_QuickBack = ToolCompents.FindChild(_playController, "B_QuickBack");
@@ -466,10 +471,10 @@ public class VideoPlayPage : BasePage
         Vector3 directionStart = Vector3.Cross(leftCamera.transform.up, leftCamera.transform.position - _playController.transform.position);
         Vector3 directionEnd = Vector3.Cross(leftCamera.transform.up, leftCamera.transform.forward);
 
-        // Asin of the cross product's length gives the unsigned angle between the two horizontal
-        // directions, limited to 0..90 degrees; past 90 degrees it under-reports, and the sign is
-        // never negative.
-        float angle = Mathf.Asin(Vector3.Distance(Vector3.zero, Vector3.Cross(directionStart.normalized, directionEnd.normalized))) * Mathf.Rad2Deg;
+        // Asin of the cross product's length gives the size of the turn, limited to 0..90 degrees;
+        // past 90 degrees it under-reports. The cross product's side of the up vector gives its
+        // sign, so the elements orbit toward the side the viewer turned to.
+        float angle = Mathf.Asin(Vector3.Distance(Vector3.zero, Vector3.Cross(directionStart.normalized, directionEnd.normalized))) * Mathf.Rad2Deg * Mathf.Sign(Vector3.Dot(Vector3.Cross(directionEnd, directionStart), leftCamera.transform.up));
 
         // Orbits around the camera's position about world up, which keeps each element's height
         // and distance from the viewer.

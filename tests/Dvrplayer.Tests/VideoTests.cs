@@ -175,6 +175,40 @@ public class VideoTests
         Assert.NotNull(GameObject.Find("SceneFade"));
     }
 
+    // The headset's sensor pose (x,y,z,w): the head turns to the side and back to it; a 360 video's
+    // controls hide after two seconds on the backdrop, and a head click brings them before the eyes.
+    static void HeadClickAfterTurning(string pose)
+    {
+        Host.Answer("getSensorQuaternion", "0,0.7071068,0,0.7071068");
+        Host.Frames(2);
+        Host.Answer("getSensorQuaternion", pose);
+        Host.Wait(2.5f);
+        Host.PressMouse(0);
+        Host.Frame();
+        Host.Release(KeyCode.Mouse0);
+    }
+
+    [Fact]
+    public void The_360_controls_come_before_the_eyes_on_a_head_click_and_a_turn()
+    {
+        Jump(Trip, true);
+        Transform controls = Find("PlayController").transform;
+        // Looking 30 degrees up; after another panorama mode they come back at the same height.
+        HeadClickAfterTurning("-0.258819,0,0,0.9659258");
+        float height = controls.position.y;
+        Assert.True(Host.Click(Find("B_PanoLR")));
+        HeadClickAfterTurning("-0.258819,0,0,0.9659258");
+        Assert.Equal(height, controls.position.y, 2);
+
+        // Turned 45 degrees to the left, the controls orbit there.
+        Host.Answer("getSensorQuaternion", "0,-0.3826834,0,0.9238795");
+        Host.Frame();
+        ((VideoState)Boot.State).ShowVideoPlayerActionBar2();
+        Vector3 to = controls.position - LeftCamera.transform.position;
+        to.y = 0;
+        Assert.Equal(1f, Vector3.Dot(to.normalized, LeftCamera.transform.forward), 2);
+    }
+
     [Fact]
     public void Gazing_two_seconds_at_the_progress_bar_seeks_there()
     {
