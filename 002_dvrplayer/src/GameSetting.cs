@@ -23,17 +23,17 @@ public class GameSetting
     public bool IsHUDEnable { get; set; }
 
     /// <summary>
-    /// A key that was never saved reads as 0, so a first Load gives volume 0 and every flag false,
-    /// not the constructor defaults.
+    /// A key that was never saved keeps the current value, so a first Load keeps the constructor
+    /// defaults.
     /// </summary>
     public void Load()
     {
-        SoundVolume = PlayerPrefs.GetFloat("SoundVolume");
-        MusicVolume = PlayerPrefs.GetFloat("MusicVolume");
-        MuteSound = PlayerPrefs.GetInt("SoundMute") == 1 ? true : false;
-        MuteMusic = PlayerPrefs.GetInt("MusicMute") == 1 ? true : false;
-        IsDamageTextEnable = PlayerPrefs.GetInt("ShowDamageText") == 1 ? true : false;
-        IsHUDEnable = PlayerPrefs.GetInt("ShowHUD") == 1 ? true : false;
+        SoundVolume = PlayerPrefs.GetFloat("SoundVolume", SoundVolume);
+        MusicVolume = PlayerPrefs.GetFloat("MusicVolume", MusicVolume);
+        MuteSound = PlayerPrefs.GetInt("SoundMute", MuteSound ? 1 : 0) == 1 ? true : false;
+        MuteMusic = PlayerPrefs.GetInt("MusicMute", MuteMusic ? 1 : 0) == 1 ? true : false;
+        IsDamageTextEnable = PlayerPrefs.GetInt("ShowDamageText", IsDamageTextEnable ? 1 : 0) == 1 ? true : false;
+        IsHUDEnable = PlayerPrefs.GetInt("ShowHUD", IsHUDEnable ? 1 : 0) == 1 ? true : false;
     }
 
     /// <summary>

@@ -14,6 +14,7 @@ public class SceneFade : SingletonMonoBehaviour<SceneFade>
     private Color m_Color;
     private Rect m_rect;
     private Texture2D m_texture;
+    private Texture2D m_blackTexture;
     private float m_time;
     private bool hasFinish;
 
@@ -42,9 +43,10 @@ public class SceneFade : SingletonMonoBehaviour<SceneFade>
     /// </summary>
     public void StopFade(FinishHandle finishHandle)
     {
-        // Stops by the string name, but DoFade is started with an IEnumerator, so Unity does not
-        // stop it this way.
+        // DoFade is started by its name, so it can be stopped by the same name; the overlay it
+        // would have cleared is cleared here.
         StopCoroutine("DoFade");
+        m_texture = null;
         // Calls the handler only if the fade has not already called it, so it is not invoked
         // twice.
         if (finishHandle != null && !hasFinish)
@@ -58,16 +60,21 @@ public class SceneFade : SingletonMonoBehaviour<SceneFade>
         m_rect = rect;
         if (texture == null)
         {
-            // Without a texture, a 1x1 black texture is made and stretched over the rect.
-            m_texture = new Texture2D(1, 1);
-            m_texture.SetPixel(0, 0, m_Color);
-            m_texture.Apply();
+            // Without a texture, a 1x1 black texture, made on the first such fade and kept for the
+            // next ones, is stretched over the rect.
+            if (m_blackTexture == null)
+            {
+                m_blackTexture = new Texture2D(1, 1);
+                m_blackTexture.SetPixel(0, 0, m_Color);
+                m_blackTexture.Apply();
+            }
+            m_texture = m_blackTexture;
         }
         else
         {
             m_texture = texture;
         }
-        StartCoroutine(DoFade(finishHandle));
+        StartCoroutine("DoFade", finishHandle);
     }
 
     void OnGUI()

@@ -22,8 +22,7 @@ public class VideoTypeUtil
 	{
 		// Throws on null or non-numeric input, unlike the TryParse checks below.
 		int resTypeInt=int.Parse (resType);
-		// Unlisted codes fall back to mode 1 (top-bottom-360). Mode 5 is never returned from this
-		// method.
+		// Unlisted codes fall back to mode 1 (top-bottom-360).
 		int mode=1;
 		switch (resTypeInt) {
 		case 17:
@@ -41,6 +40,9 @@ public class VideoTypeUtil
 		case 34:
 		case 36:
 			mode=3;
+			break;
+		case 49:
+			mode=5;
 			break;
 		default:
 			break;

@@ -141,6 +141,17 @@ namespace UnityEngine
             return Coroutine.Start(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
 
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = FindMethod(GetType(), methodName, value);
+            if (m == null || m.GetParameters().Length != 1)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            return Coroutine.Start(this, (IEnumerator)m.Invoke(this, new object[] { value }), methodName);
+        }
+
         public void StopCoroutine(string methodName)
         {
             foreach (Coroutine c in m_Coroutines.ToArray())

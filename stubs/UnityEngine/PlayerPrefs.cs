@@ -59,6 +59,11 @@ namespace UnityEngine
             return Get(key, 0f);
         }
 
+        public static float GetFloat(string key, float defaultValue)
+        {
+            return Get(key, defaultValue);
+        }
+
         public static string GetString(string key)
         {
             return Get(key, "");

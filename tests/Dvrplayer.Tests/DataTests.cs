@@ -9,7 +9,8 @@ using Xunit;
 
 /// <summary>
 /// Data helpers, timers and effects: the JSON replies, play data, time text, checksum, versions,
-/// interpolation, log filter, timers, tasks, page caches, item images, the menu popup and the fade.
+/// interpolation, log filter, timers, tasks, page caches, item images, the menu popup, the fade and
+/// the saved settings.
 /// </summary>
 [Collection("Engine")]
 public class DataTests
@@ -133,6 +134,8 @@ public class DataTests
             VideosDataHelper.GetVideoType(codes[i], ref type);
             Assert.Equal(types[i], type);
         }
+        // A local path without keywords is full theater, its code 49 as well.
+        Assert.Equal(5, VideoTypeUtil.GetResourceMediaMode(VideoTypeUtil.GetResourceTypeFromPath("/v/a.mp4").ToString()));
         string[] back = { "18", "17", "20", "36", "33", "65", "x" };
         for (int t = 0; t < back.Length; t++)
         {
@@ -428,5 +431,32 @@ public class DataTests
         Assert.Equal(Color.white, GUI.color);
         SceneFade.Instance.StopFade(() => called++);
         Assert.Equal(1, called);
+
+        // Stopped half way, the fade calls back once, by StopFade, and draws no more.
+        SceneFade.Instance.StartFade(() => called++, 1f);
+        Host.Wait(0.5f);
+        SceneFade.Instance.StopFade(() => called++);
+        GUI.color = Color.white;
+        Host.Wait(1.1f);
+        Assert.Equal(2, called);
+        Assert.Equal(Color.white, GUI.color);
+    }
+
+    [Fact]
+    public void GameSettingLoadKeepsTheDefaultsUntilSaved()
+    {
+        Host.Reset();
+        GameSetting setting = new GameSetting();
+        setting.Load();
+        Assert.Equal(1f, setting.SoundVolume);
+        Assert.True(setting.IsHUDEnable);
+
+        setting.SoundVolume = 0.5f;
+        setting.IsHUDEnable = false;
+        setting.Save();
+        setting = new GameSetting();
+        setting.Load();
+        Assert.Equal(0.5f, setting.SoundVolume);
+        Assert.False(setting.IsHUDEnable);
     }
 }
