@@ -188,6 +188,7 @@ public class TorbenixVideoPlayerPlane : MonoBehaviour
     {
         if (mediaState == MediaState.PREPARED || mediaState == MediaState.PAUSE)
         {
+            mediaState = MediaState.ISPLAYING;
             ixrarioMediaRender.Start();
         }
     }

@@ -218,7 +218,7 @@ public class VideoDetailPage : BasePage
             // episode, and nothing here removes earlier ones.
             for (int i = 0; i < _data._serialNum; i++)
             {
-                GameObject obj = Resources.Load<GameObject>("~~~~");
+                GameObject obj = GameObject.Instantiate(Resources.Load<GameObject>("~~~~"));
                 obj.transform.SetParent(serails.transform);
                 EventTriggerListener.Get(obj).onClick = SerialClick;
             }

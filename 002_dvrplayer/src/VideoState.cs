@@ -588,7 +588,7 @@ public class VideoState : FSMState
 		playPage.PlayAndPause (true);
 		_player.ExitPlayer ();
 		if (frontVideos.Count > 0) {
-			PlayerPrefs.SetString (_data.resoureID.ToString (), curtime.ToString ());
+			PlayerPrefs.SetString (DataInterchange.Instance.LocalfilePath != string.Empty ? _data.url : _data.resoureID.ToString (), curtime.ToString ());
 
 			_data = frontVideos.Pop ();
 			DataInterchange.Instance.SetConst (_data.url, _data._videoType);
