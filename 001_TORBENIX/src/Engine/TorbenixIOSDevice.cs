@@ -51,16 +51,14 @@ namespace TORBENIX.Engine
             {
                 float maxFovMeter = 10.8f;
                 float screenDistanceMeter = 6.0f;
-                var screenWidth = Screen.width;
-                var screenHeight = Screen.height;
                 // Slot 2 is half the screen distance, which is 3.0 here.
                 datas = new float[] { 6.2f, 4, screenDistanceMeter / 2, 45, 45, 45, 45, 0.01117f, 0.002762f, 0.0112f, 0.002814f, 0.0125f, 0.00294f, 0, 0, 0, 0 };
                 // Slots 13 to 16 are overwritten: 10.8, 6.0, and the screen width and height in
                 // pixels.
                 datas[13] = maxFovMeter;
                 datas[14] = screenDistanceMeter;
-                datas[15] = screenWidth;
-                datas[16] = screenHeight;
+                datas[15] = Screen.width;
+                datas[16] = Screen.height;
             }
 
             Info.SetDatas(datas);

@@ -21,16 +21,13 @@ namespace TORBENIX.Engine
             // For example, at 96 dpi this is 0.0254 / 96 * 100, about 0.0265. Slots 13 and 14 both
             // get this value.
             float ratio = 0.0254f / Screen.dpi * 100;
-            float X_eyeOffsetScreenMeters = 0.0254f / Screen.dpi * 100;
-            var screenWidth = Screen.width;
-            var screenHeight = Screen.height;
             float[] datas = new float[]{
                 6.2f, 4, 3.525f, 45, 45, 45, 45, 0.01117f, 0.002762f, 0.0112f, 0.002814f, 0.0125f, 0.00294f, 0, 0, 0, 0
             };
             datas[13] = ratio;
-            datas[14] = X_eyeOffsetScreenMeters;
-            datas[15] = screenWidth;
-            datas[16] = screenHeight;
+            datas[14] = ratio;
+            datas[15] = Screen.width;
+            datas[16] = Screen.height;
             Info.SetDatas(datas);
         }
 
