@@ -28,9 +28,9 @@ namespace TORBENIX.Engine
                 float scale;
                 // With a 16:9 screen (1.78) and a device aspect of 2, scale is 1.125 and the size
                 // becomes 0.5625. Scales below 1 keep 0.5.
-                float screenAspect = (float)Screen.width / (float)Screen.height;
+                float screenAspect = (float)Screen.width / Screen.height;
                 float sdkAspect = TorbenixManager.SDK.Info.screen.width / TorbenixManager.SDK.Info.screen.height;
-                scale = ((float)sdkAspect) / screenAspect;
+                scale = sdkAspect / screenAspect;
 	            camera.orthographicSize = 0.5f * Mathf.Max(1.0f, scale);
        		}
 		}
