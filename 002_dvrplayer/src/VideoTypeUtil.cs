@@ -121,25 +121,23 @@ public class VideoTypeUtil
 			return string.Empty;
 		}
 
-		string obj2 = string.Empty;
-		long num = 0L;
+		string sizeText = string.Empty;
 
-		num = fileSize;
 		// Values under 1024 are shown as bytes with two decimals. For example, 512 gives "512.00
 		// Byte", and a negative value also lands here.
-		if (((double)num) < 1024.0) {
-			obj2 = num.ToString ("F2") + " Byte";
-		} else if ((((double)num) >= 1024.0) && (num < 1048576L)) {
+		if (fileSize < 1024.0) {
+			sizeText = fileSize.ToString ("F2") + " Byte";
+		} else if ((fileSize >= 1024.0) && (fileSize < 1048576L)) {
 			// For example, 1536 / 1024 gives "1.50 K".
-			obj2 = (((double)num) / 1024.0).ToString ("F2") + " K";
-		} else if ((num >= 1048576L) && (num < 1073741824L)) {
+			sizeText = (fileSize / 1024.0).ToString ("F2") + " K";
+		} else if ((fileSize >= 1048576L) && (fileSize < 1073741824L)) {
 			// For example, 5242880 / 1024 / 1024 gives "5.00 M".
-			obj2 = (((double)num) / 1024.0 / 1024.0).ToString ("F2") + " M";
-		} else if (num >= 1073741824L) {
-			obj2 = (((double)num) / 1024.0 / 1024.0 / 1024.0).ToString ("F2") + " G";
+			sizeText = (fileSize / 1024.0 / 1024.0).ToString ("F2") + " M";
+		} else if (fileSize >= 1073741824L) {
+			sizeText = (fileSize / 1024.0 / 1024.0 / 1024.0).ToString ("F2") + " G";
 		}
 
-		return obj2;
+		return sizeText;
 	}
 
 	/*
