@@ -185,27 +185,27 @@ public class VideoTypeUtil
 		} else {
 			layeroutType = 2;
 		}
-		int muyType = 1;
+		int mode = 1;
 		// The result follows the mode table on GetResourceMediaMode: 0 to 2 for 360 and 3 to 5 for
 		// theater.
 		if (sceneType == 1) {
 			if (layeroutType == 0) {		//Left-Right
-				muyType = 0;
+				mode = 0;
 			} else if (layeroutType == 1) {	//Top-bottom
-				muyType = 1;
+				mode = 1;
 			} else {				//full
-				muyType = 2;
+				mode = 2;
 			}
 		} else {
 			if (layeroutType == 0) {		//Left-Right
-				muyType = 3;
+				mode = 3;
 			} else if (layeroutType == 1) {	//Top-bottom
-				muyType = 4;
+				mode = 4;
 			} else {				//full
-				muyType = 5;
+				mode = 5;
 			}
 		}
-		return muyType;
+		return mode;
 	}
 
 	/// <summary>
@@ -233,24 +233,24 @@ public class VideoTypeUtil
 			layeroutType = 2;
 		}
 		// For example, "a_360_lr.mp4" gives 18, and a path with no keywords gives 49.
-		int muyType = 17;
+		int resType = 17;
 		if (sceneType == 1) {
 			if (layeroutType == 0) {//Left-Right
-				muyType = 18;
+				resType = 18;
 			} else if (layeroutType == 1) {//Top-bottom
-				muyType = 17;
+				resType = 17;
 			} else {//full
-				muyType = 20;
+				resType = 20;
 			}
 		} else {
 			if (layeroutType == 0) {//Left-Right
-				muyType = 34;
+				resType = 34;
 			} else if (layeroutType == 1) {//Top-bottom
-				muyType = 33;
+				resType = 33;
 			} else {//full
-				muyType = 49;
+				resType = 49;
 			}
 		}
-		return muyType;
+		return resType;
 	}
 }
