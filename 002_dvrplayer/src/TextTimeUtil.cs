@@ -95,8 +95,7 @@ public class TextTimeUtil
         // "..." are returned, so the result is longer than len.
         if (len < text.Length)
         {
-            string str = text.Substring(0, len) + "...";
-            return str;
+            return text.Substring(0, len) + "...";
         }
         return text;
     }
