@@ -35,9 +35,8 @@ namespace dvrplayer
 
 
 			CheckObject();
-			int m = mode;
 			// The player receives the mode, the file path and the current activity, in that order.
-			AndroidCall.CallObjectMethod(unityVideo, "init", new object[] { m, filePath, GetActivity() });
+			AndroidCall.CallObjectMethod(unityVideo, "init", new object[] { mode, filePath, GetActivity() });
 		}
 		public void SetTextureId(int[] textureIds, int textureWidth, int textureHeight)
 		{
