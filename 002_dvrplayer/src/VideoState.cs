@@ -493,8 +493,6 @@ public class VideoState : FSMState
 	{
 		// Local files are keyed by their path and online videos by resource ID.
 		if (DataInterchange.Instance.LocalfilePath != string.Empty) {
-			long DeleteTime = TextTimeUtil.GetTime (duration);
-			long cur = TextTimeUtil.GetTime (duration);
 			// Within 5 seconds of the end the saved position is deleted, so the video starts from
 			// the beginning next time; otherwise the position in ms is stored as a string.
 			if (duration - curtime < 5000) {
