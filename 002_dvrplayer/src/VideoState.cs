@@ -960,7 +960,6 @@ public class VideoState : FSMState
 		}
 		
 		long currentPosition = this.curtime;
-		long duration = this.duration;
 		// Seeks 10 seconds forward, clamped to 0..duration.
 		currentPosition = System.Convert.ToInt64 (Mathf.Clamp (currentPosition + 10000L, 0, duration));
 		this._player.SeekTo (currentPosition);
@@ -974,7 +973,6 @@ public class VideoState : FSMState
 		}
 		
 		long currentPosition = this.curtime;
-		long duration = this.duration;
 		// Seeks 10 seconds back, clamped to 0..duration.
 		currentPosition = System.Convert.ToInt64 (Mathf.Clamp (currentPosition - 10000L, 0 , duration));
 		this._player.SeekTo (currentPosition);
