@@ -887,7 +887,7 @@ public class VideoState : FSMState
 	{
 		Debug.Log ("Light Get:" + _appStroeUnity.GetCurBright ());
 		// Brightness 0..255 is scaled to 0..15 steps. Example: 128 gives 7.
-		return (int)(((float)_appStroeUnity.GetCurBright () / (float)255) * ItemCount);
+		return (int)(((float)_appStroeUnity.GetCurBright () / 255) * ItemCount);
 	}
 
 	private void SetLight (int num)
@@ -902,7 +902,7 @@ public class VideoState : FSMState
 	{
 		int maxV = _appStroeUnity.GetMaxVolume ();
 		// System volume is scaled to 0..15 steps of the device maximum.
-		return (int)(((float)_appStroeUnity.GetCurVolume () / (float)maxV) * ItemCount);
+		return (int)(((float)_appStroeUnity.GetCurVolume () / maxV) * ItemCount);
 	}
 
 	private void SetVolume (int num)
