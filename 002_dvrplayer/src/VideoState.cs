@@ -78,8 +78,8 @@ public class VideoState : FSMState
 		backVideos = new Stack<VideosData> ();
 		input = GameObject.Find ("UIRoot(Clone)").transform.FindChild ("EventSystem").GetComponent<VRInputManager> ();
 		
-		GameObject AppstoreVRManagerI = AppstoreVRManager.Instance.GetCurManager ();
-		GameObject leftCamera = AppstoreVRManagerI.transform.FindChild ("Head/TorbenixCamera/LeftCamera").gameObject;
+		GameObject curManager = AppstoreVRManager.Instance.GetCurManager ();
+		GameObject leftCamera = curManager.transform.FindChild ("Head/TorbenixCamera/LeftCamera").gameObject;
 		aim = leftCamera.GetComponentInChildren<HeadAimControler> ();
 		aim.AddEvent ();
 		
