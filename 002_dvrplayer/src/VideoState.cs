@@ -266,7 +266,7 @@ public class VideoState : FSMState
 
 	public void VolumeIncClick (GameObject obj)
 	{
-		int count = GetVolume () + 1;
+		int count = GetVolume () + decincCount;
 
 		SetVolume (count);
 
@@ -276,7 +276,7 @@ public class VideoState : FSMState
 
 	public void VolumeDecClick (GameObject obj)
 	{
-		int count = GetVolume () - 1;
+		int count = GetVolume () - decincCount;
 
 		SetVolume (count);
 
@@ -286,7 +286,7 @@ public class VideoState : FSMState
 
 	public void LightIncClick (GameObject obj)
 	{
-		int count = GetLight () + 1;
+		int count = GetLight () + decincCount;
 
 		SetLight (count);
 
@@ -296,7 +296,7 @@ public class VideoState : FSMState
 
 	public void LightDecClick (GameObject obj)
 	{
-		int count = GetLight () - 1;
+		int count = GetLight () - decincCount;
 
 		SetLight (count);
 
