@@ -431,7 +431,7 @@ public class VideoState : FSMState
 	{
 		// Centre of the depth slider is 0, giving about -5..5. Example: per 0.73 gives 2.3,
 		// truncated to 2.
-		int index = (int)((per - 0.5f) * 10);
+		int index = (int)((per - 0.5f) * SceneItem);
 		playPage.SetDistance (index);
 	}
 
