@@ -81,7 +81,7 @@ public class VideoPlayPage : BasePage
     private Vector3 videoNameStartPosition;
 
     private int initNum;
-    temMat temp;
+    temMat mats;
     #region//MainMethod---------
     
     public VideoPlayPage(VideosData data)
@@ -361,8 +361,8 @@ public class VideoPlayPage : BasePage
     {
         leftCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/LeftCamera").gameObject;
         rightCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/RightCamera").gameObject;
-        // EnterMovie must run before SetRender, which uses leftCamera, rightCamera and temp.
-        temp = GameObject.Find("Startup").GetComponent<temMat>();
+        // EnterMovie must run before SetRender, which uses leftCamera, rightCamera and mats.
+        mats = GameObject.Find("Startup").GetComponent<temMat>();
         player = videoPlay.GetComponent<TorbenixVideoPlayerPlane>();
     }
 
@@ -382,12 +382,12 @@ public class VideoPlayPage : BasePage
     {
         leftCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/LeftCamera").gameObject;
         rightCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/RightCamera").gameObject;
-        temMat temp = GameObject.Find("Startup").GetComponent<temMat>();
+        temMat mats = GameObject.Find("Startup").GetComponent<temMat>();
         // The page state is switched back before the family skybox is set.
         AppstoreVRManager.Instance.ChangeTorbenixByPageState(GameStateEnum.HomePage);
 
-        leftCamera.GetComponent<Skybox>().material = temp.familySkyLeft;
-        rightCamera.GetComponent<Skybox>().material = temp.familySkyRight;
+        leftCamera.GetComponent<Skybox>().material = mats.familySkyLeft;
+        rightCamera.GetComponent<Skybox>().material = mats.familySkyRight;
          if(_video360PlayPanel!=null)
            {
           LanguageConfig.Instance.ClosePrefabByName(UIModule.Video360Prefab);
@@ -529,8 +529,8 @@ public class VideoPlayPage : BasePage
                 
                 // 3D mode turns on both screen planes and uses the video skybox; 360 mode turns
                 // the planes off and clears the skybox.
-                leftCamera.GetComponent<Skybox>().material=temp.videoSkyLeft;
-                rightCamera.GetComponent<Skybox>().material = temp.videoSkyRight;
+                leftCamera.GetComponent<Skybox>().material=mats.videoSkyLeft;
+                rightCamera.GetComponent<Skybox>().material = mats.videoSkyRight;
             }
             else
             {
@@ -635,9 +635,9 @@ public class VideoPlayPage : BasePage
         leftCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/LeftCamera").gameObject;
         rightCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/RightCamera").gameObject;
 
-        temp = GameObject.Find("Startup").GetComponent<temMat>();
-        leftCamera.GetComponent<Skybox>().material = temp.videoSkyLeft;
-        rightCamera.GetComponent<Skybox>().material =temp.videoSkyRight;
+        mats = GameObject.Find("Startup").GetComponent<temMat>();
+        leftCamera.GetComponent<Skybox>().material = mats.videoSkyLeft;
+        rightCamera.GetComponent<Skybox>().material =mats.videoSkyRight;
         _b_NoScene.transform.Find("highlight").gameObject.SetActive(false);
         _b_VideoScene.transform.Find("highlight").gameObject.SetActive(true);
         SetDistance(0);
