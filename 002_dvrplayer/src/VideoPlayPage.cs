@@ -650,9 +650,9 @@ public class VideoPlayPage : BasePage
     {
         // Maps the step count to a shrink factor: the range is 10 steps (5 - -5), so value 5 gives
         // 0.5 and value -5 gives 1.5, and value 0 keeps scale 1.
-        float num = (float)value / (FarSceneSlider - NearSceneSlider);
+        float shrink = (float)value / (FarSceneSlider - NearSceneSlider);
         _SceneRate.value = value;
-        Vector3 scale = Vector3.one * (1-num);
+        Vector3 scale = Vector3.one * (1-shrink);
         // Depth is held at 1 so only the screen's width and height change with distance.
         scale.z = 1;
         videoPlay.transform.localScale = scale;
