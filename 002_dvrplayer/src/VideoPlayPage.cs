@@ -284,22 +284,22 @@ public class VideoPlayPage : BasePage
     public void ModeEffect()
     {
         int mode= (int)_data._videoType;
-        GameObject meshButton=null;
+        GameObject button=null;
         // Keys are 0..5, so the index matches the video type number; only the matching button gets
         // its "hight" child turned on.
         for (int i=0;i<ModeButton.Keys.Count;i++)
         {
           
-            bool get=ModeButton.TryGetValue(i, out meshButton);
-            if(get)
+            bool found=ModeButton.TryGetValue(i, out button);
+            if(found)
             {
                 if(i==mode)
                 {
-                    meshButton.transform.FindChild("hight").gameObject.SetActive(true);
+                    button.transform.FindChild("hight").gameObject.SetActive(true);
                 }
                 else
                 {
-                    meshButton.transform.FindChild("hight").gameObject.SetActive(false);
+                    button.transform.FindChild("hight").gameObject.SetActive(false);
                 }
             }
         }
