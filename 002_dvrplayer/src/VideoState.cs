@@ -890,12 +890,12 @@ public class VideoState : FSMState
 		return (int)(((float)_appStroeUnity.GetCurBright () / 255) * ItemCount);
 	}
 
-	private void SetLight (int num)
+	private void SetLight (int step)
 	{
-		Debug.Log ("Light Set:" + Mathf.Clamp ((int)((num / (float)ItemCount) * 255), 0, 255));
+		Debug.Log ("Light Set:" + Mathf.Clamp ((int)((step / (float)ItemCount) * 255), 0, 255));
 		// Steps are scaled back to 0..255 and clamped, so a step below 0 or above 15 from the +/-
 		// buttons stays in range.
-		_appStroeUnity.SetBright (Mathf.Clamp ((int)((num / (float)ItemCount) * 255), 0, 255));
+		_appStroeUnity.SetBright (Mathf.Clamp ((int)((step / (float)ItemCount) * 255), 0, 255));
 	}
 
 	private int GetVolume ()
@@ -905,11 +905,11 @@ public class VideoState : FSMState
 		return (int)(((float)_appStroeUnity.GetCurVolume () / maxV) * ItemCount);
 	}
 
-	private void SetVolume (int num)
+	private void SetVolume (int step)
 	{
 		int maxV = _appStroeUnity.GetMaxVolume ();
 		// Example: step 7 with a maximum of 100 gives 46, clamped to 0..maximum.
-		_appStroeUnity.SetCurVolume (Mathf.Clamp ((int)((num / (float)ItemCount) * _appStroeUnity.GetMaxVolume ()), 0, maxV));
+		_appStroeUnity.SetCurVolume (Mathf.Clamp ((int)((step / (float)ItemCount) * _appStroeUnity.GetMaxVolume ()), 0, maxV));
 	}
 
 	public void ResetPlayPageUIIsShow (bool isFromHeadClick)
