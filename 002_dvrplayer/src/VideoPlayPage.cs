@@ -81,7 +81,7 @@ public class VideoPlayPage : BasePage
     private Vector3 videoNameStartPosition;
 
     private int initNum;
-    temMat temp;
+    temMat mats;
     #region//MainMethod---------
     
     public VideoPlayPage(VideosData data)
@@ -284,22 +284,22 @@ public class VideoPlayPage : BasePage
     public void ModeEffect()
     {
         int mode= (int)_data._videoType;
-        GameObject meshButton=null;
+        GameObject button=null;
         // Keys are 0..5, so the index matches the video type number; only the matching button gets
         // its "hight" child turned on.
         for (int i=0;i<ModeButton.Keys.Count;i++)
         {
           
-            bool get=ModeButton.TryGetValue(i, out meshButton);
-            if(get)
+            bool found=ModeButton.TryGetValue(i, out button);
+            if(found)
             {
                 if(i==mode)
                 {
-                    meshButton.transform.FindChild("hight").gameObject.SetActive(true);
+                    button.transform.FindChild("hight").gameObject.SetActive(true);
                 }
                 else
                 {
-                    meshButton.transform.FindChild("hight").gameObject.SetActive(false);
+                    button.transform.FindChild("hight").gameObject.SetActive(false);
                 }
             }
         }
@@ -361,8 +361,8 @@ public class VideoPlayPage : BasePage
     {
         leftCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/LeftCamera").gameObject;
         rightCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/RightCamera").gameObject;
-        // EnterMovie must run before SetRender, which uses leftCamera, rightCamera and temp.
-        temp = GameObject.Find("Startup").GetComponent<temMat>();
+        // EnterMovie must run before SetRender, which uses leftCamera, rightCamera and mats.
+        mats = GameObject.Find("Startup").GetComponent<temMat>();
         player = videoPlay.GetComponent<TorbenixVideoPlayerPlane>();
     }
 
@@ -382,12 +382,12 @@ public class VideoPlayPage : BasePage
     {
         leftCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/LeftCamera").gameObject;
         rightCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/RightCamera").gameObject;
-        temMat temp = GameObject.Find("Startup").GetComponent<temMat>();
+        temMat mats = GameObject.Find("Startup").GetComponent<temMat>();
         // The page state is switched back before the family skybox is set.
         AppstoreVRManager.Instance.ChangeTorbenixByPageState(GameStateEnum.HomePage);
 
-        leftCamera.GetComponent<Skybox>().material = temp.familySkyLeft;
-        rightCamera.GetComponent<Skybox>().material = temp.familySkyRight;
+        leftCamera.GetComponent<Skybox>().material = mats.familySkyLeft;
+        rightCamera.GetComponent<Skybox>().material = mats.familySkyRight;
          if(_video360PlayPanel!=null)
            {
           LanguageConfig.Instance.ClosePrefabByName(UIModule.Video360Prefab);
@@ -529,8 +529,8 @@ public class VideoPlayPage : BasePage
                 
                 // 3D mode turns on both screen planes and uses the video skybox; 360 mode turns
                 // the planes off and clears the skybox.
-                leftCamera.GetComponent<Skybox>().material=temp.videoSkyLeft;
-                rightCamera.GetComponent<Skybox>().material = temp.videoSkyRight;
+                leftCamera.GetComponent<Skybox>().material=mats.videoSkyLeft;
+                rightCamera.GetComponent<Skybox>().material = mats.videoSkyRight;
             }
             else
             {
@@ -635,9 +635,9 @@ public class VideoPlayPage : BasePage
         leftCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/LeftCamera").gameObject;
         rightCamera = AppstoreVRManager.Instance.GetCurManager().transform.FindChild("Head/TorbenixCamera/RightCamera").gameObject;
 
-        temp = GameObject.Find("Startup").GetComponent<temMat>();
-        leftCamera.GetComponent<Skybox>().material = temp.videoSkyLeft;
-        rightCamera.GetComponent<Skybox>().material =temp.videoSkyRight;
+        mats = GameObject.Find("Startup").GetComponent<temMat>();
+        leftCamera.GetComponent<Skybox>().material = mats.videoSkyLeft;
+        rightCamera.GetComponent<Skybox>().material =mats.videoSkyRight;
         _b_NoScene.transform.Find("highlight").gameObject.SetActive(false);
         _b_VideoScene.transform.Find("highlight").gameObject.SetActive(true);
         SetDistance(0);
@@ -650,9 +650,9 @@ public class VideoPlayPage : BasePage
     {
         // Maps the step count to a shrink factor: the range is 10 steps (5 - -5), so value 5 gives
         // 0.5 and value -5 gives 1.5, and value 0 keeps scale 1.
-        float num = (float)value / (FarSceneSlider - NearSceneSlider);
+        float shrink = (float)value / (FarSceneSlider - NearSceneSlider);
         _SceneRate.value = value;
-        Vector3 scale = Vector3.one * (1-num);
+        Vector3 scale = Vector3.one * (1-shrink);
         // Depth is held at 1 so only the screen's width and height change with distance.
         scale.z = 1;
         videoPlay.transform.localScale = scale;

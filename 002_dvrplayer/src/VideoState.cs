@@ -78,8 +78,8 @@ public class VideoState : FSMState
 		backVideos = new Stack<VideosData> ();
 		input = GameObject.Find ("UIRoot(Clone)").transform.FindChild ("EventSystem").GetComponent<VRInputManager> ();
 		
-		GameObject AppstoreVRManagerI = AppstoreVRManager.Instance.GetCurManager ();
-		GameObject leftCamera = AppstoreVRManagerI.transform.FindChild ("Head/TorbenixCamera/LeftCamera").gameObject;
+		GameObject curManager = AppstoreVRManager.Instance.GetCurManager ();
+		GameObject leftCamera = curManager.transform.FindChild ("Head/TorbenixCamera/LeftCamera").gameObject;
 		aim = leftCamera.GetComponentInChildren<HeadAimControler> ();
 		aim.AddEvent ();
 		
@@ -266,7 +266,7 @@ public class VideoState : FSMState
 
 	public void VolumeIncClick (GameObject obj)
 	{
-		int count = GetVolume () + 1;
+		int count = GetVolume () + decincCount;
 
 		SetVolume (count);
 
@@ -276,7 +276,7 @@ public class VideoState : FSMState
 
 	public void VolumeDecClick (GameObject obj)
 	{
-		int count = GetVolume () - 1;
+		int count = GetVolume () - decincCount;
 
 		SetVolume (count);
 
@@ -286,7 +286,7 @@ public class VideoState : FSMState
 
 	public void LightIncClick (GameObject obj)
 	{
-		int count = GetLight () + 1;
+		int count = GetLight () + decincCount;
 
 		SetLight (count);
 
@@ -296,7 +296,7 @@ public class VideoState : FSMState
 
 	public void LightDecClick (GameObject obj)
 	{
-		int count = GetLight () - 1;
+		int count = GetLight () - decincCount;
 
 		SetLight (count);
 
@@ -431,7 +431,7 @@ public class VideoState : FSMState
 	{
 		// Centre of the depth slider is 0, giving about -5..5. Example: per 0.73 gives 2.3,
 		// truncated to 2.
-		int index = (int)((per - 0.5f) * 10);
+		int index = (int)((per - 0.5f) * SceneItem);
 		playPage.SetDistance (index);
 	}
 
@@ -493,8 +493,6 @@ public class VideoState : FSMState
 	{
 		// Local files are keyed by their path and online videos by resource ID.
 		if (DataInterchange.Instance.LocalfilePath != string.Empty) {
-			long DeleteTime = TextTimeUtil.GetTime (duration);
-			long cur = TextTimeUtil.GetTime (duration);
 			// Within 5 seconds of the end the saved position is deleted, so the video starts from
 			// the beginning next time; otherwise the position in ms is stored as a string.
 			if (duration - curtime < 5000) {
@@ -889,29 +887,29 @@ public class VideoState : FSMState
 	{
 		Debug.Log ("Light Get:" + _appStroeUnity.GetCurBright ());
 		// Brightness 0..255 is scaled to 0..15 steps. Example: 128 gives 7.
-		return (int)(((float)_appStroeUnity.GetCurBright () / (float)255) * ItemCount);
+		return (int)(((float)_appStroeUnity.GetCurBright () / 255) * ItemCount);
 	}
 
-	private void SetLight (int num)
+	private void SetLight (int step)
 	{
-		Debug.Log ("Light Set:" + Mathf.Clamp ((int)((num / (float)ItemCount) * 255), 0, 255));
+		Debug.Log ("Light Set:" + Mathf.Clamp ((int)((step / (float)ItemCount) * 255), 0, 255));
 		// Steps are scaled back to 0..255 and clamped, so a step below 0 or above 15 from the +/-
 		// buttons stays in range.
-		_appStroeUnity.SetBright (Mathf.Clamp ((int)((num / (float)ItemCount) * 255), 0, 255));
+		_appStroeUnity.SetBright (Mathf.Clamp ((int)((step / (float)ItemCount) * 255), 0, 255));
 	}
 
 	private int GetVolume ()
 	{
 		int maxV = _appStroeUnity.GetMaxVolume ();
 		// System volume is scaled to 0..15 steps of the device maximum.
-		return (int)(((float)_appStroeUnity.GetCurVolume () / (float)maxV) * ItemCount);
+		return (int)(((float)_appStroeUnity.GetCurVolume () / maxV) * ItemCount);
 	}
 
-	private void SetVolume (int num)
+	private void SetVolume (int step)
 	{
 		int maxV = _appStroeUnity.GetMaxVolume ();
 		// Example: step 7 with a maximum of 100 gives 46, clamped to 0..maximum.
-		_appStroeUnity.SetCurVolume (Mathf.Clamp ((int)((num / (float)ItemCount) * _appStroeUnity.GetMaxVolume ()), 0, maxV));
+		_appStroeUnity.SetCurVolume (Mathf.Clamp ((int)((step / (float)ItemCount) * _appStroeUnity.GetMaxVolume ()), 0, maxV));
 	}
 
 	public void ResetPlayPageUIIsShow (bool isFromHeadClick)
@@ -962,7 +960,6 @@ public class VideoState : FSMState
 		}
 		
 		long currentPosition = this.curtime;
-		long duration = this.duration;
 		// Seeks 10 seconds forward, clamped to 0..duration.
 		currentPosition = System.Convert.ToInt64 (Mathf.Clamp (currentPosition + 10000L, 0, duration));
 		this._player.SeekTo (currentPosition);
@@ -976,7 +973,6 @@ public class VideoState : FSMState
 		}
 		
 		long currentPosition = this.curtime;
-		long duration = this.duration;
 		// Seeks 10 seconds back, clamped to 0..duration.
 		currentPosition = System.Convert.ToInt64 (Mathf.Clamp (currentPosition - 10000L, 0 , duration));
 		this._player.SeekTo (currentPosition);

@@ -121,25 +121,23 @@ public class VideoTypeUtil
 			return string.Empty;
 		}
 
-		string obj2 = string.Empty;
-		long num = 0L;
+		string sizeText = string.Empty;
 
-		num = fileSize;
 		// Values under 1024 are shown as bytes with two decimals. For example, 512 gives "512.00
 		// Byte", and a negative value also lands here.
-		if (((double)num) < 1024.0) {
-			obj2 = num.ToString ("F2") + " Byte";
-		} else if ((((double)num) >= 1024.0) && (num < 1048576L)) {
+		if (fileSize < 1024.0) {
+			sizeText = fileSize.ToString ("F2") + " Byte";
+		} else if ((fileSize >= 1024.0) && (fileSize < 1048576L)) {
 			// For example, 1536 / 1024 gives "1.50 K".
-			obj2 = (((double)num) / 1024.0).ToString ("F2") + " K";
-		} else if ((num >= 1048576L) && (num < 1073741824L)) {
+			sizeText = (fileSize / 1024.0).ToString ("F2") + " K";
+		} else if ((fileSize >= 1048576L) && (fileSize < 1073741824L)) {
 			// For example, 5242880 / 1024 / 1024 gives "5.00 M".
-			obj2 = (((double)num) / 1024.0 / 1024.0).ToString ("F2") + " M";
-		} else if (num >= 1073741824L) {
-			obj2 = (((double)num) / 1024.0 / 1024.0 / 1024.0).ToString ("F2") + " G";
+			sizeText = (fileSize / 1024.0 / 1024.0).ToString ("F2") + " M";
+		} else if (fileSize >= 1073741824L) {
+			sizeText = (fileSize / 1024.0 / 1024.0 / 1024.0).ToString ("F2") + " G";
 		}
 
-		return obj2;
+		return sizeText;
 	}
 
 	/*
@@ -187,27 +185,27 @@ public class VideoTypeUtil
 		} else {
 			layeroutType = 2;
 		}
-		int muyType = 1;
+		int mode = 1;
 		// The result follows the mode table on GetResourceMediaMode: 0 to 2 for 360 and 3 to 5 for
 		// theater.
 		if (sceneType == 1) {
 			if (layeroutType == 0) {		//Left-Right
-				muyType = 0;
+				mode = 0;
 			} else if (layeroutType == 1) {	//Top-bottom
-				muyType = 1;
+				mode = 1;
 			} else {				//full
-				muyType = 2;
+				mode = 2;
 			}
 		} else {
 			if (layeroutType == 0) {		//Left-Right
-				muyType = 3;
+				mode = 3;
 			} else if (layeroutType == 1) {	//Top-bottom
-				muyType = 4;
+				mode = 4;
 			} else {				//full
-				muyType = 5;
+				mode = 5;
 			}
 		}
-		return muyType;
+		return mode;
 	}
 
 	/// <summary>
@@ -235,24 +233,24 @@ public class VideoTypeUtil
 			layeroutType = 2;
 		}
 		// For example, "a_360_lr.mp4" gives 18, and a path with no keywords gives 49.
-		int muyType = 17;
+		int resType = 17;
 		if (sceneType == 1) {
 			if (layeroutType == 0) {//Left-Right
-				muyType = 18;
+				resType = 18;
 			} else if (layeroutType == 1) {//Top-bottom
-				muyType = 17;
+				resType = 17;
 			} else {//full
-				muyType = 20;
+				resType = 20;
 			}
 		} else {
 			if (layeroutType == 0) {//Left-Right
-				muyType = 34;
+				resType = 34;
 			} else if (layeroutType == 1) {//Top-bottom
-				muyType = 33;
+				resType = 33;
 			} else {//full
-				muyType = 49;
+				resType = 49;
 			}
 		}
-		return muyType;
+		return resType;
 	}
 }
