@@ -233,12 +233,12 @@ public class IxrarioUnityAppstorePlugin {
      */
 	public string getLocalLanguage()
 	{
-		string resourceid = string.Empty;
+		string language = string.Empty;
 		Debug.Log ("getLocalLanguage======");
 		// Stays empty if the native call returns nothing, so callers receive an empty string
 		// rather than null.
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getLocalLanguage");
-		return resourceid;
+		AndroidCall.CallStaticMethod<string> (ref language, UnityAppstore, "getLocalLanguage");
+		return language;
 	}
 
 	/**
@@ -492,15 +492,15 @@ public class IxrarioUnityAppstorePlugin {
      */
 	public string GetVideoList()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getVideoList");
-		return resourceid;
+		string videoList = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref videoList, UnityAppstore, "getVideoList");
+		return videoList;
 	}
 	public string GetResourceSize()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getResourceTypeSize" );
-		return resourceid;
+		string resourceSize = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref resourceSize, UnityAppstore, "getResourceTypeSize" );
+		return resourceSize;
 	}
 	//请求应用列表
 	public void RequestAppList( object[] value )
@@ -512,9 +512,9 @@ public class IxrarioUnityAppstorePlugin {
 
 	public string GetAppList()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getAppList");
-		return resourceid;
+		string appList = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref appList, UnityAppstore, "getAppList");
+		return appList;
 
 	}
 	/**
@@ -533,16 +533,16 @@ public class IxrarioUnityAppstorePlugin {
 	 */
 	public string QueryDownloadList(  )
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "queryDownloadItems");
-		return resourceid;
+		string downloadList = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref downloadList, UnityAppstore, "queryDownloadItems");
+		return downloadList;
 	}
 
 	public string GetDownloadingItemRefleshInfo()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getDownloadingItemRefleshInfo");
-		return resourceid;
+		string refreshInfo = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref refreshInfo, UnityAppstore, "getDownloadingItemRefleshInfo");
+		return refreshInfo;
 
 	}
 
@@ -617,17 +617,17 @@ public class IxrarioUnityAppstorePlugin {
 
 	public string GetLoalVideoList()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getLocalResources");
-		return resourceid;
+		string localVideoList = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref localVideoList, UnityAppstore, "getLocalResources");
+		return localVideoList;
 	}
 
 	public string GetResSize()
 	{
-		string resourceid = string.Empty;
+		string resourceSize = string.Empty;
 		// Reads the same native getter as GetResourceSize.
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getResourceTypeSize" );
-		return resourceid;
+		AndroidCall.CallStaticMethod<string> (ref resourceSize, UnityAppstore, "getResourceTypeSize" );
+		return resourceSize;
 	}
 
 	public void PauseDownload( string url  )
