@@ -17,9 +17,9 @@ public class IxrarioUnityAppstorePlugin {
 		// Reads the UnityPlayer's current activity on every call rather than caching it, so each
 		// caller gets the activity that is current at that moment.
 		AndroidJavaClass unityPlay = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject obj = unityPlay.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject activity = unityPlay.GetStatic<AndroidJavaObject>("currentActivity");
 		unityPlay.Dispose();
-		return obj;
+		return activity;
 		
 	}
 
@@ -446,12 +446,12 @@ public class IxrarioUnityAppstorePlugin {
 	public string[] callJumpInfo()
 	{
 		
-		string[] flag = new string[6];
+		string[] jumpInfo = new string[6];
 		// This call goes to a method on the activity itself, not to the store class; the
 		// preallocated six-slot array is what the caller gets if the call fills nothing.
-		AndroidCall.CallObjectMethod<string[]>(ref flag,GetActivity(), "getJumpInfo");
+		AndroidCall.CallObjectMethod<string[]>(ref jumpInfo,GetActivity(), "getJumpInfo");
 
-		return flag;
+		return jumpInfo;
 	}
 	/**
      * 设置是否有跳转
@@ -677,10 +677,10 @@ public class IxrarioUnityAppstorePlugin {
 	{
 
 		// Same native call as callJumpInfo, but the fallback array has three slots instead of six.
-		string[] flag = new string[3];
-		AndroidCall.CallObjectMethod<string[]>(ref flag,GetActivity(), "getJumpInfo");
+		string[] jumpInfo = new string[3];
+		AndroidCall.CallObjectMethod<string[]>(ref jumpInfo,GetActivity(), "getJumpInfo");
 
-		return flag;
+		return jumpInfo;
 	}
 	/**
      * 设置是否有跳转
@@ -700,23 +700,23 @@ public class IxrarioUnityAppstorePlugin {
      */
 	public int GetMaxVolume()
 	{
-		int num = 0;
+		int maxVolume = 0;
 		// Volume and brightness calls all pass the activity, since the native side needs it to
 		// reach system settings; each returns 0 if nothing comes back.
-		AndroidCall.CallStaticMethod<int> (ref num, UnityAppstore, "getMaxVolume" , new object[] { GetActivity () } );
-		return num;
+		AndroidCall.CallStaticMethod<int> (ref maxVolume, UnityAppstore, "getMaxVolume" , new object[] { GetActivity () } );
+		return maxVolume;
 	}
 
 	public int GetCurVolume()
 	{
-		int num = 0;
-		AndroidCall.CallStaticMethod<int> (ref num, UnityAppstore, "getCurrentVolume" , new object[] { GetActivity () } );
-		return num;
+		int volume = 0;
+		AndroidCall.CallStaticMethod<int> (ref volume, UnityAppstore, "getCurrentVolume" , new object[] { GetActivity () } );
+		return volume;
 	}
 
-	public void SetCurVolume( int num)
+	public void SetCurVolume( int volume)
 	{
-		AndroidCall.CallStaticMethod(UnityAppstore, "setVolume", new object[] { GetActivity () , num });
+		AndroidCall.CallStaticMethod(UnityAppstore, "setVolume", new object[] { GetActivity () , volume });
 
 	}
 
@@ -724,18 +724,18 @@ public class IxrarioUnityAppstorePlugin {
 	public int GetCurBright()
 	{
 		
-		int num = 0;
+		int brightness = 0;
 
-		AndroidCall.CallStaticMethod<int> (ref num , UnityAppstore, "getScreenBrightness", new object[] { GetActivity () });
+		AndroidCall.CallStaticMethod<int> (ref brightness , UnityAppstore, "getScreenBrightness", new object[] { GetActivity () });
 
-		return num;
+		return brightness;
 	}
 
-	public void SetCurBright( int num)
+	public void SetCurBright( int brightness)
 	{
 
 
-		AndroidCall.CallStaticMethod(UnityAppstore, "setScreenBrightness", new object[] { GetActivity () , num });
+		AndroidCall.CallStaticMethod(UnityAppstore, "setScreenBrightness", new object[] { GetActivity () , brightness });
 		
 	}
 
@@ -774,8 +774,8 @@ public class IxrarioUnityAppstorePlugin {
 	{
 		// Three floats are preallocated; they are returned as they are if the native call leaves
 		// them unset.
-		float[] flag = new float[3];
-		AndroidCall.CallStaticMethod<float[]>(ref flag, UnityAppstore, "getUnitySceneDistance");
-		return flag ;
+		float[] distance = new float[3];
+		AndroidCall.CallStaticMethod<float[]>(ref distance, UnityAppstore, "getUnitySceneDistance");
+		return distance ;
 	}
 }
