@@ -151,8 +151,8 @@ public class AppstoreVRManager : MonoBehaviour
     Debug.Log("PageForward has been called: " + state.Name);
     if (state is MainPageState)
     {
-      MainPageState player = state as MainPageState;
-      player.ClickFrontPage();
+      MainPageState mainPage = state as MainPageState;
+      mainPage.ClickFrontPage();
     }
     else if (state is VideoState)
     {
@@ -167,8 +167,8 @@ public class AppstoreVRManager : MonoBehaviour
     Debug.Log("PageBackward has been called: " + state.Name);
     if (state is MainPageState)
     {
-      MainPageState player = state as MainPageState;
-      player.ClickNextPage();
+      MainPageState mainPage = state as MainPageState;
+      mainPage.ClickNextPage();
     }
     else if (state is VideoState)
     {
@@ -273,9 +273,9 @@ public class AppstoreVRManager : MonoBehaviour
   /// must already exist.
   /// </summary>
   public void SetTorbenixManager(bool HomeFlag,bool Vido360Flag){
-      TorbenixSetting settingS = torbenixManager.GetComponent<TorbenixSetting>();
-          if(settingS != null){
-          settingS.enabled = !HomeFlag;
+      TorbenixSetting torbenixSetting = torbenixManager.GetComponent<TorbenixSetting>();
+          if(torbenixSetting != null){
+          torbenixSetting.enabled = !HomeFlag;
       }
       TorbenixMovieSetting movieSetting =  torbenixManager.GetComponent<TorbenixMovieSetting>();
       if(movieSetting != null){
@@ -295,9 +295,9 @@ public class AppstoreVRManager : MonoBehaviour
 
    public void SetApaterManager(bool HomeFlag ,bool Vido360Flag){
        
-      AdapterMovieSetting settingR = adapterManager.GetComponent<AdapterMovieSetting>();
-          if(settingR != null){
-          settingR.enabled = !HomeFlag;
+      AdapterMovieSetting movieSetting = adapterManager.GetComponent<AdapterMovieSetting>();
+          if(movieSetting != null){
+          movieSetting.enabled = !HomeFlag;
       }
       BackDrop(Vido360Flag);
    } 
@@ -418,13 +418,13 @@ public class AppstoreVRManager : MonoBehaviour
   bool needChangeSdk = false;
   
   /// <summary>
-  /// Switches to the TORBENIX rig when flagManager is true, otherwise to the adapter rig. It copies the
+  /// Switches to the TORBENIX rig when isTorbenix is true, otherwise to the adapter rig. It copies the
   /// skybox materials from the old rig to the new one so the scene looks the same, then replays
   /// curState and destroys the old rig.
   /// </summary>
-  void updateState(bool flagManager){
+  void updateState(bool isTorbenix){
       LoadPrefabs();
-      if(flagManager){
+      if(isTorbenix){
           Debug.Log("torbenixManager---------------------------------");
           ScenesParams.IsUseGyro = false;
           ScenesParams.IsLockedAdapter = true;
