@@ -27,7 +27,7 @@ public class AppStatePage : FSMState
     private int size;
 
     public AppStatePage(AppData appData)
-        : base("AppState", 11)
+        : base("AppState", (uint)GameStateEnum.AppState)
     {
         _data = appData;
     }
