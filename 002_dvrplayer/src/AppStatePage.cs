@@ -279,13 +279,13 @@ public class AppStatePage : FSMState
     /// <summary>
     /// 显示大图
     /// </summary>
-    /// <param name="num"></param>
-    void ShowScreenShot(int num)
+    /// <param name="index"></param>
+    void ShowScreenShot(int index)
     {
         // An index past the last screenshot is ignored and leaves curScreenShootNum unchanged.
-        if (num > size - 1)
+        if (index > size - 1)
             return;
 
-        curScreenShootNum = num;
+        curScreenShootNum = index;
     }
 }
