@@ -11,7 +11,7 @@ public class HeadAimControler : MonoBehaviour {
     private float progerss = 0;
     private float minValue = 0;
 
-    private float valuePreMs;
+    private float valuePerSecond;
 
     private float interval = 2f;
 
@@ -44,7 +44,7 @@ public class HeadAimControler : MonoBehaviour {
 
         // 1.01 / 2 gives 0.505 per second of fixed time, so after 2 s the fill reaches 1.01 and
         // the ring shows full just before the click fires.
-        valuePreMs = maxValue / interval;
+        valuePerSecond = maxValue / interval;
 
 		sr = this.transform.Find ("HEADAIM_center_spot_ui").GetComponent<SpriteRenderer>();
         
@@ -179,7 +179,7 @@ public class HeadAimControler : MonoBehaviour {
             }
             else
             {
-                progerss = deltaTime * valuePreMs;
+                progerss = deltaTime * valuePerSecond;
             }
             // On completion progress is 0 here, so the ring empties right after the click.
             SetFloat(progerss);
@@ -187,11 +187,11 @@ public class HeadAimControler : MonoBehaviour {
         
     }
 	//for the aimLoad
-    public void SetFloat(float var)
+    public void SetFloat(float fillAmount)
     {
         if (aimCircle != null)
         {
-            aimCircle.GetComponent<UnityEngine.UI.Image>().fillAmount = var;
+            aimCircle.GetComponent<UnityEngine.UI.Image>().fillAmount = fillAmount;
         }
         
     }
