@@ -11,8 +11,8 @@ public class LayerMaskUtil
 	/// 改变了所有层的状态.
 	/// </summary>
 	/// <param name="parent">Parent.</param>
-	/// <param name="layerMaskValue">Layer mask value.</param>
-	public static void ChangeLayerAllObject(GameObject parent,int layerMaskValue)
+	/// <param name="layer">Layer index.</param>
+	public static void ChangeLayerAllObject(GameObject parent,int layer)
 	{
 		// A null parent is ignored.
 		if(parent == null)
@@ -26,16 +26,16 @@ public class LayerMaskUtil
 
 
 		for (int i = 0; i < allT.Length; i++) {
-			ChangeLayerObjectSelf (allT [i].gameObject, layerMaskValue);
+			ChangeLayerObjectSelf (allT [i].gameObject, layer);
 		}
 	}
 
 
-	private static void ChangeLayerObjectSelf (GameObject self, int layerMaskValue)
+	private static void ChangeLayerObjectSelf (GameObject self, int layer)
 	{
-		// layerMaskValue must be a layer index in 0–31, such as LayerMask.NameToLayer(LAYER_SHOW),
+		// layer must be a layer index in 0–31, such as LayerMask.NameToLayer(LAYER_SHOW),
 		// not a bit mask built with 1 << index.
-		self.layer = layerMaskValue;
+		self.layer = layer;
 	}
 
 }
