@@ -17,9 +17,9 @@ public class IxrarioUnityAppstorePlugin {
 		// Reads the UnityPlayer's current activity on every call rather than caching it, so each
 		// caller gets the activity that is current at that moment.
 		AndroidJavaClass unityPlay = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject obj = unityPlay.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject activity = unityPlay.GetStatic<AndroidJavaObject>("currentActivity");
 		unityPlay.Dispose();
-		return obj;
+		return activity;
 		
 	}
 
@@ -233,12 +233,12 @@ public class IxrarioUnityAppstorePlugin {
      */
 	public string getLocalLanguage()
 	{
-		string resourceid = string.Empty;
+		string language = string.Empty;
 		Debug.Log ("getLocalLanguage======");
 		// Stays empty if the native call returns nothing, so callers receive an empty string
 		// rather than null.
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getLocalLanguage");
-		return resourceid;
+		AndroidCall.CallStaticMethod<string> (ref language, UnityAppstore, "getLocalLanguage");
+		return language;
 	}
 
 	/**
@@ -446,12 +446,12 @@ public class IxrarioUnityAppstorePlugin {
 	public string[] callJumpInfo()
 	{
 		
-		string[] flag = new string[6];
+		string[] jumpInfo = new string[6];
 		// This call goes to a method on the activity itself, not to the store class; the
 		// preallocated six-slot array is what the caller gets if the call fills nothing.
-		AndroidCall.CallObjectMethod<string[]>(ref flag,GetActivity(), "getJumpInfo");
+		AndroidCall.CallObjectMethod<string[]>(ref jumpInfo,GetActivity(), "getJumpInfo");
 
-		return flag;
+		return jumpInfo;
 	}
 	/**
      * 设置是否有跳转
@@ -492,15 +492,15 @@ public class IxrarioUnityAppstorePlugin {
      */
 	public string GetVideoList()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getVideoList");
-		return resourceid;
+		string videoList = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref videoList, UnityAppstore, "getVideoList");
+		return videoList;
 	}
 	public string GetResourceSize()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getResourceTypeSize" );
-		return resourceid;
+		string resourceSize = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref resourceSize, UnityAppstore, "getResourceTypeSize" );
+		return resourceSize;
 	}
 	//请求应用列表
 	public void RequestAppList( object[] value )
@@ -512,9 +512,9 @@ public class IxrarioUnityAppstorePlugin {
 
 	public string GetAppList()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getAppList");
-		return resourceid;
+		string appList = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref appList, UnityAppstore, "getAppList");
+		return appList;
 
 	}
 	/**
@@ -533,16 +533,16 @@ public class IxrarioUnityAppstorePlugin {
 	 */
 	public string QueryDownloadList(  )
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "queryDownloadItems");
-		return resourceid;
+		string downloadList = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref downloadList, UnityAppstore, "queryDownloadItems");
+		return downloadList;
 	}
 
 	public string GetDownloadingItemRefleshInfo()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getDownloadingItemRefleshInfo");
-		return resourceid;
+		string refreshInfo = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref refreshInfo, UnityAppstore, "getDownloadingItemRefleshInfo");
+		return refreshInfo;
 
 	}
 
@@ -617,17 +617,17 @@ public class IxrarioUnityAppstorePlugin {
 
 	public string GetLoalVideoList()
 	{
-		string resourceid = string.Empty;
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getLocalResources");
-		return resourceid;
+		string localVideoList = string.Empty;
+		AndroidCall.CallStaticMethod<string> (ref localVideoList, UnityAppstore, "getLocalResources");
+		return localVideoList;
 	}
 
 	public string GetResSize()
 	{
-		string resourceid = string.Empty;
+		string resourceSize = string.Empty;
 		// Reads the same native getter as GetResourceSize.
-		AndroidCall.CallStaticMethod<string> (ref resourceid, UnityAppstore, "getResourceTypeSize" );
-		return resourceid;
+		AndroidCall.CallStaticMethod<string> (ref resourceSize, UnityAppstore, "getResourceTypeSize" );
+		return resourceSize;
 	}
 
 	public void PauseDownload( string url  )
@@ -677,10 +677,10 @@ public class IxrarioUnityAppstorePlugin {
 	{
 
 		// Same native call as callJumpInfo, but the fallback array has three slots instead of six.
-		string[] flag = new string[3];
-		AndroidCall.CallObjectMethod<string[]>(ref flag,GetActivity(), "getJumpInfo");
+		string[] jumpInfo = new string[3];
+		AndroidCall.CallObjectMethod<string[]>(ref jumpInfo,GetActivity(), "getJumpInfo");
 
-		return flag;
+		return jumpInfo;
 	}
 	/**
      * 设置是否有跳转
@@ -700,23 +700,23 @@ public class IxrarioUnityAppstorePlugin {
      */
 	public int GetMaxVolume()
 	{
-		int num = 0;
+		int maxVolume = 0;
 		// Volume and brightness calls all pass the activity, since the native side needs it to
 		// reach system settings; each returns 0 if nothing comes back.
-		AndroidCall.CallStaticMethod<int> (ref num, UnityAppstore, "getMaxVolume" , new object[] { GetActivity () } );
-		return num;
+		AndroidCall.CallStaticMethod<int> (ref maxVolume, UnityAppstore, "getMaxVolume" , new object[] { GetActivity () } );
+		return maxVolume;
 	}
 
 	public int GetCurVolume()
 	{
-		int num = 0;
-		AndroidCall.CallStaticMethod<int> (ref num, UnityAppstore, "getCurrentVolume" , new object[] { GetActivity () } );
-		return num;
+		int volume = 0;
+		AndroidCall.CallStaticMethod<int> (ref volume, UnityAppstore, "getCurrentVolume" , new object[] { GetActivity () } );
+		return volume;
 	}
 
-	public void SetCurVolume( int num)
+	public void SetCurVolume( int volume)
 	{
-		AndroidCall.CallStaticMethod(UnityAppstore, "setVolume", new object[] { GetActivity () , num });
+		AndroidCall.CallStaticMethod(UnityAppstore, "setVolume", new object[] { GetActivity () , volume });
 
 	}
 
@@ -724,18 +724,18 @@ public class IxrarioUnityAppstorePlugin {
 	public int GetCurBright()
 	{
 		
-		int num = 0;
+		int brightness = 0;
 
-		AndroidCall.CallStaticMethod<int> (ref num , UnityAppstore, "getScreenBrightness", new object[] { GetActivity () });
+		AndroidCall.CallStaticMethod<int> (ref brightness , UnityAppstore, "getScreenBrightness", new object[] { GetActivity () });
 
-		return num;
+		return brightness;
 	}
 
-	public void SetCurBright( int num)
+	public void SetCurBright( int brightness)
 	{
 
 
-		AndroidCall.CallStaticMethod(UnityAppstore, "setScreenBrightness", new object[] { GetActivity () , num });
+		AndroidCall.CallStaticMethod(UnityAppstore, "setScreenBrightness", new object[] { GetActivity () , brightness });
 		
 	}
 
@@ -774,8 +774,8 @@ public class IxrarioUnityAppstorePlugin {
 	{
 		// Three floats are preallocated; they are returned as they are if the native call leaves
 		// them unset.
-		float[] flag = new float[3];
-		AndroidCall.CallStaticMethod<float[]>(ref flag, UnityAppstore, "getUnitySceneDistance");
-		return flag ;
+		float[] distance = new float[3];
+		AndroidCall.CallStaticMethod<float[]>(ref distance, UnityAppstore, "getUnitySceneDistance");
+		return distance ;
 	}
 }
