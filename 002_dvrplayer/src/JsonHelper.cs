@@ -390,15 +390,15 @@ public class JsonHelper  {
                     break;
             }
 
-            JsonData recData2 = data["recList"];
+            JsonData recList = data["recList"];
             // curData is set only inside this loop, so an empty or non-array recList leaves it
             // unchanged even on SUCCESS.
-            if (recData2.IsArray)
+            if (recList.IsArray)
             {
-                int datalength = recData2.Count;
+                int datalength = recList.Count;
                 for (int i = 0; i < datalength; i++)
                 {
-                    JsonData kdata = recData2[i];
+                    JsonData kdata = recList[i];
                     VideoTypes ptype = VideoTypes.None;
                     int playerTypeID = Convert.ToInt32(kdata["type"].ToString());
                     switch (playerTypeID)
