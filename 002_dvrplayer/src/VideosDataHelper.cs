@@ -68,10 +68,10 @@ public class VideosDataHelper : MonoBehaviour {
 		DataInterchange.Instance.type = (VideoTypes)type;
 
 		List<string> reco = new List<string>();
-		JsonData ll = result ["relatedList"];
-		if(ll != null){
-			string tmplist =  ll.IsString ? ll.ToString() : ll.ToJson();
-			reco = GetRecommend(tmplist);
+		JsonData relatedList = result ["relatedList"];
+		if(relatedList != null){
+			string relatedJson =  relatedList.IsString ? relatedList.ToString() : relatedList.ToJson();
+			reco = GetRecommend(relatedJson);
 		}
 
 
@@ -219,10 +219,10 @@ public class VideosDataHelper : MonoBehaviour {
 			return reco;
 		}
 		
-		JsonData item = JsonMapper.ToObject (str);
-		if (item != null) {
-			for(int j = 0; j < item.Count; j++){
-				JsonData id = item[j]["id"];
+		JsonData list = JsonMapper.ToObject (str);
+		if (list != null) {
+			for(int j = 0; j < list.Count; j++){
+				JsonData id = list[j]["id"];
 				JsonData value = id["value"];
 				reco.Add(value.ToString ());
 			}
