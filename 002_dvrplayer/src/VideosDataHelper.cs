@@ -106,8 +106,7 @@ public class VideosDataHelper : MonoBehaviour {
 		item ["imageUrl"] = url + "@!130x120";
 		Debug.Log ("JR : CreateImageJson" + item.ToJson());
 		obj.Add (item);
-		string json = obj.ToJson ();
-		return json;
+		return obj.ToJson ();
 	}
 
 	public static string GetImage(string json){
