@@ -182,8 +182,7 @@ public class VideosDataHelper : MonoBehaviour {
 		if (!isLong) {
 			size = String.Empty;
 		}
-		double dSize = 0;
-		dSize = intSize;
+		double dSize = intSize;
 
 		if(dSize < 1024){
 			//1024
