@@ -49,8 +49,7 @@ public class ListCacheManager : MonoBehaviour
     public bool HitLocalVideoTheCacheByDic(int requestPage)
     {
         List<LocalVideo> localListInfo;
-        bool flag = localInfoCache.TryGetValue(requestPage, out localListInfo); ;
-        return flag;
+        return localInfoCache.TryGetValue(requestPage, out localListInfo);
     }
 
     public LocalVideo GetLocalVideoByIndexOffset(int page, int offset)
