@@ -78,15 +78,15 @@ public class PageCache : BasePageCache
     {
         int index = _curPageIndex + 1;
 
-        List<BasePageData> tempP = GetPage(index);
-        if (tempP == null)
+        List<BasePageData> pageData = GetPage(index);
+        if (pageData == null)
         {
             return null;
         }
         // Moves only when the next page is already stored; a page in range that has not been
         // loaded returns null and does not move.
         _curPageIndex++;
-        return tempP;
+        return pageData;
     }
 
     /// <summary>
@@ -95,13 +95,13 @@ public class PageCache : BasePageCache
     public List<BasePageData> GetBeforePage()
     {
         int index = _curPageIndex - 1;
-        List<BasePageData> tempP = GetPage(index);
-        if (tempP == null)
+        List<BasePageData> pageData = GetPage(index);
+        if (pageData == null)
         {
             return null;
         }
         _curPageIndex--;
-        return tempP;
+        return pageData;
     }
 
 
