@@ -51,8 +51,7 @@ public class BasePageCache
         _PageItemCount = pageItemCount;
         foreach (KeyValuePair<int, List<BasePageData>> data in totalpageDic)
         {
-            List<BasePageData> listData = data.Value;
-            _totalItemsCount += listData.Count;
+            _totalItemsCount += data.Value.Count;
         }
         // Here the page count is just the number of entries, not derived from the item count.
         _totalPageCount = totalpageDic.Count;
