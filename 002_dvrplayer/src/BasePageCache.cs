@@ -155,10 +155,10 @@ public class BasePageCache
         // No early exit, so if indexes repeat the last match wins.
         for (int i = 0; i < pageData.Count; i++)
         {
-            BasePageData temp = pageData[i];
-            if (temp.CheckIndex(index))
+            BasePageData item = pageData[i];
+            if (item.CheckIndex(index))
             {
-                data = temp;
+                data = item;
             }
         }
         return data;
