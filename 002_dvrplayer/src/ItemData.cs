@@ -122,7 +122,7 @@ public class ItemData {
 			}
 			DataInterchange.Instance.resourceid = resourceID;
 			DataInterchange.Instance.Lv_resourceType = Lv_resourceType;
-			ClientDaemon.Instance.stateMachine.changeState(4u);
+			ClientDaemon.Instance.stateMachine.changeState((uint)GameStateEnum.VideoState);
 		}else if(_type == DataInterType.VideoProject){
 			page.callVideoListByMarkSize(resourceID);
 		}else if(_type == DataInterType.GameProject){
