@@ -43,8 +43,7 @@ public class KindData : BaseURLData{
     }
     IEnumerator getImage(string path)
     {
-        WWW wwwTexture = null;
-        wwwTexture = new WWW(FileHead + path);
+        WWW wwwTexture = new WWW(FileHead + path);
         yield return wwwTexture;
 		if (wwwTexture != null&&wwwTexture.isDone&&wwwTexture.error==null)
         {

@@ -46,8 +46,7 @@ public class PageItem : BaseURLData{
     }
     IEnumerator getImage(string path)
     {
-        WWW wwwTexture = null;
-        wwwTexture = new WWW(FileHead + path);
+        WWW wwwTexture = new WWW(FileHead + path);
         yield return wwwTexture;
         if (wwwTexture != null && wwwTexture.isDone && wwwTexture.error == null)
         {
