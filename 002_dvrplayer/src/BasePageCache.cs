@@ -51,8 +51,7 @@ public class BasePageCache
         _PageItemCount = pageItemCount;
         foreach (KeyValuePair<int, List<BasePageData>> data in totalpageDic)
         {
-            List<BasePageData> listData = data.Value;
-            _totalItemsCount += listData.Count;
+            _totalItemsCount += data.Value.Count;
         }
         // Here the page count is just the number of entries, not derived from the item count.
         _totalPageCount = totalpageDic.Count;
@@ -156,10 +155,10 @@ public class BasePageCache
         // No early exit, so if indexes repeat the last match wins.
         for (int i = 0; i < pageData.Count; i++)
         {
-            BasePageData temp = pageData[i];
-            if (temp.CheckIndex(index))
+            BasePageData item = pageData[i];
+            if (item.CheckIndex(index))
             {
-                data = temp;
+                data = item;
             }
         }
         return data;

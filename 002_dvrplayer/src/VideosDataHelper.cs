@@ -68,10 +68,10 @@ public class VideosDataHelper : MonoBehaviour {
 		DataInterchange.Instance.type = (VideoTypes)type;
 
 		List<string> reco = new List<string>();
-		JsonData ll = result ["relatedList"];
-		if(ll != null){
-			string tmplist =  ll.IsString ? ll.ToString() : ll.ToJson();
-			reco = GetRecommend(tmplist);
+		JsonData relatedList = result ["relatedList"];
+		if(relatedList != null){
+			string relatedJson =  relatedList.IsString ? relatedList.ToString() : relatedList.ToJson();
+			reco = GetRecommend(relatedJson);
 		}
 
 
@@ -106,8 +106,7 @@ public class VideosDataHelper : MonoBehaviour {
 		item ["imageUrl"] = url + "@!130x120";
 		Debug.Log ("JR : CreateImageJson" + item.ToJson());
 		obj.Add (item);
-		string json = obj.ToJson ();
-		return json;
+		return obj.ToJson ();
 	}
 
 	public static string GetImage(string json){
@@ -183,8 +182,7 @@ public class VideosDataHelper : MonoBehaviour {
 		if (!isLong) {
 			size = String.Empty;
 		}
-		double dSize = 0;
-		dSize = intSize;
+		double dSize = intSize;
 
 		if(dSize < 1024){
 			//1024
@@ -219,10 +217,10 @@ public class VideosDataHelper : MonoBehaviour {
 			return reco;
 		}
 		
-		JsonData item = JsonMapper.ToObject (str);
-		if (item != null) {
-			for(int j = 0; j < item.Count; j++){
-				JsonData id = item[j]["id"];
+		JsonData list = JsonMapper.ToObject (str);
+		if (list != null) {
+			for(int j = 0; j < list.Count; j++){
+				JsonData id = list[j]["id"];
 				JsonData value = id["value"];
 				reco.Add(value.ToString ());
 			}
