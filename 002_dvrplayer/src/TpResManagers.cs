@@ -16,15 +16,15 @@ public class TpResManagers : MonoBehaviour
 	/// </summary>
 	public static TpResManagers Instance{
 		get{
-			GameObject  instantiate = (GameObject)GameObject.Find("TpResManagers");
-			if(instantiate == null){
-				instantiate = new GameObject("TpResManagers");
+			GameObject  host = GameObject.Find("TpResManagers");
+			if(host == null){
+				host = new GameObject("TpResManagers");
 			}
-			TpResManagers componentTemp = instantiate.GetComponent<TpResManagers>();
-			if(componentTemp == null){
-				componentTemp = instantiate.AddComponent<TpResManagers>();
+			TpResManagers manager = host.GetComponent<TpResManagers>();
+			if(manager == null){
+				manager = host.AddComponent<TpResManagers>();
 			}
-			return componentTemp;
+			return manager;
 		}
 	}
 
