@@ -23,7 +23,7 @@ public class GameObjectPool
     /// </summary>
     private void create()
     {
-        GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+        GameObject obj = GameObject.Instantiate(prefab);
 
         //保证物体继承原始预制的父对象
         obj.transform.parent = parent;
