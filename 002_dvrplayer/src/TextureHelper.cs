@@ -12,8 +12,8 @@ public class TextureHelper
 	/// </summary>
 	public static void SetTexture(GameObject go, Sprite sp){
 		if(go.GetComponent<SpriteRenderer> () != null){
-			SpriteRenderer tmpR = go.GetComponent<SpriteRenderer> ();
-			tmpR.sprite = sp;
+			SpriteRenderer spriteRenderer = go.GetComponent<SpriteRenderer> ();
+			spriteRenderer.sprite = sp;
 		}
 	}
 
@@ -23,8 +23,8 @@ public class TextureHelper
 		if (obj == null)
 			return;
 		if(obj.GetComponent<SpriteRenderer> () != null){
-			SpriteRenderer tmpR = obj.GetComponent<SpriteRenderer> ();
-			tmpR.sprite = sp;
+			SpriteRenderer spriteRenderer = obj.GetComponent<SpriteRenderer> ();
+			spriteRenderer.sprite = sp;
 		}
 	}
 
