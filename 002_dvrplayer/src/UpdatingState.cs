@@ -6,7 +6,7 @@ public class UpdatingState : FSMState
 
     private UpdateProgressType progress = UpdateProgressType.Complete;
 
-    public UpdatingState() : base("UpdatingState", 0, FSMStateType.STATE_START)
+    public UpdatingState() : base("UpdatingState", (uint)GameStateEnum.UPDATING, FSMStateType.STATE_START)
     {
 
     }
@@ -53,7 +53,7 @@ public class UpdatingState : FSMState
 		}else{
 			Debug.Log ("直接到首页=================");
 			//走正常流程
-			ClientDaemon.Instance.stateMachine.changeState(2u);
+			ClientDaemon.Instance.stateMachine.changeState((uint)GameStateEnum.HomePage);
 		}
 	}
 
@@ -72,11 +72,11 @@ public class UpdatingState : FSMState
 			}
 			DataInterchange.Instance.resourceid = int.Parse(data[5]);
 			DataInterchange.Instance.Lv_resourceType = int.Parse(data[2]);
-			ClientDaemon.Instance.stateMachine.changeState(4u);
+			ClientDaemon.Instance.stateMachine.changeState((uint)GameStateEnum.VideoState);
 			
 		}catch{
 			Debug.LogError ("Pasing Jump Info Error! 返回首页========");
-			ClientDaemon.Instance.stateMachine.changeState(2u);
+			ClientDaemon.Instance.stateMachine.changeState((uint)GameStateEnum.HomePage);
 		}
 	}
 
