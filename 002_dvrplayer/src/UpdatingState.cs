@@ -35,8 +35,8 @@ public class UpdatingState : FSMState
 		return _appStroeUnity.callJumpInfo ();
 	}
 
-	public void setJumpToPlayVideo(bool flag){
-		_appStroeUnity.setJumpToPlayVideo (flag);
+	public void setJumpToPlayVideo(bool jump){
+		_appStroeUnity.setJumpToPlayVideo (jump);
 	}
 
 	public void CheckJumpInfo(){
