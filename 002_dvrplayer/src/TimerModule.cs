@@ -98,8 +98,8 @@ public class TimerModule : IGameModule
 				}
 			}
 		}
-		foreach(var kv in readd) {
-			_addRunStates(kv);
+		foreach(var ts in readd) {
+			_addRunStates(ts);
 		}
 		Dictionary<ulong,TimerState> val;
 		foreach(ulong r in removerkey) {
