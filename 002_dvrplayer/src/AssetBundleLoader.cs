@@ -386,11 +386,11 @@ public class AssetBundleLoader : IResourceLoader
         }
         else if (obj.GetType() == typeof(TextAsset))
         {
-            Resources.UnloadAsset(obj as TextAsset);
+            Resources.UnloadAsset(obj);
         }
         else if (obj.GetType() == typeof(AudioClip))
         {
-            Resources.UnloadAsset(obj as AudioClip);
+            Resources.UnloadAsset(obj);
         }
     }
 }
