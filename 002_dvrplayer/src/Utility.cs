@@ -69,10 +69,10 @@ public static class Utility
     /// <summary>
     /// 注册按钮点击事件
     /// </summary>
-    public static GameObject RegisterButtonClickEvent(Transform parent, string btnObj, EventTriggerListener.VoidDelegate OnClick)
+    public static GameObject RegisterButtonClickEvent(Transform parent, string buttonName, EventTriggerListener.VoidDelegate OnClick)
     {
         // Throws if no descendant has this name, since the lookup result is dereferenced directly.
-        GameObject buttonObj = FindInChildByName(parent, btnObj).gameObject;
+        GameObject buttonObj = FindInChildByName(parent, buttonName).gameObject;
         Button button = buttonObj.GetComponent<Button>();
         // Replaces any onClick already set on this listener rather than adding to it.
         EventTriggerListener.Get(buttonObj).onClick = OnClick;
