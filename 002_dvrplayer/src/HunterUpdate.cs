@@ -156,8 +156,8 @@ public class HunterUpdate
     private bool isCached(PackageItem item)
     {
          //检测是否在cache中
-        string uri = Path.GetFileName(item.URI);
-        string entryname = Application.persistentDataPath + "/" + uri + HunterUpdate.cacheExt;
+        string fileName = Path.GetFileName(item.URI);
+        string entryname = Application.persistentDataPath + "/" + fileName + HunterUpdate.cacheExt;
 
         if ( config.CacheConfig.ContainsKey(item.Name))
         {
