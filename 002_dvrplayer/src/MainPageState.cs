@@ -29,9 +29,9 @@ public class MainPageState : FSMState
     private GameObject _openGamePanel;
     private GameObject _MoveSpeedPanel;
     private GameObject _warmingPanel;
-    private GameObject _downVideoHigth;
+    private GameObject _localVideoHight;
     private GameObject _downGameHight;
-    private GameObject _downLocalVHight;
+    private GameObject _downVideoHight;
     private GameObject _tota;
     private GameObject PageName;
 
@@ -672,9 +672,9 @@ public class MainPageState : FSMState
 
 
         _downLoads = ToolCompents.FindChild(_mainObj, "DownLoads");
-        _downVideoHigth = ToolCompents.FindChild(_downLoads, "LocalVideo/hight");
+        _localVideoHight = ToolCompents.FindChild(_downLoads, "LocalVideo/hight");
        _downGameHight = ToolCompents.FindChild(_downLoads, "hasDownGame/hight");
-      _downLocalVHight = ToolCompents.FindChild(_downLoads, "hasDownVideo/hight");
+      _downVideoHight = ToolCompents.FindChild(_downLoads, "hasDownVideo/hight");
 
         // The local-video sub-tab is highlighted by default, which matches witchIndex = 1 from
         // CreateController.
@@ -863,9 +863,9 @@ public class MainPageState : FSMState
     public void SetLocalHight(bool local, bool Game, bool donwVideo)
     {
 
-        _downVideoHigth.SetActive(local);
+        _localVideoHight.SetActive(local);
        _downGameHight.SetActive(Game);
-      _downLocalVHight.SetActive(donwVideo);
+      _downVideoHight.SetActive(donwVideo);
 
 
     }
