@@ -641,8 +641,8 @@ public class MainPageState : FSMState
             GameObject B_kind = ToolCompents.FindChild(item, "B_Kind");
             EventTriggerListener.Get(B_kind).onClick = ClickResItemBtn;
 
-            GameObject videoName = ToolCompents.FindChild(_MoveSpeedPanel, "Item" + i);
-            GameObject DownloadSpeed = ToolCompents.FindChild(_TextCanvas, "MovieName/Item" + i);
+            GameObject downloadSpeed = ToolCompents.FindChild(_MoveSpeedPanel, "Item" + i);
+            GameObject videoName = ToolCompents.FindChild(_TextCanvas, "MovieName/Item" + i);
             GameObject UV = ToolCompents.FindChild(item, "UV");
             GameObject backgournd_img = ToolCompents.FindChild(itemImageS, "Item" + i);
             //菜单项添加
@@ -655,14 +655,14 @@ public class MainPageState : FSMState
             mPopup.m_ParentTransform = _mainPanel.transform;
             mPopup.m_IsItemBackgroundIndependent = true;
             mPopup.m_BackgroundImageParentTransform = itemImageS.transform;
-            mPopup.m_VideoName = videoName.transform;
-            mPopup.m_DownloadSpeed = DownloadSpeed.transform;
+            mPopup.m_VideoName = downloadSpeed.transform;
+            mPopup.m_DownloadSpeed = videoName.transform;
             mPopup.m_UV = UV;
             mPopup.m_BackgoundImage = backgournd_img.transform;
 
             EventTriggerListener.Get(item).onExit = ExitItem;
 
-            HomeItemData itemData = new HomeItemData(i, item, DownloadSpeed, B_Play, B_icon, B_kind, videoName, UV,backgournd_img);
+            HomeItemData itemData = new HomeItemData(i, item, videoName, B_Play, B_icon, B_kind, downloadSpeed, UV,backgournd_img);
             _itemsList.Add(itemData);
         }
         _bgImage = ToolCompents.FindChild(_mainObj, "BgImage");
