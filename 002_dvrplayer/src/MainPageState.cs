@@ -1569,7 +1569,7 @@ public class MainPageState : FSMState
         }
 
         // Fixed slot positions for local videos. Only the first three are placed.
-        List<int> temp1 = new List<int>
+        List<int> localVideoSlots = new List<int>
         {
             0,
             5,
@@ -1585,13 +1585,13 @@ public class MainPageState : FSMState
                 {
                     continue;
                 }
-                HomeItemData item = _itemsList[temp1[i]];
+                HomeItemData item = _itemsList[localVideoSlots[i]];
                 item._type = DataInterType.LocalVideo;
                 item._videoState = HomeGameState.Finish;
                 changeHomeImte(item, localVideo[i]);
             }
         }
-        List<int> temp2 = new List<int>
+        List<int> downloadedGameSlots = new List<int>
         {
             4,
             9,
@@ -1605,7 +1605,7 @@ public class MainPageState : FSMState
                 {
                     continue;
                 }
-                HomeItemData item = _itemsList[temp2[i]];
+                HomeItemData item = _itemsList[downloadedGameSlots[i]];
                 item._type = DataInterType.LocalGame;
                 item._gameState = HomeGameState.Installed;
                 changeHomeImte(item, downloadedGame[i]);
