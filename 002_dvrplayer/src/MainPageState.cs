@@ -1746,10 +1746,9 @@ public class MainPageState : FSMState
 
                 string id = GetStringCenter(tem, "onlyId:", ";iconPath", ref config);
                 string key = "iconPath:";
-                string iconPathTmp = config.Substring(config.LastIndexOf("iconPath:") + key.Length);
+                iconPath = config.Substring(config.LastIndexOf("iconPath:") + key.Length);
                 
                 onlyId = int.Parse(id);
-                iconPath = iconPathTmp;
             }
 
             HomeItemData item = GetItemDateByOnlyID(onlyId);
@@ -1963,16 +1962,15 @@ public class MainPageState : FSMState
 
         ClearItemList();
         JsonData urls = new JsonData();
-        JsonData arrs = json;
-        if (arrs.IsArray)
+        if (json.IsArray)
         {
-            for (int i = 0; i < arrs.Count; i++)
+            for (int i = 0; i < json.Count; i++)
             {
                 if (i > 14)
                 {
                     break;
                 }
-                string tem = arrs[i].ToString();
+                string tem = json[i].ToString();
                 string tempStr = string.Empty;
 
                 string duration = GetStringCenter(tem, "duration:", ";resourceId", ref tempStr);
@@ -2692,10 +2690,9 @@ public class MainPageState : FSMState
     public void OpenGmTimerOver(float tm)
     {
         MTimerManager.Instance.DelTimer(TimerID.TIMER_ID_OPEN_GAME_PANEL);
-        GameObject tempGm = _openGamePanel;
-        if (tempGm != null)
+        if (_openGamePanel != null)
         {
-            tempGm.SetActive(false);
+            _openGamePanel.SetActive(false);
         }
         else
         {
