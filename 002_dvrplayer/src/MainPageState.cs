@@ -2044,7 +2044,7 @@ public class MainPageState : FSMState
         }
         else
         {
-            ((GamesContorller)_curContorller).Init(size, onePageItemCount);
+            _curContorller.Init(size, onePageItemCount);
         }
     }
 
