@@ -1442,7 +1442,7 @@ public class MainPageState : FSMState
                         {
                             break;
                         }
-                        string tem = data[j].ToString();
+                        string rowText = data[j].ToString();
                         string tempStr = string.Empty;
                         JsonData temp = new JsonData();
                         HomeItemData hitem = new HomeItemData();
@@ -1462,11 +1462,11 @@ public class MainPageState : FSMState
                         {
                             if (!isUseJson)
                             {
-                                Debug.Log("localVideo string : " + tem);
+                                Debug.Log("localVideo string : " + rowText);
                                 // Fallback text format: fields are read in a fixed order, each
                                 // between "key:" and the next ";key". isTopic is read to the end
                                 // of the string.
-                                string duration = GetStringCenter(tem, "duration:", ";onlyId", ref tempStr);
+                                string duration = GetStringCenter(rowText, "duration:", ";onlyId", ref tempStr);
                                 string rtType = GetStringCenter(tempStr, "rtType:", ";turnId", ref tempStr);
                                 string turnId = GetStringCenter(tempStr, "turnId:", ";filePath", ref tempStr);
                                
@@ -1477,7 +1477,7 @@ public class MainPageState : FSMState
                                
 
                                 string key = "isTopic:";
-                                string isTopic = tem.Substring(tem.LastIndexOf("isTopic:") + key.Length);
+                                string isTopic = rowText.Substring(rowText.LastIndexOf("isTopic:") + key.Length);
 
                                 hitem.name = name;
                                 hitem.iconUrl = iconUrl;
@@ -1503,20 +1503,20 @@ public class MainPageState : FSMState
                         {
                             if (!isUseJson)
                             {
-                                Debug.Log("homeInfo string : " + tem);
-                                string rtTypeb = GetStringCenter(tem, "rtType:", ";turnId", ref tempStr);
+                                Debug.Log("homeInfo string : " + rowText);
+                                string rtType = GetStringCenter(rowText, "rtType:", ";turnId", ref tempStr);
                                 string turnId = GetStringCenter(tempStr, "turnId:", ";filePath", ref tempStr);
                                 string filePath = GetStringCenter(tempStr, "filePath:", ";name", ref tempStr);
                                 string name = GetStringCenter(tempStr, "name:", ";iconUrl", ref tempStr);
                                 string iconUrl = GetStringCenter(tempStr, "iconUrl:", ";isTopic", ref tempStr);
 
                                 string key = "isTopic:";
-                                string isTopic = tem.Substring(tem.LastIndexOf("isTopic:") + key.Length);
+                                string isTopic = rowText.Substring(rowText.LastIndexOf("isTopic:") + key.Length);
 
                                 hitem.name = name;
                                 hitem.iconUrl = iconUrl;
                                 hitem.filePath = filePath;
-                                hitem.SetTypeToPicWithLocal(int.Parse(isTopic), int.Parse(rtTypeb));
+                                hitem.SetTypeToPicWithLocal(int.Parse(isTopic), int.Parse(rtType));
                                 hitem.resourceID = int.Parse(turnId);
                             }
                             else
@@ -1536,15 +1536,15 @@ public class MainPageState : FSMState
                         {
                             if (!isUseJson)
                             {
-                                Debug.Log("downloadedGame string : " + tem);
-                                string rtType = GetStringCenter(tem, "rtType:", ";turnId", ref tempStr);
+                                Debug.Log("downloadedGame string : " + rowText);
+                                string rtType = GetStringCenter(rowText, "rtType:", ";turnId", ref tempStr);
                                 string turnId = GetStringCenter(tempStr, "turnId:", ";filePath", ref tempStr);
                                 string filePath = GetStringCenter(tempStr, "filePath:", ";name", ref tempStr);
                                 string name = GetStringCenter(tempStr, "name:", ";iconUrl", ref tempStr);
                                 string iconUrl = GetStringCenter(tempStr, "iconUrl:", ";isTopic", ref tempStr);
 
                                 string key = "isTopic:";
-                                string isTopic = tem.Substring(tem.LastIndexOf("isTopic:") + key.Length);
+                                string isTopic = rowText.Substring(rowText.LastIndexOf("isTopic:") + key.Length);
 
                                 hitem.name = name;
                                 hitem.iconUrl = iconUrl;
@@ -1741,12 +1741,12 @@ public class MainPageState : FSMState
             }
             else
             {
-                string tem = arrs.ToString();
-                string config = string.Empty;
+                string resultText = arrs.ToString();
+                string rest = string.Empty;
 
-                string id = GetStringCenter(tem, "onlyId:", ";iconPath", ref config);
+                string id = GetStringCenter(resultText, "onlyId:", ";iconPath", ref rest);
                 string key = "iconPath:";
-                iconPath = config.Substring(config.LastIndexOf("iconPath:") + key.Length);
+                iconPath = rest.Substring(rest.LastIndexOf("iconPath:") + key.Length);
                 
                 onlyId = int.Parse(id);
             }
@@ -1970,10 +1970,10 @@ public class MainPageState : FSMState
                 {
                     break;
                 }
-                string tem = json[i].ToString();
+                string rowText = json[i].ToString();
                 string tempStr = string.Empty;
 
-                string duration = GetStringCenter(tem, "duration:", ";resourceId", ref tempStr);
+                string duration = GetStringCenter(rowText, "duration:", ";resourceId", ref tempStr);
                 string resourceId = GetStringCenter(tempStr, "resourceId:", ";onlyId", ref tempStr);
                 string onlyId = GetStringCenter(tempStr, "onlyId:", ";status", ref tempStr);
                 string status = GetStringCenter(tempStr, "status:", ";filePath", ref tempStr);
@@ -1983,7 +1983,7 @@ public class MainPageState : FSMState
                 string name = GetStringCenter(tempStr, "name:", ";iconUrl", ref tempStr);
                 string iconUrl = GetStringCenter(tempStr, "iconUrl:", ";typeId", ref tempStr);
                 string key = "typeId:";
-                string typeId = tem.Substring(tem.LastIndexOf("typeId:") + key.Length);
+                string typeId = rowText.Substring(rowText.LastIndexOf("typeId:") + key.Length);
 
                 HomeItemData item = _itemsList[i];
                 item.name = name;
