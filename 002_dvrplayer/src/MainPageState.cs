@@ -1301,32 +1301,32 @@ public class MainPageState : FSMState
         {
             return null;
         }
-        HomeItemData datao = null;
+        HomeItemData found = null;
         for (int i = 0; i < _itemsList.Count; i++)
         {
             HomeItemData dataTemp = _itemsList[i];
             if (dataTemp.onlyId > 0 && dataTemp.onlyId == onlyID)
             {
-                datao = dataTemp;
+                found = dataTemp;
                 break;
             }
         }
-        return datao;
+        return found;
     }
 
     public HomeItemData GetItemDateByBtn(GameObject obj)
     {
-        HomeItemData datao = null;
+        HomeItemData found = null;
         for (int i = 0; i < _itemsList.Count; i++)
         {
             HomeItemData dataTemp = _itemsList[i];
             if (dataTemp.onlyId > 0 && obj == dataTemp.UIobj)
             {
-                datao = dataTemp;
+                found = dataTemp;
                 break;
             }
         }
-        return datao;
+        return found;
     }
 
     /// <summary>
