@@ -205,7 +205,7 @@ public class MainPageState : FSMState
     }
 
     public MainPageState()
-      : base("MainPageState", 2u)
+      : base("MainPageState", (uint)GameStateEnum.HomePage)
     {
       
     }
