@@ -29,9 +29,9 @@ public class MainPageState : FSMState
     private GameObject _openGamePanel;
     private GameObject _MoveSpeedPanel;
     private GameObject _warmingPanel;
-    private GameObject _downVideoHigth;
+    private GameObject _localVideoHight;
     private GameObject _downGameHight;
-    private GameObject _downLocalVHight;
+    private GameObject _downVideoHight;
     private GameObject _tota;
     private GameObject PageName;
 
@@ -205,7 +205,7 @@ public class MainPageState : FSMState
     }
 
     public MainPageState()
-      : base("MainPageState", 2u)
+      : base("MainPageState", (uint)GameStateEnum.HomePage)
     {
       
     }
@@ -641,8 +641,8 @@ public class MainPageState : FSMState
             GameObject B_kind = ToolCompents.FindChild(item, "B_Kind");
             EventTriggerListener.Get(B_kind).onClick = ClickResItemBtn;
 
-            GameObject videoName = ToolCompents.FindChild(_MoveSpeedPanel, "Item" + i);
-            GameObject DownloadSpeed = ToolCompents.FindChild(_TextCanvas, "MovieName/Item" + i);
+            GameObject downloadSpeed = ToolCompents.FindChild(_MoveSpeedPanel, "Item" + i);
+            GameObject videoName = ToolCompents.FindChild(_TextCanvas, "MovieName/Item" + i);
             GameObject UV = ToolCompents.FindChild(item, "UV");
             GameObject backgournd_img = ToolCompents.FindChild(itemImageS, "Item" + i);
             //菜单项添加
@@ -655,14 +655,14 @@ public class MainPageState : FSMState
             mPopup.m_ParentTransform = _mainPanel.transform;
             mPopup.m_IsItemBackgroundIndependent = true;
             mPopup.m_BackgroundImageParentTransform = itemImageS.transform;
-            mPopup.m_VideoName = videoName.transform;
-            mPopup.m_DownloadSpeed = DownloadSpeed.transform;
+            mPopup.m_VideoName = downloadSpeed.transform;
+            mPopup.m_DownloadSpeed = videoName.transform;
             mPopup.m_UV = UV;
             mPopup.m_BackgoundImage = backgournd_img.transform;
 
             EventTriggerListener.Get(item).onExit = ExitItem;
 
-            HomeItemData itemData = new HomeItemData(i, item, DownloadSpeed, B_Play, B_icon, B_kind, videoName, UV,backgournd_img);
+            HomeItemData itemData = new HomeItemData(i, item, videoName, B_Play, B_icon, B_kind, downloadSpeed, UV,backgournd_img);
             _itemsList.Add(itemData);
         }
         _bgImage = ToolCompents.FindChild(_mainObj, "BgImage");
@@ -672,9 +672,9 @@ public class MainPageState : FSMState
 
 
         _downLoads = ToolCompents.FindChild(_mainObj, "DownLoads");
-        _downVideoHigth = ToolCompents.FindChild(_downLoads, "LocalVideo/hight");
+        _localVideoHight = ToolCompents.FindChild(_downLoads, "LocalVideo/hight");
        _downGameHight = ToolCompents.FindChild(_downLoads, "hasDownGame/hight");
-      _downLocalVHight = ToolCompents.FindChild(_downLoads, "hasDownVideo/hight");
+      _downVideoHight = ToolCompents.FindChild(_downLoads, "hasDownVideo/hight");
 
         // The local-video sub-tab is highlighted by default, which matches witchIndex = 1 from
         // CreateController.
@@ -863,9 +863,9 @@ public class MainPageState : FSMState
     public void SetLocalHight(bool local, bool Game, bool donwVideo)
     {
 
-        _downVideoHigth.SetActive(local);
+        _localVideoHight.SetActive(local);
        _downGameHight.SetActive(Game);
-      _downLocalVHight.SetActive(donwVideo);
+      _downVideoHight.SetActive(donwVideo);
 
 
     }
@@ -1301,32 +1301,32 @@ public class MainPageState : FSMState
         {
             return null;
         }
-        HomeItemData datao = null;
+        HomeItemData found = null;
         for (int i = 0; i < _itemsList.Count; i++)
         {
             HomeItemData dataTemp = _itemsList[i];
             if (dataTemp.onlyId > 0 && dataTemp.onlyId == onlyID)
             {
-                datao = dataTemp;
+                found = dataTemp;
                 break;
             }
         }
-        return datao;
+        return found;
     }
 
     public HomeItemData GetItemDateByBtn(GameObject obj)
     {
-        HomeItemData datao = null;
+        HomeItemData found = null;
         for (int i = 0; i < _itemsList.Count; i++)
         {
             HomeItemData dataTemp = _itemsList[i];
             if (dataTemp.onlyId > 0 && obj == dataTemp.UIobj)
             {
-                datao = dataTemp;
+                found = dataTemp;
                 break;
             }
         }
-        return datao;
+        return found;
     }
 
     /// <summary>
@@ -1442,7 +1442,7 @@ public class MainPageState : FSMState
                         {
                             break;
                         }
-                        string tem = data[j].ToString();
+                        string rowText = data[j].ToString();
                         string tempStr = string.Empty;
                         JsonData temp = new JsonData();
                         HomeItemData hitem = new HomeItemData();
@@ -1462,11 +1462,11 @@ public class MainPageState : FSMState
                         {
                             if (!isUseJson)
                             {
-                                Debug.Log("localVideo string : " + tem);
+                                Debug.Log("localVideo string : " + rowText);
                                 // Fallback text format: fields are read in a fixed order, each
                                 // between "key:" and the next ";key". isTopic is read to the end
                                 // of the string.
-                                string duration = GetStringCenter(tem, "duration:", ";onlyId", ref tempStr);
+                                string duration = GetStringCenter(rowText, "duration:", ";onlyId", ref tempStr);
                                 string rtType = GetStringCenter(tempStr, "rtType:", ";turnId", ref tempStr);
                                 string turnId = GetStringCenter(tempStr, "turnId:", ";filePath", ref tempStr);
                                
@@ -1477,7 +1477,7 @@ public class MainPageState : FSMState
                                
 
                                 string key = "isTopic:";
-                                string isTopic = tem.Substring(tem.LastIndexOf("isTopic:") + key.Length);
+                                string isTopic = rowText.Substring(rowText.LastIndexOf("isTopic:") + key.Length);
 
                                 hitem.name = name;
                                 hitem.iconUrl = iconUrl;
@@ -1503,20 +1503,20 @@ public class MainPageState : FSMState
                         {
                             if (!isUseJson)
                             {
-                                Debug.Log("homeInfo string : " + tem);
-                                string rtTypeb = GetStringCenter(tem, "rtType:", ";turnId", ref tempStr);
+                                Debug.Log("homeInfo string : " + rowText);
+                                string rtType = GetStringCenter(rowText, "rtType:", ";turnId", ref tempStr);
                                 string turnId = GetStringCenter(tempStr, "turnId:", ";filePath", ref tempStr);
                                 string filePath = GetStringCenter(tempStr, "filePath:", ";name", ref tempStr);
                                 string name = GetStringCenter(tempStr, "name:", ";iconUrl", ref tempStr);
                                 string iconUrl = GetStringCenter(tempStr, "iconUrl:", ";isTopic", ref tempStr);
 
                                 string key = "isTopic:";
-                                string isTopic = tem.Substring(tem.LastIndexOf("isTopic:") + key.Length);
+                                string isTopic = rowText.Substring(rowText.LastIndexOf("isTopic:") + key.Length);
 
                                 hitem.name = name;
                                 hitem.iconUrl = iconUrl;
                                 hitem.filePath = filePath;
-                                hitem.SetTypeToPicWithLocal(int.Parse(isTopic), int.Parse(rtTypeb));
+                                hitem.SetTypeToPicWithLocal(int.Parse(isTopic), int.Parse(rtType));
                                 hitem.resourceID = int.Parse(turnId);
                             }
                             else
@@ -1536,15 +1536,15 @@ public class MainPageState : FSMState
                         {
                             if (!isUseJson)
                             {
-                                Debug.Log("downloadedGame string : " + tem);
-                                string rtType = GetStringCenter(tem, "rtType:", ";turnId", ref tempStr);
+                                Debug.Log("downloadedGame string : " + rowText);
+                                string rtType = GetStringCenter(rowText, "rtType:", ";turnId", ref tempStr);
                                 string turnId = GetStringCenter(tempStr, "turnId:", ";filePath", ref tempStr);
                                 string filePath = GetStringCenter(tempStr, "filePath:", ";name", ref tempStr);
                                 string name = GetStringCenter(tempStr, "name:", ";iconUrl", ref tempStr);
                                 string iconUrl = GetStringCenter(tempStr, "iconUrl:", ";isTopic", ref tempStr);
 
                                 string key = "isTopic:";
-                                string isTopic = tem.Substring(tem.LastIndexOf("isTopic:") + key.Length);
+                                string isTopic = rowText.Substring(rowText.LastIndexOf("isTopic:") + key.Length);
 
                                 hitem.name = name;
                                 hitem.iconUrl = iconUrl;
@@ -1569,7 +1569,7 @@ public class MainPageState : FSMState
         }
 
         // Fixed slot positions for local videos. Only the first three are placed.
-        List<int> temp1 = new List<int>
+        List<int> localVideoSlots = new List<int>
         {
             0,
             5,
@@ -1585,13 +1585,13 @@ public class MainPageState : FSMState
                 {
                     continue;
                 }
-                HomeItemData item = _itemsList[temp1[i]];
+                HomeItemData item = _itemsList[localVideoSlots[i]];
                 item._type = DataInterType.LocalVideo;
                 item._videoState = HomeGameState.Finish;
                 changeHomeImte(item, localVideo[i]);
             }
         }
-        List<int> temp2 = new List<int>
+        List<int> downloadedGameSlots = new List<int>
         {
             4,
             9,
@@ -1605,7 +1605,7 @@ public class MainPageState : FSMState
                 {
                     continue;
                 }
-                HomeItemData item = _itemsList[temp2[i]];
+                HomeItemData item = _itemsList[downloadedGameSlots[i]];
                 item._type = DataInterType.LocalGame;
                 item._gameState = HomeGameState.Installed;
                 changeHomeImte(item, downloadedGame[i]);
@@ -1741,15 +1741,14 @@ public class MainPageState : FSMState
             }
             else
             {
-                string tem = arrs.ToString();
-                string config = string.Empty;
+                string resultText = arrs.ToString();
+                string rest = string.Empty;
 
-                string id = GetStringCenter(tem, "onlyId:", ";iconPath", ref config);
+                string id = GetStringCenter(resultText, "onlyId:", ";iconPath", ref rest);
                 string key = "iconPath:";
-                string iconPathTmp = config.Substring(config.LastIndexOf("iconPath:") + key.Length);
+                iconPath = rest.Substring(rest.LastIndexOf("iconPath:") + key.Length);
                 
                 onlyId = int.Parse(id);
-                iconPath = iconPathTmp;
             }
 
             HomeItemData item = GetItemDateByOnlyID(onlyId);
@@ -1963,19 +1962,18 @@ public class MainPageState : FSMState
 
         ClearItemList();
         JsonData urls = new JsonData();
-        JsonData arrs = json;
-        if (arrs.IsArray)
+        if (json.IsArray)
         {
-            for (int i = 0; i < arrs.Count; i++)
+            for (int i = 0; i < json.Count; i++)
             {
                 if (i > 14)
                 {
                     break;
                 }
-                string tem = arrs[i].ToString();
+                string rowText = json[i].ToString();
                 string tempStr = string.Empty;
 
-                string duration = GetStringCenter(tem, "duration:", ";resourceId", ref tempStr);
+                string duration = GetStringCenter(rowText, "duration:", ";resourceId", ref tempStr);
                 string resourceId = GetStringCenter(tempStr, "resourceId:", ";onlyId", ref tempStr);
                 string onlyId = GetStringCenter(tempStr, "onlyId:", ";status", ref tempStr);
                 string status = GetStringCenter(tempStr, "status:", ";filePath", ref tempStr);
@@ -1985,7 +1983,7 @@ public class MainPageState : FSMState
                 string name = GetStringCenter(tempStr, "name:", ";iconUrl", ref tempStr);
                 string iconUrl = GetStringCenter(tempStr, "iconUrl:", ";typeId", ref tempStr);
                 string key = "typeId:";
-                string typeId = tem.Substring(tem.LastIndexOf("typeId:") + key.Length);
+                string typeId = rowText.Substring(rowText.LastIndexOf("typeId:") + key.Length);
 
                 HomeItemData item = _itemsList[i];
                 item.name = name;
@@ -2046,7 +2044,7 @@ public class MainPageState : FSMState
         }
         else
         {
-            ((GamesContorller)_curContorller).Init(size, onePageItemCount);
+            _curContorller.Init(size, onePageItemCount);
         }
     }
 
@@ -2692,10 +2690,9 @@ public class MainPageState : FSMState
     public void OpenGmTimerOver(float tm)
     {
         MTimerManager.Instance.DelTimer(TimerID.TIMER_ID_OPEN_GAME_PANEL);
-        GameObject tempGm = _openGamePanel;
-        if (tempGm != null)
+        if (_openGamePanel != null)
         {
-            tempGm.SetActive(false);
+            _openGamePanel.SetActive(false);
         }
         else
         {
