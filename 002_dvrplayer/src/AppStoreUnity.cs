@@ -201,9 +201,9 @@ public class AppStoreUnity: MonoBehaviour {
 		return Plugin.callJumpInfo ();
 	}
 
-	public void setJumpToPlayVideo (bool flag)
+	public void setJumpToPlayVideo (bool jump)
 	{
-		Plugin.setJumpToPlayVideo (flag);
+		Plugin.setJumpToPlayVideo (jump);
 	}
 	// new API
 	public void RequestResSizeWithMark (object[] value)
@@ -320,9 +320,9 @@ public class AppStoreUnity: MonoBehaviour {
 		return Plugin.GetJumpInfo ();
 	}
 
-	public void SetJumpToPlayVideo (bool flag)
+	public void SetJumpToPlayVideo (bool jump)
 	{
-		Plugin.SetJumpToPlayVideo (flag);
+		Plugin.SetJumpToPlayVideo (jump);
 	}
 
 	/**

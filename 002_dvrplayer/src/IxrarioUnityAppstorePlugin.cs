@@ -456,10 +456,10 @@ public class IxrarioUnityAppstorePlugin {
 	/**
      * 设置是否有跳转
      */
-	public void setJumpToPlayVideo(bool flag)
+	public void setJumpToPlayVideo(bool jump)
 	{
 		Debug.Log("setJumpToPlayVideo ：============================");
-		AndroidCall.CallObjectMethod(GetActivity(), "setJumpToPlayVideo", new object[] {flag});
+		AndroidCall.CallObjectMethod(GetActivity(), "setJumpToPlayVideo", new object[] {jump});
 	}
 
 	/*----------------版本3-----------------*/
@@ -685,9 +685,9 @@ public class IxrarioUnityAppstorePlugin {
 	/**
      * 设置是否有跳转
      */
-	public void SetJumpToPlayVideo(bool flag)
+	public void SetJumpToPlayVideo(bool jump)
 	{
-		AndroidCall.CallObjectMethod(GetActivity(), "setJumpToPlayVideo", new object[] {flag});
+		AndroidCall.CallObjectMethod(GetActivity(), "setJumpToPlayVideo", new object[] {jump});
 	}
 
 
